@@ -1,0 +1,7 @@
+namespace CS.Math3D
+{
+    static class MethodImplOptionsEx
+    {
+        public const short AggressiveInlining = 256;
+    }
+}

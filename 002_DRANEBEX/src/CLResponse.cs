@@ -1,0 +1,9 @@
+public class CLResponse
+{
+    public string server_time;
+    public string deadline;
+
+    public CLResponse()
+    {
+    }
+}

@@ -1,0 +1,460 @@
+using DRANEBEX.AI;
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+internal unsafe partial class Module1
+{
+	internal static unsafe string anp(AI_Fun* b, int GameID, List<SM_Node> Nodes)
+	{
+		string c;
+		string[] d = new string[9];
+		d[0] = "";
+		d[1] = "    ";
+		d[2] = "        ";
+		d[3] = "            ";
+		d[4] = "                ";
+		d[5] = "                    ";
+		d[6] = "                        ";
+		if ((uint)GameID <= 8u)
+		{
+			string @string = string.Empty;
+			TreeNode treeNode = new TreeNode();
+			anc(b, treeNode, Nodes);
+			List<SM_Node> list = new List<SM_Node>();
+			@string = "";
+			c = @string;
+			string text = @string;
+			bool hasSuper = false;
+			int num = 1;
+			c = c + d[0] + "void Game" + GameID + "()" + "\r\n" + '{' + "\r\n";
+			c += "\r\n";
+			@string = @string + d[1] + "if(SuperDuration>0)" + "\r\n";
+			@string = @string + d[1] + '{' + "\r\n";
+			@string = @string + d[2] + "SuperDuration--;" + "\r\n";
+			@string = @string + d[1] + '}' + "\r\n";
+			int i = 0;
+			if (0 < treeNode.Nodes.Count)
+			{
+				do
+				{
+					TreeNode treeNode2 = treeNode.Nodes[i];
+					SM_Node sM_Node = treeNode2.Tag as SM_Node;
+					int num2;
+					if (sM_Node.Action.type == ACTION_TYPE.Super)
+					{
+						num2 = 1;
+						hasSuper = true;
+						@string = @string + anq(b, list, ref num, false, sM_Node, 1);
+					}
+					else
+					{
+						num2 = 2;
+						text = text + anq(b, list, ref num, false, sM_Node, 1);
+					}
+					int j = 0;
+					if (0 < treeNode2.Nodes.Count)
+					{
+						do
+						{
+							TreeNode treeNode3 = treeNode2.Nodes[j];
+							SM_Node sM_Node2 = treeNode3.Tag as SM_Node;
+							if (j == 0)
+							{
+								@string = ((num2 != 1) ? (@string ?? "") : (@string + anq(b, list, ref num, true, sM_Node2, 2)));
+								text = ((num2 != 2) ? (text ?? "") : (text + anq(b, list, ref num, true, sM_Node2, 2)));
+							}
+							else
+							{
+								@string = ((num2 != 1) ? (@string ?? "") : (@string + anq(b, list, ref num, false, sM_Node2, 2)));
+								text = ((num2 != 2) ? (text ?? "") : (text + anq(b, list, ref num, false, sM_Node2, 2)));
+							}
+							int k = 0;
+							if (0 < treeNode3.Nodes.Count)
+							{
+								do
+								{
+									SM_Node node = (SM_Node)treeNode3.Nodes[k].Tag;
+									if (num2 == 1)
+									{
+										@string = @string + anq(b, list, ref num, k == 0, node, 3);
+										@string = @string + d[3] + '}' + "\r\n";
+									}
+									else
+									{
+										text = text + anq(b, list, ref num, k == 0, node, 3);
+										text = text + d[3] + '}' + "\r\n";
+									}
+								}
+								while (++k < treeNode3.Nodes.Count);
+							}
+							@string = ((num2 != 1) ? (@string ?? "") : (@string + d[2] + '}' + "\r\n"));
+							text = ((num2 != 2) ? (text ?? "") : (text + d[2] + '}' + "\r\n"));
+						}
+						while (++j < treeNode2.Nodes.Count);
+					}
+					@string = ((num2 != 1) ? (@string ?? "") : (@string + d[1] + '}' + "\r\n"));
+					text = ((num2 != 2) ? (text ?? "") : (text + d[1] + '}' + "\r\n"));
+				}
+				while (++i < treeNode.Nodes.Count);
+				if (hasSuper)
+				{
+					c = c + @string;
+					c = c + d[1] + "else if(Duration>0)" + "\r\n";
+				}
+				else
+				{
+					c = c + d[1] + "if(Duration>0)" + "\r\n";
+				}
+			}
+			else
+			{
+				c = c + d[1] + "if(Duration>0)" + "\r\n";
+			}
+			c = c + d[1] + '{' + "\r\n";
+			c = c + d[2] + "Duration--;" + "\r\n";
+			c = c + d[1] + '}' + "\r\n";
+			c = c + text;
+			c = c + d[1] + "switch(CurAction)" + "\r\n";
+			c = c + d[1] + '{' + "\r\n";
+			foreach (SM_Node item in list)
+			{
+				c = c + d[2] + "case " + item.Index + ':' + "\r\n";
+				foreach (SM_Acuator actuator in item.Action.actuators)
+				{
+					int index = actuator.index;
+					string name = AI_Manager.Actions[index].Name;
+					index = actuator.index;
+					if (AI_Manager.Actions[index].VarType != VariableType.Bool)
+					{
+						index = actuator.index;
+						if (AI_Manager.Actions[index].bInOut == InOut.InOut)
+						{
+							index = actuator.index;
+							if (actuator.val < AI_Manager.Actions[index].Min)
+							{
+								continue;
+							}
+						}
+						index = actuator.index;
+						if (AI_Manager.Actions[index].bInOut == InOut.InOut)
+						{
+							index = actuator.index;
+							if (actuator.val > AI_Manager.Actions[index].Max)
+							{
+								continue;
+							}
+						}
+						c = c + d[3] + name + '=' + actuator.val + ';' + "\r\n";
+					}
+					else if (actuator.val == 0)
+					{
+						c = c + d[3] + name + " = false;" + "\r\n";
+					}
+					else
+					{
+						c = c + d[3] + name + " = true;" + "\r\n";
+					}
+				}
+				string text2 = "Duration";
+				SM_Action action = item.Action;
+				if (action.type == ACTION_TYPE.Super)
+				{
+					text2 = "SuperDuration";
+				}
+				if (action.type == ACTION_TYPE.Non_Interrupt)
+				{
+					c = c + d[3] + "Duration = 128;" + "\r\n";
+					c = c + d[3] + "if" + AI_Manager.FindState(item.Action.ExitState).GenerateStateString(false) + " Duration=0;" + "\r\n";
+				}
+				else
+				{
+					switch (action.KeyAction)
+					{
+					case TribotKeyAction.GameEnd:
+						c = c + d[3] + "if ((Duration == 1 || SuperDuration == 1) || (Duration < 1 && SuperDuration < 1))  " + "\r\n";
+						c = c + d[3] + '{' + "\r\n";
+						c = c + d[4] + "WheelLeft = 0;  WheelRight = 0;  LED_1=0;" + "\r\n";
+						c = c + d[4] + "Duration = 0;  SuperDuration = 0; bGameEnd = 1;" + "\r\n";
+						c = c + d[3] + '}' + "\r\n";
+						break;
+					case TribotKeyAction.FindObject:
+						c = c + d[3] + "if(" + text2 + " == 1) " + "LoadedObjects++;" + "\r\n";
+						c = c + d[3] + "if(" + text2 + " < 6)" + "\r\n";
+						c = c + d[3] + '{' + "\r\n";
+						c = c + d[4] + "WheelLeft = 40;" + "\r\n";
+						c = c + d[4] + "WheelRight = 40;" + "\r\n";
+						c = c + d[3] + '}' + "\r\n";
+						break;
+					case TribotKeyAction.Deposit:
+						c = c + d[3] + "if(" + text2 + " == 1) " + "{LoadedObjects = 0;} " + "\r\n";
+						c = c + d[3] + "if(" + text2 + " < 16)" + "\r\n";
+						c = c + d[3] + '{' + "\r\n";
+						c = c + d[4] + "WheelLeft = -50;" + "\r\n";
+						c = c + d[4] + "WheelRight = -50;" + "\r\n";
+						c = c + d[3] + '}' + "\r\n";
+						c = c + d[3] + "if(" + text2 + " < 8)" + "\r\n";
+						c = c + d[3] + '{' + "\r\n";
+						c = c + d[4] + "WheelLeft = -50;" + "\r\n";
+						c = c + d[4] + "WheelRight = +50;" + "\r\n";
+						c = c + d[3] + '}' + "\r\n";
+						break;
+					case TribotKeyAction.Deposit2:
+						c = c + d[3] + "if(" + text2 + " == 1) " + "{LoadedObjects = 0;} " + "\r\n";
+						c = c + d[3] + "if(" + text2 + " < 12)" + "\r\n";
+						c = c + d[3] + '{' + "\r\n";
+						c = c + d[4] + "WheelLeft = 60;" + "\r\n";
+						c = c + d[4] + "WheelRight = 60;" + "\r\n";
+						c = c + d[3] + '}' + "\r\n";
+						break;
+					case TribotKeyAction.Teleport1:
+					case TribotKeyAction.Teleport2:
+					case TribotKeyAction.Teleport3:
+					{
+						int num3 = (int)action.KeyAction - 3;
+						c = c + d[3] + " Teleport =" + num3 + ";  " + "\r\n";
+						c = c + d[3] + "LoadedObjects = 0;" + "\r\n";
+						c = c + d[3] + "WheelLeft = 0;  WheelRight = 0;  LED_1=0;" + "\r\n";
+						c = c + d[3] + "Duration = 0;   SuperDuration = 0;" + "\r\n";
+						break;
+					}
+					case TribotKeyAction.TurnTo_0Deg:
+						c = c + "            TurnTo(Compass," + 0 + ");" + "\r\n";
+						break;
+					case TribotKeyAction.TurnTo_45Deg:
+						c = c + "            TurnTo(Compass," + 45 + ");" + "\r\n";
+						break;
+					case TribotKeyAction.TurnTo_90Deg:
+						c = c + "            TurnTo(Compass," + 90 + ");" + "\r\n";
+						break;
+					case TribotKeyAction.TurnTo_135Deg:
+						c = c + "            TurnTo(Compass," + 135 + ");" + "\r\n";
+						break;
+					case TribotKeyAction.TurnTo_180Deg:
+						c = c + "            TurnTo(Compass," + 180 + ");" + "\r\n";
+						break;
+					case TribotKeyAction.TurnTo_270Deg:
+						c = c + "            TurnTo(Compass," + 270 + ");" + "\r\n";
+						break;
+					case TribotKeyAction.TurnTo_315Deg:
+						c = c + "            TurnTo(Compass," + 315 + ");" + "\r\n";
+						break;
+					case TribotKeyAction.DeliveryB:
+						c = c + d[3] + "if(" + text2 + " < 16)" + "\r\n";
+						c = c + d[3] + '{' + "\r\n";
+						c = c + d[4] + "WheelLeft = +60;" + "\r\n";
+						c = c + d[4] + "WheelRight = +60;" + "\r\n";
+						c = c + d[3] + '}' + "\r\n";
+						break;
+					case TribotKeyAction.DeliveryA:
+						c = c + d[3] + "if(" + text2 + " < 52)" + "\r\n";
+						c = c + d[3] + '{' + "\r\n";
+						c = c + d[4] + "WheelLeft = -20;" + "\r\n";
+						c = c + d[4] + "WheelRight = -20;" + "\r\n";
+						c = c + d[3] + '}' + "\r\n";
+						c = c + d[3] + "if(" + text2 + " < 46)" + "\r\n";
+						c = c + d[3] + '{' + "\r\n";
+						c = c + d[4] + "WheelLeft = -50;" + "\r\n";
+						c = c + d[4] + "WheelRight = +50;" + "\r\n";
+						c = c + d[3] + '}' + "\r\n";
+						c = c + d[3] + "if(" + text2 + " < 6)" + "\r\n";
+						c = c + d[3] + '{' + "\r\n";
+						c = c + d[4] + "WheelLeft = -20;" + "\r\n";
+						c = c + d[4] + "WheelRight = +20;" + "\r\n";
+						c = c + d[3] + '}' + "\r\n";
+						break;
+					}
+				}
+				if (item.Action.State_Action != null)
+				{
+					string text3 = item.Action.State_Action;
+					if (text3.Length > 2)
+					{
+						text3 = text3.Replace(";", ";" + "\r\n" + d[5]);
+						c = c + d[3] + text3 + "\r\n";
+					}
+				}
+				if (item.Action.Adv_Action != null && item.Action.Adv_Action.Length > 2)
+				{
+					string oldValue = "\n";
+					string text4 = item.Action.Adv_Action.Replace(oldValue, "\n" + d[3]);
+					c = c + d[3] + text4 + "\r\n";
+				}
+				c = c + d[3] + "break;" + "\r\n";
+			}
+			c = c + d[2] + "default:" + "\r\n";
+			c = c + d[3] + "break;" + "\r\n";
+			c = c + d[1] + '}' + "\r\n";
+			c += "\r\n";
+			return c + d[0] + '}' + "\r\n\r\n";
+		}
+		return string.Empty;
+	}
+
+	internal static unsafe string anq(AI_Fun* b, List<SM_Node> nodes, ref int index, bool first, SM_Node node, int level)
+	{
+		string text = "";
+		string text2 = text;
+		string[] array = new string[9];
+		array[0] = text;
+		array[1] = "    ";
+		array[2] = "        ";
+		array[3] = "            ";
+		array[4] = "                ";
+		array[5] = "                    ";
+		array[6] = "                        ";
+		array[7] = "                            ";
+		array[8] = "                                ";
+		text = ((!first) ? (text2 + array[level] + "else if") : (text2 + array[level] + "if"));
+		text = text + node.State.GenerateStateString(false) + "\r\n";
+		text = text + array[level] + "{" + "\r\n";
+		SM_Action action = node.Action;
+		switch (action.type)
+		{
+		case ACTION_TYPE.Non_Interrupt:
+			text = text + array[level + 1] + "Duration = 128;" + "\r\n";
+			break;
+		case ACTION_TYPE.Super:
+			switch (action.KeyAction)
+			{
+			case TribotKeyAction.FindObject:
+			{
+				int num = action.Duration + 5;
+				text = text + array[level + 1] + "SuperDuration = " + num + ";" + "\r\n";
+				break;
+			}
+			case TribotKeyAction.Deposit:
+			{
+				int num = action.Duration + 15;
+				text = text + array[level + 1] + "SuperDuration = " + num + ";" + "\r\n";
+				break;
+			}
+			case TribotKeyAction.Deposit2:
+			{
+				int num = action.Duration + 11;
+				text = text + array[level + 1] + "SuperDuration = " + num + ";" + "\r\n";
+				break;
+			}
+			default:
+			{
+				int num = action.Duration - 1;
+				text = text + array[level + 1] + "SuperDuration = " + num + ";" + "\r\n";
+				break;
+			}
+			}
+			text = text + array[level + 1] + "Duration = 0;" + "\r\n";
+			break;
+		default:
+		{
+			switch (action.KeyAction)
+			{
+			case TribotKeyAction.FindObject:
+			{
+				int num = action.Duration + 5;
+				text = text + array[level + 1] + "Duration = " + num + ";" + "\r\n";
+				break;
+			}
+			case TribotKeyAction.Deposit:
+			{
+				int num = action.Duration + 15;
+				text = text + array[level + 1] + "Duration = " + num + ";" + "\r\n";
+				break;
+			}
+			case TribotKeyAction.Deposit2:
+			{
+				int num = action.Duration + 11;
+				text = text + array[level + 1] + "Duration = " + num + ";" + "\r\n";
+				break;
+			}
+			case TribotKeyAction.DeliveryA:
+			{
+				int num = action.Duration + 51;
+				text = text + array[level + 1] + "Duration = " + num + ";" + "\r\n";
+				break;
+			}
+			case TribotKeyAction.DeliveryB:
+			{
+				int num = action.Duration + 15;
+				text = text + array[level + 1] + "Duration = " + num + ";" + "\r\n";
+				break;
+			}
+			default:
+			{
+				int num = action.Duration - 1;
+				text = text + array[level + 1] + "Duration = " + num + ";" + "\r\n";
+				break;
+			}
+			}
+			break;
+		}
+		}
+		text = text + array[level + 1] + "CurAction =" + index + ';' + "\r\n";
+		node.Index = index;
+		index++;
+		nodes.Add(node);
+		return text;
+	}
+
+	internal static unsafe bool anr(AI_Fun* b, ref string error_info)
+	{
+		string s = anm(b, translation_mode: true, "", null, "123456");
+		return aoh(b, s, ref error_info, 1);
+	}
+
+	internal static unsafe string ans(AI_Fun* b, out List<VariableDesp> GVs)
+	{
+		string text = "";
+		GVs = new List<VariableDesp>();
+		List<VariableDesp> gVariables = AI_Manager.AI.GVariables;
+		GVs.AddRange(gVariables);
+		foreach (ParameterDesp item in AI_Manager.AI.MB_Interface.InputPins)
+		{
+			VariableDesp variableDesp = new VariableDesp();
+			variableDesp.Name = item.Name;
+			variableDesp.ArraryLength = 0;
+			variableDesp.VarType = item.VarType;
+			VariableDesp item2 = variableDesp;
+			GVs.Add(item2);
+		}
+		foreach (ParameterDesp outputPin in AI_Manager.AI.MB_Interface.OutputPins)
+		{
+			if (outputPin.bInOut != InOut.InOut)
+			{
+				VariableDesp variableDesp2 = new VariableDesp();
+				variableDesp2.Name = outputPin.Name;
+				variableDesp2.ArraryLength = 0;
+				variableDesp2.VarType = outputPin.VarType;
+				VariableDesp item3 = variableDesp2;
+				GVs.Add(item3);
+			}
+		}
+		foreach (ParameterDesp inOutPin in AI_Manager.AI.MB_Interface.InOutPins)
+		{
+			VariableDesp variableDesp3 = new VariableDesp();
+			variableDesp3.Name = inOutPin.Name;
+			variableDesp3.ArraryLength = 0;
+			variableDesp3.VarType = inOutPin.VarType;
+			VariableDesp item4 = variableDesp3;
+			GVs.Add(item4);
+		}
+		foreach (VariableDesp GV in GVs)
+		{
+			string text2 = GV.InitialValue;
+			if (text2 == null)
+			{
+				text2 = "0";
+			}
+			else if (text2.Equals("false", StringComparison.InvariantCultureIgnoreCase))
+			{
+				text2 = "0";
+			}
+			else if (text2.Equals("true", StringComparison.InvariantCultureIgnoreCase))
+			{
+				text2 = "1";
+			}
+			text = text + GV.Name + " = int(" + text2 + ")" + "\r\n";
+		}
+		text = text + "AI_TeamID = int(1) #Robot Team ID.    1:Blue Ream;    2:Red Team." + "\r\n";
+		return text + "AI_SensorNum = int(" + (AI_Manager.AI.MB_Interface.InputPins.Count - 1) + ")" + "\r\n\r\n";
+	}
+}
