@@ -39,11 +39,11 @@ namespace CS.NorleFen
         {
             if (e.Button == MouseButtons.Left)
             {
-                ReleaseCapture();
+                try { ReleaseCapture(); // user32 is missing under Mono
                 // Releasing capture and sending a non-client left-button-down on the caption makes
                 // Windows treat the press as a title-bar drag, so the panel moves with the mouse
                 // from anywhere on its surface.
-                SendMessage(Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
+                SendMessage(Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0); } catch (Exception) { }
             }
         }
 
@@ -51,7 +51,7 @@ namespace CS.NorleFen
         private static List<AI_Control> AIP_Ctrls = new List<AI_Control>();
         private static List<Control> AIP_Ctrls_InVisble = new List<Control>();
 
-        private const string MyKey = "KFJCLRclrLKAJFKLAJFklCLRclrfsgskdwe54CLRclr3jgklsdfjgklsdfjgkls37259734957";
+        internal const string MyKey = "KFJCLRclrLKAJFKLAJFklCLRclrfsgskdwe54CLRclr3jgklsdfjgklsdfjgkls37259734957";
         private string YourKey = null;
         private static Int32 DevThreadCount = 0;
 
@@ -1949,7 +1949,7 @@ namespace CS.NorleFen
 
             dranebexSimForm.SetInAIMode(false);
             // nCmdShow 2 shows the console window minimized.
-            ShowWindow(GetConsoleWindow(), 2);
+            try { ShowWindow(GetConsoleWindow(), 2); } catch (Exception) { } // user32/kernel32 are missing under Mono
         }
 
         static bool IsProcessRunning(string programName)

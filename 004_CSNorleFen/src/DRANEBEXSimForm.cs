@@ -98,11 +98,11 @@ namespace CS.NorleFen
         {
             // The embedded window gets no activation of its own. The form forwards its Activated
             // and Deactivate events as WM_ACTIVATE with wParam 1 or 0.
-            SendMessage(unityHWND, WM_ACTIVATE, WA_ACTIVE, IntPtr.Zero);
+            try { SendMessage(unityHWND, WM_ACTIVATE, WA_ACTIVE, IntPtr.Zero); } catch (Exception) { } // user32 is missing under Mono
         }
         void DeactivateUnityWindow()
         {
-            SendMessage(unityHWND, WM_ACTIVATE, WA_INACTIVE, IntPtr.Zero);
+            try { SendMessage(unityHWND, WM_ACTIVATE, WA_INACTIVE, IntPtr.Zero); } catch (Exception) { }
         }
 
         int WindowEnum(IntPtr hwnd, IntPtr lparam)
@@ -119,7 +119,7 @@ namespace CS.NorleFen
         {
             // Child window coordinates are relative to the parent's client area, so (0,0) with the
             // panel size fills the panel.
-            MoveWindow(unityHWND, 0, 0, panel_SEL.Width, panel_SEL.Height, true);
+            try { MoveWindow(unityHWND, 0, 0, panel_SEL.Width, panel_SEL.Height, true); } catch (Exception) { }
             ActivateUnityWindow();
             this.Validate();
         }
@@ -132,11 +132,11 @@ namespace CS.NorleFen
                 MSG_Manager.StopMSGThread();
                 // The simulator is first asked to close its main window and given one second.
                 // After that it is killed until HasExited reports true.
-                process.CloseMainWindow();
+                try { process.CloseMainWindow();
                 Thread.Sleep(1000);
                 
                 while (!process.HasExited)
-                    process.Kill();
+                    process.Kill(); } catch (InvalidOperationException exp) { Console.WriteLine(exp.Message); } // no simulator process was started (Mono)
 
  
                 // Only the instance that acquired the mutex may release it. ReleaseMutex on a
@@ -223,14 +223,14 @@ namespace CS.NorleFen
             {
                // This force-kills every running "CoSpaceRobot Studio.exe" by image name and waits
                // for taskkill to finish. That way only the process started below gets embedded.
-               QuitCSRS();
+               try { QuitCSRS(); } catch (Exception exq) { Console.WriteLine(exq.Message); } // no taskkill under Mono
 
                 process = new Process();
 
                 // This removes Close from the console window's system menu, so closing the console
                 // cannot end the app. ShowWindow with 2 then minimizes the console.
-                DeleteMenu(GetSystemMenu(GetConsoleWindow(), false),SC_CLOSE, MF_BYCOMMAND);
-                ShowWindow(GetConsoleWindow(), 2);
+                try { DeleteMenu(GetSystemMenu(GetConsoleWindow(), false),SC_CLOSE, MF_BYCOMMAND);
+                ShowWindow(GetConsoleWindow(), 2); } catch (Exception exw) { Console.WriteLine(exw.Message); } // user32/kernel32 are missing under Mono
 
 
                 // Both side panels stay collapsed until the scoreboard or the control form is
@@ -250,14 +250,14 @@ namespace CS.NorleFen
                 process.StartInfo.Arguments = "-parentHWND " + panel_SEL.Handle.ToInt32() + " " + Environment.CommandLine;
                 process.StartInfo.UseShellExecute = true;
                 process.StartInfo.CreateNoWindow = true;
-                process.Start();
+                try { process.Start();
                 // This waits for the simulator's message loop to go idle so its window already
                 // sits inside panel_SEL. If the window is not there yet, the enumeration below
                 // finds nothing and unityHWND stays zero.
                 process.WaitForInputIdle();
 
 
-                EnumChildWindows(panel_SEL.Handle, WindowEnum, IntPtr.Zero);
+                EnumChildWindows(panel_SEL.Handle, WindowEnum, IntPtr.Zero); } catch (Exception exs) { Console.WriteLine(exs.Message); } // the simulator is started outside the program here
 
                 //开启和Unity通讯线程
                 MSG_Manager.Start();

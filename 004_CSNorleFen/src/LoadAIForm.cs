@@ -46,8 +46,8 @@ namespace CS.NorleFen
         {
             if (e.Button == MouseButtons.Left)
             {
-                ReleaseCapture();
-                SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
+                try { ReleaseCapture();
+                SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0); } catch (Exception) { } // user32 is missing under Mono
             }
         }
         void InitializeComponent_Inner()

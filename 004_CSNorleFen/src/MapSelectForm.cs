@@ -37,8 +37,8 @@ namespace CS.NorleFen
             if (e.Button != MouseButtons.Left) return;
             // The press gives this window mouse capture. It is released first so the system move
             // loop can take the mouse.
-            ReleaseCapture();
-            SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
+            try { ReleaseCapture();
+            SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0); } catch (Exception) { } // user32 is missing under Mono
         }
 
         public const int WM_NCLBUTTONDOWN = 0xA1; //定义鼠标左键按下

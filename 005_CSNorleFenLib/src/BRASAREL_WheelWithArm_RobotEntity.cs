@@ -8,6 +8,7 @@ using CS.Base.Doc;
 using System.Windows.Forms;
 using DRANEBEX;
 using DRANEBEX.AI;
+using DRANEBEX.AI.Robot_Manager;
 using MMF_AI_Server;
 
 namespace CS.NorleFen.Lib

@@ -3,6 +3,7 @@ using CS.Base;
 using CS.Base.Doc;
 using System.Collections.Generic;
 using System.Drawing.Design;
+using System.Windows.Forms.Design;
 using CS.Math3D;
 using System.ComponentModel;
 using CS.Base.Net;
@@ -16,7 +17,10 @@ namespace CS.NorleFen.Lib
     {
         RealField = 0,
         VirtualField = 1,
-        OutField=2
+        OutField=2,
+        Real = RealField,
+        Virtual = VirtualField,
+        Simulate = VirtualField
     }
 
     public struct MapPara
@@ -47,7 +51,11 @@ namespace CS.NorleFen.Lib
         Ready = 1,
         Waiting = 2,
         Delivering = 3,
-        Delivered = 4
+        Delivered = 4,
+        Working = Ready,
+        Inactive = Waiting,
+        Loading = Delivering,
+        Reached = 5
     }
     public enum PlayState
     {

@@ -118,10 +118,10 @@ namespace CS.Core
 
 		public unsafe static string GetCSFolder(int folder)
 		{
-			// Only folders 0 to 8 reach the native call; any other value returns "C:\\".
-			if (folder >= 0 && folder <= 8)
+			// Every folder id of the system (CSFolder follows ZalleRaFolder's order) reaches the native call; any other value returns "C:\\".
+			if (folder >= 0 && folder < (int)ZalleRaFolder.End)
 			{
-				return Module1.age(m_DRANEBEXSystem, (CoSpaceFolder)folder);
+				return Module1.age(m_DRANEBEXSystem, (ZalleRaFolder)folder);
 			}
 			return "C:\\";
 		}

@@ -209,13 +209,13 @@ namespace CS.Device
             List<ComPortInfo> list = new List<ComPortInfo>();
             List<ComPortInfo> list2 = new List<ComPortInfo>();
             ConnectionOptions connectionOptions = ProcessConnection.ProcessConnectionOptions();
-            ManagementScope scope = ProcessConnection.ConnectionScope(Environment.MachineName, connectionOptions, "(\rootCIMV2)");
+            ManagementScope scope = ProcessConnection.ConnectionScope(Environment.MachineName, connectionOptions, "\\root\\CIMV2");
             // ConfigManagerErrorCode 0 limits the scan to devices that Windows reports as working.
-            using (ManagementObjectSearcher managementObjectSearcher = new ManagementObjectSearcher(scope, new System.Management.ObjectQuery("SELECT * FROM Win32_PnPEntity WHERE ConfigManagerErrorCode = 0")))
+            using (ManagementObjectSearcher managementObjectSearcher = !DevicePorts.IsWindows ? null : new ManagementObjectSearcher(scope, new System.Management.ObjectQuery("SELECT * FROM Win32_PnPEntity WHERE ConfigManagerErrorCode = 0")))
             {
                 string text = null;
                 ComPortInfo.HID_Info = "";
-                foreach (ManagementObject managementObject in managementObjectSearcher.Get())
+                foreach (DevicePort managementObject in DevicePorts.Get(managementObjectSearcher))
                 {
                     if (managementObject != null)
                     {
@@ -361,7 +361,7 @@ namespace CS.Device
         /// Returns a new list, so callers cannot change the snapshot, but the ComPortInfo objects
         /// are shared. The result is never null and is empty when there is no snapshot.
         /// </summary>
-        public static List<ComPortInfo> GetCOMPortUSB()
+        public static List<ComPortInfo> GetUSBComPort()
         {
             List<ComPortInfo> list = new List<ComPortInfo>();
             if (ComPortInfo.lastComPortInfoList == null)

@@ -67,7 +67,7 @@ namespace CS.Device
 		{
 			// The pointer is stored first because later calls such as RegisterCsDevice read it.
 			CsDevManager.dranebex_system = dranebex_sys;
-			CsDevManager.work_dir = Module1.age(dranebex_sys, CoSpaceFolder.Work);
+			CsDevManager.work_dir = Module1.age(dranebex_sys, ZalleRaFolder.Work);
 			Module1.amm();
 		}
 

@@ -29,7 +29,7 @@ namespace DRANEBEX.AI
             {
                 _AIManager._Native_SetSys(m_AIFun, pSys);
                 string subdir = "vrcc\\";
-                AISource_WorkDir = CoSpacePath._Native_GetWorkingDirectory_DRANEBEX(pSys, CoSpaceFolder.ServerInfo) + subdir;
+                AISource_WorkDir = ZalleRaPath._Native_GetWorkingDirectory_DRANEBEX(pSys, ZalleRaFolder.ServerInfo) + subdir;
             }
             AI.Init();
             // Starts with empty lists. Init_DRANEBEX replaces them later.

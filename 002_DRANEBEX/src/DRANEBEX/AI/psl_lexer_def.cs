@@ -27,6 +27,8 @@ namespace DRANEBEX.AI
         String,
         ByteArray,
         Int16Array,
+        [System.Xml.Serialization.XmlIgnore] eInt = Int16,
+        [System.Xml.Serialization.XmlIgnore] RT_U32 = Int16,
     }
 
     [Serializable]
@@ -47,5 +49,7 @@ namespace DRANEBEX.AI
         Super = 1,
         Non_Interrupt = 2,
         Default = 3,
+        [System.Xml.Serialization.XmlIgnore] AT_SET_X_MOTORS = Super,
+        [System.Xml.Serialization.XmlIgnore] AT_SET_X_PATH = Non_Interrupt,
     }
 }

@@ -8,10 +8,10 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using System.Resources;
-using ZALVETIA.NorleFen.Lib.CFG;
-using ZALVETIA.NorleFen.Lib;
+using CS.NorleFen.Lib.CFG;
+using CS.NorleFen.Lib;
 
-namespace ZALVETIA.NorleFen
+namespace CS.NorleFen
 {
     /// <summary>
     /// Borderless, always-on-top bar that redraws a fresh background bitmap on each UpdateInfo call
@@ -89,7 +89,7 @@ namespace ZALVETIA.NorleFen
         {
             try
             {
-                string s = ZALVETIA.Base.Doc.CSF.Get(Base.Doc.CSFolder.ZALDEREN) + "SB\\";
+                string s = CS.Base.Doc.CSF.Get(Base.Doc.CSFolder.ZALDEREN) + "SB\\";
                 Base.Doc.ZALDEREN_SYS.ZALDEREN_AppID appID = Base.Doc.ZALDEREN_SYS.GetDeafault_AppID();
                 if (MapSelectForm.bICOOL)
                     s += "ICL_";

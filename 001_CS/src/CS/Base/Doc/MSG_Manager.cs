@@ -110,7 +110,10 @@ namespace CS.Base.Doc
             lock (_MSGLock)
             {
                 _MSGLock_Int.Add(2);
-                _MM_file = MemoryMappedFile.CreateOrOpen("BRASAREL_DRANEBEX_MSF", MAX_BUFFER_SZIE * 2L);           // SendBuffer + ReceiveBuffer
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    _MM_file = MemoryMappedFile.CreateOrOpen("BRASAREL_DRANEBEX_MSF", MAX_BUFFER_SZIE * 2L);           // SendBuffer + ReceiveBuffer
+                else    // a named map without a file is private to one process here: back it with a shared file
+                    _MM_file = MemoryMappedFile.CreateFromFile("/dev/shm/BRASAREL_DRANEBEX_MSF", FileMode.OpenOrCreate, null, MAX_BUFFER_SZIE * 2L);
                 _MMV_Wr = _MM_file.CreateViewStream(0, MAX_BUFFER_SZIE, MemoryMappedFileAccess.Write);                                      // 发送用共享文件的前半部分空间
                 _MMV_Rd = _MM_file.CreateViewStream(MAX_BUFFER_SZIE, MAX_BUFFER_SZIE, MemoryMappedFileAccess.Read);                        // 接收用共享文件的后半部分空间
 
@@ -361,7 +364,7 @@ namespace CS.Base.Doc
 
                 foreach (CS_MSG c in _OneFrame_MSGs)                    // 把新添加的消息赋值
                 {
-                    AddMSG_Inner(c.EntiyID, c.CmdID, c.Data, c.Data.Length, true);
+                    AddMSG_Inner(c.EntiyID, c.CmdID, c.Data, c.Data.Length, c.bDiscardable);
                 }
                 _OneFrame_MSGs.Clear();
                 iStatus_OneFrame_MSGs = 0;

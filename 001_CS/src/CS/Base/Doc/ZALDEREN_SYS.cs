@@ -398,7 +398,8 @@ namespace CS.Base.Doc
                     ZALDEREN_SYS.DfSysInfo.MapIDs[2] = "DS0";
                     ZALDEREN_SYS.DfSysInfo.MapIDs[3] = "DU0";
                 }
-                ZALDEREN_SYS.Update_Cat_Lan(ZALDEREN_SYS.DfSysInfo.AppID);
+                if (ZALDEREN_SYS.DfSysInfo.AppID != ZALDEREN_SYS.ZALDEREN_AppID.None)
+                    ZALDEREN_SYS.Update_Cat_Lan(ZALDEREN_SYS.DfSysInfo.AppID);
             }
             catch (Exception ex)
             {
@@ -548,6 +549,8 @@ namespace CS.Base.Doc
             UnRegistered,
             Registered,
             OutOfDate,
+            LicensedOK = Registered,
+            AD_NOT_EXIST = NotAdded,
         }
 
         public enum ZALDEREN_AppID
@@ -557,6 +560,24 @@ namespace CS.Base.Doc
             DSP = 1,
             DSS = 2,
             DSU = 3,
+            FS = DS2,
+            U12 = DSP,
+            U19 = DSS,
+            UniProg = DSU,
+            UniProg_English,
+            ZALDEREN,
+            ZALDEREN_U19,
+            ZALDEREN_U20,
+            ZALDEREN_U21,
+            ZALDEREN_Uni,
+            ADU,
+            DevApp,
+            FeupBot,
+            Codespace,
+            Standard,
+            UnifiedCode,
+            ZALDEREN_PBL_EN_Basic,
+            ZALDEREN_AppID_OverCanopy,
         }
     }
 }

@@ -3,10 +3,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
-using ZALVETIA.Core;
-using ZALVETIA.Device;
+using CS.Core;
+using CS.Device;
 
-namespace ZALVETIA.Base.Doc
+namespace CS.Base.Doc
 {
     public static class RscSYS
     {
@@ -324,7 +324,7 @@ namespace ZALVETIA.Base.Doc
                     return;  //取消继续注册。
                 }
             }
-            int days = ZALVETIA.Core.System.Reg_CSC(gpPlatfrom.AppID.ToString()+" 8900");
+            int days = CS.Core.System.Reg_CSC(gpPlatfrom.AppID.ToString()+" 8900");
             if (days >= 0)
             {
                 gpPlatfrom.Days = days;
@@ -355,11 +355,11 @@ namespace ZALVETIA.Base.Doc
             int days;
             if (rml.MapID == "RWB")  //在V2023中，RWA&RWB是同一张地图
             {
-                days = ZALVETIA.Core.System.Reg_CSC("RWA 8900");
+                days = CS.Core.System.Reg_CSC("RWA 8900");
             }
             else
             {
-                days = ZALVETIA.Core.System.Reg_CSC(rml.MapID + " 8900");
+                days = CS.Core.System.Reg_CSC(rml.MapID + " 8900");
             }
 
             if (days >= 0)
@@ -449,7 +449,7 @@ namespace ZALVETIA.Base.Doc
             {
                 if (bLoadedFromFile == true && File.Exists(FN) == true)
                 {
-                    byte[] map = BRASAREL.Archive.GetMap();
+                    string map = BRASAREL.Archive.GetMap();
                     _RSC_SysInfo = BRASAREL.Archive.LoadObj(FN, typeof(SysInfo), map) as SysInfo;
 
                     if (_RSC_SysInfo != null)
@@ -702,7 +702,7 @@ namespace ZALVETIA.Base.Doc
                     //如果存在，则加载。
                     try
                     {
-                        byte[] map = BRASAREL.Archive.GetMap();
+                        string map = BRASAREL.Archive.GetMap();
                         mapLib= BRASAREL.Archive.LoadObj(FN, typeof(RSCMapLib), map) as RSCMapLib;
                         mapLib.Status = RegStatus.UnRegistered;
                     }
@@ -765,7 +765,7 @@ namespace ZALVETIA.Base.Doc
                     continue;
                 }
 
-                mapLib.Days = ZALVETIA.Core.System.Get_CSC_DayInfo(mapLib.MapID + " 8900");
+                mapLib.Days = CS.Core.System.Get_CSC_DayInfo(mapLib.MapID + " 8900");
                 if (mapLib.Days < 0)
                 {
                     if (mapLib.Days == -1)
@@ -818,15 +818,15 @@ namespace ZALVETIA.Base.Doc
             {
                 return;
             }
-            ZALVETIA.Core.System.Init("TOOL 2018", "User", 0);
+            CS.Core.System.Init("TOOL 2018", "User", 0);
 
             bInited = true;
         }
 
         public static void Init(string Cat,int ID,bool bRCJ=false)
         {
-            ZALVETIA.Device.CsDevManager.software = HW_StName;
-            ZALVETIA.Device.CsDevManager.userType = HWType;
+            CS.Device.CsDevManager.software = HW_StName;
+            CS.Device.CsDevManager.userType = HWType;
 
 
             if (bInited == true)
@@ -834,7 +834,7 @@ namespace ZALVETIA.Base.Doc
                 return;
             }
 
-            ZALVETIA.Core.System.Init_CSC(Cat, ID);
+            CS.Core.System.Init_CSC(Cat, ID);
             RSC_SYS_Folder = CSF.Get(CSFolder.CSRS_APP_Sys); 
 
             bInited = true;
@@ -915,7 +915,7 @@ namespace ZALVETIA.Base.Doc
             if (GetRegDays_MapLib(ID) >= 0)
             {
                 //还是已注册
-                return ZALVETIA.Core.System.Get_CSC_RegInfo(ID + " 8900");
+                return CS.Core.System.Get_CSC_RegInfo(ID + " 8900");
             }
             return "UnRegistered";   //只能说明所有电脑上报的信息都不正确。
         
@@ -947,7 +947,7 @@ namespace ZALVETIA.Base.Doc
                 {
                     continue;  //以上两种情况不能选择。
                 }
-                rst += ZALVETIA.Core.System.Get_CSS_MapInfo(map.MapID + " 8900") + "\r\n";
+                rst += CS.Core.System.Get_CSS_MapInfo(map.MapID + " 8900") + "\r\n";
             }
             if (rst.Length == 0)
             {
@@ -1211,7 +1211,7 @@ namespace ZALVETIA.Base.Doc
             }
             else
             {
-                rt = ZALVETIA.Core.System.Get_CSC_DayInfo(MapID + " 8900");
+                rt = CS.Core.System.Get_CSC_DayInfo(MapID + " 8900");
             }
             return rt;
         }

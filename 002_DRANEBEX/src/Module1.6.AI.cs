@@ -1,0 +1,448 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using DRANEBEX.AI;
+using System.IO;
+using System.Runtime.InteropServices;
+
+internal partial class Module1
+{
+    /// <summary>
+    /// Writes one if/elif branch for a node and gives the node the next action number. index must
+    /// start at the same value and nodes must be filled in the same order, so node.Index lines up
+    /// with the generated CurAction values. level must be 0 to 5, because level + 1 indexes the
+    /// 7-entry indent table.
+    /// </summary>
+    internal static unsafe string anw(AI_Fun* b, List<SM_Node> nodes, ref int index, [MarshalAs(UnmanagedType.U1)] bool first, SM_Node node, int level)
+    {
+        string result;
+        int indentLevel;
+        string[] array;
+        SM_Action action;
+        string text = "";
+        result = text;
+        array = new string[7] { text, "    ", "        ", "            ", "                ", "                    ", "                        " };
+        // The first node of a group opens the chain with "if" and every later node continues it
+        // with "elif".
+        if (first)
+        {
+            result = result + array[level] + "if";
+        }
+        else
+        {
+            result = result + array[level] + "elif";
+        }
+        result = result + node.State.Py_GenerateStateString() + "  #" + node.Name + "\r\n";
+        action = node.Action;
+        switch (action.type)
+        {
+            case ACTION_TYPE.Non_Interrupt:
+                indentLevel = level + 1;
+                // Non-interrupt actions always get 128, whatever action.Duration holds.
+                result = result + array[indentLevel] + "Duration = 128\r\n";
+                break;
+            case ACTION_TYPE.Super:
+                switch (action.KeyAction)
+                {
+                    case TribotKeyAction.FindObject:
+                        {
+                            // The per-action padding is added to the stored duration. For example,
+                            // FindObject with Duration 10 writes "SuperDuration = 15".
+                            int duration = action.Duration + 5;
+                            result = result + array[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
+                            break;
+                        }
+                    case TribotKeyAction.Deposit:
+                        {
+                            int duration = action.Duration + 15;
+                            result = result + array[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
+                            break;
+                        }
+                    case TribotKeyAction.Deposit2:
+                        {
+                            int duration = action.Duration + 11;
+                            result = result + array[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
+                            break;
+                        }
+                    default:
+                        {
+                            // Every other action writes one less than its stored value, so
+                            // Duration 10 gives 9. DeliveryA and DeliveryB get no padding on this
+                            // path and fall here.
+                            int duration = action.Duration - 1;
+                            result = result + array[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
+                            break;
+                        }
+                }
+                indentLevel = level + 1;
+                // Super actions put their time in SuperDuration and leave Duration at 0.
+                result = result + array[indentLevel] + "Duration = 0\r\n";
+                break;
+            default:
+                switch (action.KeyAction)
+                {
+                    case TribotKeyAction.FindObject:
+                        {
+                            int duration = action.Duration + 5;
+                            result = result + array[level + 1] + "Duration = " + duration.ToString() + "\r\n";
+                            break;
+                        }
+                    case TribotKeyAction.Deposit:
+                        {
+                            int duration = action.Duration + 15;
+                            result = result + array[level + 1] + "Duration = " + duration.ToString() + "\r\n";
+                            break;
+                        }
+                    case TribotKeyAction.Deposit2:
+                        {
+                            int duration = action.Duration + 11;
+                            result = result + array[level + 1] + "Duration = " + duration.ToString() + "\r\n";
+                            break;
+                        }
+                    case TribotKeyAction.DeliveryA:
+                        {
+                            int duration = action.Duration + 51;
+                            result = result + array[level + 1] + "Duration = " + duration.ToString() + "\r\n";
+                            break;
+                        }
+                    case TribotKeyAction.DeliveryB:
+                        {
+                            int duration = action.Duration + 15;
+                            result = result + array[level + 1] + "Duration = " + duration.ToString() + "\r\n";
+                            break;
+                        }
+                    default:
+                        {
+                            int duration = action.Duration - 1;
+                            result = result + array[level + 1] + "Duration = " + duration.ToString() + "\r\n";
+                            break;
+                        }
+                }
+                // indentLevel has to be set on every path because the CurAction line below uses
+                // it.
+                indentLevel = level + 1;
+                break;
+        }
+        // No space follows the "=" here, so the output reads e.g. "CurAction =3".
+        result = result + array[indentLevel] + "CurAction =" + index + "\r\n";
+        node.Index = index;
+        index++;
+        nodes.Add(node);
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool anx(AI_Fun* b, ref string error_info)
+    {
+        // The code is generated with the first flag set and no file or tree, then run as a Python
+        // test together with the shared test code.
+        string code = ant(b, true, "", null);
+        return aoh(b, code + AI_Manager.GetPyTestCode(), ref error_info, 2);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool any(AI_Fun* b, ref string code, List<VariableDesp> vars, int deep, string bs)
+    {
+        if (vars == null)
+        {
+            return false;
+        }
+        string[] array = new string[9] { "", "    ", "        ", "            ", "                ", "                    ", "                        ", "", "" };
+        // The indent table stops at six levels. Deeper nesting fails before anything is appended.
+        if (deep > 6)
+        {
+            return false;
+        }
+        foreach (VariableDesp item in vars)
+        {
+            string text = array[deep] + bs + aok(b, item);
+            if (text == null)
+            {
+                return false;
+            }
+            code = code + text + "\r\n";
+        }
+        return true;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool aob(AI_Fun* b, string CFile, string DLLFile, TreeNode tree, string RobotID, string AI_Head, string AI_Func)
+    {
+        bool flag = default(bool);
+        try
+        {
+            string robot_RunLogPath = AI_Fun.GetRunPath(b);
+            // The fixed test files under the run-log path are overwritten on every build.
+            string text2 = robot_RunLogPath + "test\\ait.c";
+            string item = robot_RunLogPath + "test\\ait.dll";
+            anm(b, false, text2, tree, RobotID);
+            // The compile uses paths relative to the run-log folder, which aoi receives as the
+            // working directory.
+            if (!aog(b, "test\\ait.c", "test\\ait.dll"))
+            {
+                return false;
+            }
+            // Copying is skipped when the target is literally the same string. A different
+            // spelling of the same path is still copied.
+            if (!CFile.Equals(text2))
+            {
+                File.Copy(text2, CFile, overwrite: true);
+            }
+            if (!DLLFile.Equals(item))
+            {
+                File.Copy(item, DLLFile, overwrite: true);
+            }
+            // Two characters are assumed for the extension, so "out.c" becomes "out_real.c".
+            string path = CFile.Insert(CFile.Length - 2, "_real");
+            ann(b, path, tree, RobotID);
+            return true;
+        }
+        catch (Exception ex)
+        {
+            BRASAREL.Archive.Log(ex.ToString());
+            Console.WriteLine(ex.ToString());
+            flag = false;
+        }
+        return flag;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool aoc(AI_Fun* b, string PyFile, TreeNode tree, string AI_Head, string AI_Func)
+    {
+        bool result = default(bool);
+        try
+        {
+            // The error text is dropped here. On a Python failure aoh has already shown it in a
+            // message box.
+            string code = ant(b, false, PyFile, tree);
+            string error_info = "";
+            if (!aoh(b, code + AI_Manager.GetPyTestCode(), ref error_info, 2))
+            {
+                return false;
+            }
+            return true;
+        }
+        catch (Exception ex)
+        {
+            BRASAREL.Archive.Log(ex.ToString());
+            Console.WriteLine(ex.ToString());
+            result = false;
+        }
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool aod(AI_Fun* b, string PyFile, int GameID, string AI_Head, string AI_Func)
+    {
+        bool result = default(bool);
+        try
+        {
+            List<VariableDesp> vars2 = null;
+            string text = "";
+            // GameID 0 to 6 selects which node list is written.
+            if (GameID == 0)
+            {
+                List<SM_Node> nodes = AI_Manager.AI.Nodes0;
+                // Order of the script: header, then variable declarations, then the state branches
+                // from level 0, then a blank line, then the function text.
+                text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+            }
+            else if (GameID == 1)
+            {
+                List<SM_Node> nodes = AI_Manager.AI.Nodes1;
+                text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+            }
+            else if (GameID == 2)
+            {
+                List<SM_Node> nodes = AI_Manager.AI.Nodes2;
+                text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+            }
+            else if (GameID == 3)
+            {
+                List<SM_Node> nodes = AI_Manager.AI.Nodes3;
+                text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+            }
+            else if (GameID == 4)
+            {
+                List<SM_Node> nodes = AI_Manager.AI.Nodes4;
+                text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+            }
+            else if (GameID == 5)
+            {
+                List<SM_Node> nodes = AI_Manager.AI.Nodes5;
+                text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+            }
+            else if (GameID == 6)
+            {
+                List<SM_Node> nodes = AI_Manager.AI.Nodes6;
+                text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+            }
+            StreamWriter streamWriter = null;
+            streamWriter = File.CreateText(PyFile);
+            streamWriter.Write(text);
+            streamWriter.Close();
+            return true;
+        }
+        catch (Exception ex)
+        {
+            BRASAREL.Archive.Log(ex.ToString());
+            Console.WriteLine(ex.ToString());
+            result = false;
+        }
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool aoe(AI_Fun* b, string PyFile, string AI_Head, string AI_Func)
+    {
+        bool result = default(bool);
+        try
+        {
+            List<VariableDesp> vars2 = null;
+            List<SM_Node> nodes = AI_Manager.AI.Nodes0;
+            string text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+            StreamWriter streamWriter = null;
+            streamWriter = File.CreateText(PyFile);
+            streamWriter.Write(text);
+            streamWriter.Close();
+            return true;
+        }
+        catch (Exception ex)
+        {
+            BRASAREL.Archive.Log(ex.ToString());
+            Console.WriteLine(ex.ToString());
+            result = false;
+        }
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool aog(AI_Fun* b, string code_file, string dll_file)
+    {
+        bool result = default(bool);
+        try
+        {
+            string robot_RunLogPath = AI_Fun.GetRunPath(b);
+            // Any compiler output longer than one character counts as failure and is shown to the
+            // user.
+            string text = aoi(b, robot_RunLogPath + "tcc.exe", " -shared \"" + code_file + "\" -o \"" + dll_file + "\"", robot_RunLogPath);
+            if (text.Length <= 1)
+            {
+                return true;
+            }
+            MessageBox.Show(text);
+            return false;
+        }
+        catch (Exception ex)
+        {
+            MessageBox.Show(ex.Message);
+            result = false;
+        }
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool aog(AI_Fun* b, string code_file, string dll_file, ref string error_info)
+    {
+        bool result = default(bool);
+        try
+        {
+            string robot_RunLogPath = AI_Fun.GetRunPath(b);
+            string text = aoi(b, robot_RunLogPath + "tcc.exe", " -shared \"" + code_file + "\" -o \"" + dll_file + "\"", robot_RunLogPath);
+            // The output is returned even on success, so the caller can see warnings.
+            error_info = text;
+            if (text.Length <= 1)
+            {
+                return true;
+            }
+            return false;
+        }
+        catch (Exception ex)
+        {
+            error_info = ex.Message;
+            result = false;
+        }
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool aoh(AI_Fun* b, string source_code, ref string error_info, int CodeLanID)
+    {
+        string robot_RunLogPath = AI_Fun.GetRunPath(b);
+        // 1 compiles C. Any other value runs the source as Python in the folder taken from the
+        // second path field, writing to BRASAREL_PyTest.py there.
+        if (CodeLanID == 1)
+        {
+            File.WriteAllText(robot_RunLogPath + "test\\ait.c", source_code);
+            string text = aoi(b, robot_RunLogPath + "tcc.exe", " -shared test\\ait.c -o test\\ait.dll", robot_RunLogPath);
+            if (text.Length > 1)
+            {
+                error_info = text;
+                return false;
+            }
+            return true;
+        }
+        string robot_RunLogPath2 = AI_Fun.GetPyPath(b);
+        File.WriteAllText(robot_RunLogPath2 + "BRASAREL_PyTest.py", source_code);
+        string text2 = aoi(b, robot_RunLogPath2 + "pythonw.exe", " BRASAREL_PyTest.py", robot_RunLogPath2);
+        if (text2.Length > 1)
+        {
+            error_info = text2;
+            // Only the Python path shows a message box. The C path leaves reporting to the caller.
+            MessageBox.Show(text2);
+            return false;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Maps a type code to a C type name with its trailing space. Unknown codes return null.
+    /// </summary>
+    internal static unsafe string aol(AI_Fun* b, int type)
+    {
+        switch (type)
+        {
+            case 3:
+                return "int ";
+            case 2:
+                return "int ";
+            case 1:
+                return "unsigned char ";
+            case 5:
+                return "char ";
+            case 4:
+                return "float ";
+            case 0:
+                return "void ";
+            case 7:
+                return "int ";
+            case 6:
+                return "unsigned char ";
+            default:
+                return null;
+        }
+    }
+
+    internal static unsafe string aon(AI_Fun* b, [MarshalAs(UnmanagedType.U1)] bool bDance)
+    {
+        OpenFileDialog openFileDialog = new OpenFileDialog();
+        string robot_RunLogPath = AI_Fun.GetAIPath(b);
+        openFileDialog.InitialDirectory = robot_RunLogPath;
+        // bDance starts the dialog in the SMP folder instead of the AI folder.
+        if (bDance)
+        {
+            string robot_RunLogPath2 = AI_Fun.GetSMPPath(b);
+            openFileDialog.InitialDirectory = robot_RunLogPath2;
+        }
+        // Puts the process's current directory back after the dialog closes.
+        openFileDialog.RestoreDirectory = true;
+        openFileDialog.Filter = "SMP File(*.smp)|*.smp|All File(*.*)|*.*";
+        openFileDialog.Title = "Open";
+        if (openFileDialog.ShowDialog() == DialogResult.OK)
+        {
+            return openFileDialog.FileName;
+        }
+        // Returns null when the dialog is cancelled.
+        return null;
+    }
+
+}

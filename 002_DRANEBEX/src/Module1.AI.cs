@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using DRANEBEX.AI;
+
+/// <summary>
+/// Joins the readable generators (Module1.3.cs) and the scrambled ones (Module1.4.cs,
+/// Module1.5.cs, Module1.6.AI.cs): each half calls names that only the other half has. Only what
+/// has no counterpart is written here (anc, aoi, aok, CollectNodes).
+/// </summary>
+internal unsafe partial class Module1
+{
+    internal static string anm(AI_Fun* b, bool translation_mode, string filename, TreeNode tree, string RobotID) => GenerateSimulatorCode(b, translation_mode, filename, tree, RobotID);
+
+    internal static string ann(AI_Fun* b, string filename, TreeNode tree, string RobotID) => GenerateRobotCode(b, filename, tree, RobotID);
+
+    internal static string GenerateGameFunction(AI_Fun* b, int GameID, List<SM_Node> Nodes) => anp(b, GameID, Nodes);
+
+    internal static bool AppendVariableDeclarations(AI_Fun* b, ref string code, List<VariableDesp> vars, int deep, string bs) => any(b, ref code, vars, deep, bs);
+
+    /// <summary>
+    /// Rebuilds the statement list of the current game from the tree: depth first, top-level
+    /// statements at level 1, as TraverseChildren walks it.
+    /// </summary>
+    internal static void CollectNodes(AI_Fun* b, TreeNode tree)
+    {
+        AI_Manager.AI.Nodes.Clear();
+        TraverseChildren(b, tree, 0, 0);
+    }
+
+    /// <summary>
+    /// The reverse of CollectNodes: hangs the nodes of a depth-first list under parent, each one
+    /// below the last node of the level above it. Each tree node carries its SM_Node as Tag.
+    /// </summary>
+    internal static bool anc(AI_Fun* b, TreeNode parent, List<SM_Node> Nodes)
+    {
+        if (parent == null || Nodes == null)
+        {
+            return false;
+        }
+        List<TreeNode> stack = new List<TreeNode>();
+        stack.Add(parent);
+        foreach (SM_Node node in Nodes)
+        {
+            int level = Math.Max(1, Math.Min(node.Level, stack.Count));
+            TreeNode tn = new TreeNode(node.Name);
+            tn.Name = node.Name;
+            tn.Tag = node;
+            stack[level - 1].Nodes.Add(tn);
+            stack.RemoveRange(level, stack.Count - level);
+            stack.Add(tn);
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// One C declaration for a variable, e.g. "int Duration = 0;". Null for a type that has no C
+    /// name.
+    /// </summary>
+    internal static string aok(AI_Fun* b, VariableDesp v)
+    {
+        string type = aol(b, (int)v.VarType);
+        if (type == null)
+        {
+            return null;
+        }
+        string t = type + v.Name;
+        if (v.ArraryLength > 0)
+        {
+            t += "[" + v.ArraryLength + "]";
+        }
+        return t + " = " + AI_Manager.GetInitialValueString(v.InitialValue, (int)v.VarType, v.ArraryLength) + ";";
+    }
+
+    /// <summary>
+    /// The initial value as C text: booleans as 0/1, arrays in braces, strings in quotes, and 0
+    /// when nothing is given.
+    /// </summary>
+    internal static string InitialValueString(AI_Fun* b, string str, int vt, int len)
+    {
+        string v = (str == null) ? "" : str.Trim();
+        VariableType type = (VariableType)vt;
+        if (type == VariableType.String)
+        {
+            return v.StartsWith("\"") ? v : "\"" + v + "\"";
+        }
+        if (v.Length == 0)
+        {
+            v = "0";
+        }
+        else if (v.Equals("false", StringComparison.InvariantCultureIgnoreCase))
+        {
+            v = "0";
+        }
+        else if (v.Equals("true", StringComparison.InvariantCultureIgnoreCase))
+        {
+            v = "1";
+        }
+        if ((len > 0 || type == VariableType.ByteArray || type == VariableType.Int16Array) && !v.StartsWith("{"))
+        {
+            v = "{" + v + "}";
+        }
+        return v;
+    }
+
+    /// <summary>
+    /// Runs a program in workDir and returns what it wrote (output, then errors); "" when it wrote
+    /// nothing. Where the named Windows tool is not there (tcc.exe, pythonw.exe), the system's own
+    /// (tcc, python3) runs, and backslashes in paths and arguments become the system's separator.
+    /// </summary>
+    internal static string aoi(AI_Fun* b, string exe, string args, string workDir)
+    {
+        bool unix = Path.DirectorySeparatorChar == '/';
+        if (unix)
+        {
+            exe = exe.Replace('\\', '/');
+            args = args.Replace('\\', '/');
+            workDir = workDir.Replace('\\', '/');
+        }
+        if (!File.Exists(exe))
+        {
+            string name = Path.GetFileNameWithoutExtension(exe);
+            if (name.Equals("pythonw", StringComparison.OrdinalIgnoreCase) || name.Equals("python", StringComparison.OrdinalIgnoreCase))
+            {
+                name = unix ? "python3" : "python";
+            }
+            exe = name;
+        }
+        ProcessStartInfo psi = new ProcessStartInfo(exe, args);
+        psi.UseShellExecute = false;
+        psi.CreateNoWindow = true;
+        psi.RedirectStandardOutput = true;
+        psi.RedirectStandardError = true;
+        if (!string.IsNullOrEmpty(workDir) && Directory.Exists(workDir))
+        {
+            psi.WorkingDirectory = workDir;
+        }
+        StringBuilder output = new StringBuilder();
+        StringBuilder errors = new StringBuilder();
+        using (Process p = new Process())
+        {
+            p.StartInfo = psi;
+            p.OutputDataReceived += (s, e) => { if (e.Data != null) lock (output) output.AppendLine(e.Data); };
+            p.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (errors) errors.AppendLine(e.Data); };
+            p.Start();
+            p.BeginOutputReadLine();
+            p.BeginErrorReadLine();
+            if (!p.WaitForExit(60000))
+            {
+                try { p.Kill(); } catch (Exception) { }
+                errors.AppendLine(exe + ": no answer within 60 seconds.");
+            }
+            p.WaitForExit();
+        }
+        return output.ToString() + errors.ToString();
+    }
+}

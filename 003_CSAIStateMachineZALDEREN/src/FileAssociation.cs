@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+
+using Microsoft.Win32;
+
+namespace CS.AI.StateMachine.ZALDEREN
+{
+    /// <summary>
+    /// Tells whether the system has a program that opens files of a given extension, so that the
+    /// help buttons can ask the user to set one instead of failing in Process.Start.
+    /// </summary>
+    public static class FileAssociation
+    {
+        /// <summary>
+        /// ext is given with its dot, for example ".pdf". On Windows the extension's key under
+        /// HKEY_CLASSES_ROOT must name a file type (or carry an open-with list). Elsewhere files are
+        /// opened through xdg-open, so its presence counts as an association.
+        /// </summary>
+        public static bool IsAssociated(string ext)
+        {
+            if (ext == null || ext.Length == 0)
+                return false;
+            if (!ext.StartsWith("."))
+                ext = "." + ext;
+            try
+            {
+                if (Environment.OSVersion.Platform == PlatformID.Unix || Environment.OSVersion.Platform == PlatformID.MacOSX)
+                    return File.Exists("/usr/bin/xdg-open") || File.Exists("/usr/bin/open");
+
+                using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(ext, false))
+                {
+                    if (key == null)
+                        return false;
+                    object progId = key.GetValue("");
+                    if (progId != null && progId.ToString().Length > 0)
+                        return true;
+                    using (RegistryKey openWith = key.OpenSubKey("OpenWithProgids", false))
+                        return openWith != null && openWith.ValueCount > 0;
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+    }
+}

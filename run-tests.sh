@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Builds the program, its stand-ins and the tests, then runs the tests with xunit's console runner under mono
+# (on a virtual X display, since the tests open the program's forms).
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build tests/CSNorleFen.Tests.csproj -nologo -v q
+for p in stubs/*/*.csproj; do
+    if [ -e "$p" ]; then dotnet build "$p" -nologo -v q; fi
+done
+export MONO_IOMAP=all
+runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+xvfb-run -a mono "$runner" install/ZALDEREN/Bin/CSNorleFen.Tests.dll -noshadow "$@"
