@@ -4,6 +4,9 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build tests/CSNorleFen.Tests.csproj -nologo -v q
+# Packs the plain data sources of data/ into the install tree (ZALDEREN.cz, dranebex.cz, map packs).
+dotnet build tools/pack/pack.csproj -nologo -v q
+mono tools/pack/bin/pack.exe data install
 for p in stubs/*/*.csproj; do
     if [ -e "$p" ]; then dotnet build "$p" -nologo -v q; fi
 done

@@ -86,7 +86,11 @@ internal unsafe partial class Module1
                     }
                     catch (Exception ex)
                     {
-                        BRASAREL.Archive.Log(ex.Message);
+                        // Closing the port ends a blocked read with an error: not worth a log line.
+                        if (comPort.IsOpen)
+                        {
+                            BRASAREL.Archive.Log(ex.Message);
+                        }
                         break;
                     }
                 }

@@ -424,6 +424,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     bt_info_LED_CN,bt_info_AdvAct_CN,bt_info_AdvCon_CN};
 
                 string strPrefix = CSF.Get(CSFolder.Proj_Info) + @"Info\" + CS.Base.Doc.ZALDEREN_SYS.curPltfm.AppID.ToString() + @"\";
+                strPrefix = strPrefix.Replace('\\', Path.DirectorySeparatorChar); // the bitmap decoder maps no '\' under Mono
 
                 if (LanHelp.iLanShow == CBase.LanguageID.CN)
                 {

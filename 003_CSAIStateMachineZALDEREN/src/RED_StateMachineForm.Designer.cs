@@ -1343,12 +1343,12 @@ namespace CS.AI.StateMachine.ZALDEREN
             AddCaption(CBase.LanHelp.Get("Right wheel", "右轮速度"), 565, 140, 88);
             AddCaption(CBase.LanHelp.Get("LED", "指示灯"), 565, 167, 88);
             AddCaption(CBase.LanHelp.Get("Set state", "设置状态"), 565, 194, 88);
-            AddCaption(CBase.LanHelp.Get("Advanced action", "高级行动"), 565, 224, 88);
+            AddCaption(CBase.LanHelp.Get("Adv. action", "高级行动"), 565, 224, 88);
             // 
             // RED_StateMachineForm
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.BackColor = System.Drawing.Color.FromArgb(36, 36, 42);
             this.ClientSize = new System.Drawing.Size(820, 640);
             this.Controls.Add(this.bt_NewProject);

@@ -275,7 +275,7 @@ namespace CS.AI.StateMachine.ZALDEREN {
                 skinPath += "CN_";
             else
                 skinPath += "EN_";
-
+            skinPath = skinPath.Replace('\\', Path.DirectorySeparatorChar); // the bitmap decoder maps no '\' under Mono
 
             bmNormal = new Bitmap(skinPath + "Normal.bmp");
             bmHover = new Bitmap(skinPath + "Hover.bmp");
@@ -310,6 +310,7 @@ namespace CS.AI.StateMachine.ZALDEREN {
 
 
             string PyBtn_PicPath = CSF.Get(CSFolder.Skin) + "Py\\PyBtFuncBt_OnAIPanel.png";
+            PyBtn_PicPath = PyBtn_PicPath.Replace('\\', Path.DirectorySeparatorChar);
 
             Bitmap bmPyBtn = new Bitmap(PyBtn_PicPath);
             // Both buttons come from the same strip and the same column. Only the row differs: y=3
@@ -412,9 +413,11 @@ namespace CS.AI.StateMachine.ZALDEREN {
         private float getScalingFactor() {
             Graphics g = Graphics.FromHwnd(IntPtr.Zero);
             IntPtr desktop = g.GetHdc();
-
-            int LogicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.VERTRES);
-            int PhysicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.DESKTOPVERTRES);
+            int LogicalScreenHeight = 1, PhysicalScreenHeight = 1; // stay 1:1 where gdi32 has no GetDeviceCaps (Mono)
+            try {
+            LogicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.VERTRES);
+            PhysicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.DESKTOPVERTRES);
+            } catch (Exception ex) { CSF.Log(ex.Message); } finally { g.ReleaseHdc(desktop); }
 
             // The ratio of physical to logical desktop height gives the display scaling. With 1080
             // physical and 720 logical rows, the result is 1.5.

@@ -1967,7 +1967,7 @@ namespace CS.NorleFen
                 Process myProcess = new Process();
                 myProcess.StartInfo.FileName = programName;
                 myProcess.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
-                myProcess.Start();
+                try { myProcess.Start(); } catch (Exception ex) { Archive.Log(ex.Message); } // none of that name here: a stand-in runs beside the simulator
             }
         }
 

@@ -27,7 +27,7 @@ namespace DRANEBEX.AI.Robot_Manager
             mbi.InputPins.Add(new ParameterDesp("CtrDist", "Distance to the center", InOut.In, VariableType.Int16, 0, 3000, 11));
             mbi.InputPins.Add(new ParameterDesp("StnID", "Nearest station", InOut.In, VariableType.Int16, 0, 100, 12));
             mbi.InputPins.Add(new ParameterDesp("StnDist", "Distance to the station", InOut.In, VariableType.Int16, 0, 3000, 13));
-            mbi.InputPins.Add(new ParameterDesp("Time", "Game time (s)", InOut.In, VariableType.Int16, 0, 1000, 14));
+            mbi.InputPins.Add(new ParameterDesp("Time", "Game time (s)", InOut.In, VariableType.Int16, 0, 100000, 14));
             mbi.InputPins.Add(new ParameterDesp("MyState", "Robot state", InOut.InOut, VariableType.Int16, 0, 100, 15));
 
             mbi.OutputPins.Add(new ParameterDesp("WheelLeft", "Left wheel speed", InOut.Out, VariableType.Int16, -100, 100, 16));
