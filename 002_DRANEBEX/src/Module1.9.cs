@@ -74,7 +74,7 @@ internal unsafe partial class Module1
         f[(int)ZalleRaFolder.AIRoot] = user + "AI" + s;
         f[(int)ZalleRaFolder.Proj_Info] = res;
         f[(int)ZalleRaFolder.PROJ_Dir] = user + "Proj" + s;
-        f[(int)ZalleRaFolder.CSD_Dir] = user + "CSD" + s;
+        f[(int)ZalleRaFolder.CSD_Dir] = app + "Configure" + s + "Field" + s; // the unpacked map (Obj.xml), as FieldLoader reads it
         f[(int)ZalleRaFolder.CSF_Export] = local + "Export" + s;
         f[(int)ZalleRaFolder.CSF_Help] = app;
         f[(int)ZalleRaFolder.Edu2] = app;

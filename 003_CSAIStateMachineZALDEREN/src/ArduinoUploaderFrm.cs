@@ -42,7 +42,8 @@ namespace CS.AI.StateMachine.ZALDEREN
             cB_ComPort.Items.Clear();
             try
             {
-                foreach (string port in System.IO.Ports.SerialPort.GetPortNames())
+                // The system's port names on Windows, the plugged-in device stand-ins elsewhere.
+                foreach (string port in CS.Device.DevicePorts.Names())
                     cB_ComPort.Items.Add(port);
             }
             catch (Exception ex)
@@ -64,12 +65,81 @@ namespace CS.AI.StateMachine.ZALDEREN
         }
 
         /// <summary>
-        /// Compiles header + source with the device tool chain and flashes it to the port.
+        /// Compiles header + the generated robot code (the project's _real.c, written next to the
+        /// .c file by the build) with the device tool chain under Core\A1612 and flashes it to
+        /// the port, the same way RefereeBox_WireUpload_Form uploads a gate's sketch.
         /// </summary>
         private void Upload(string port)
         {
-            // The device tool chain belongs to the referee-box and uploader issue.
-            throw new NotImplementedException();
+            string folder = CSF.Get(CSFolder.Core) + "A1612\\";
+            string build = folder + "Build\\";
+            string sketch = build + "Prog\\CsBot.cpp";
+            string hex = build + "CsBot.cpp.hex";
+            // "out.c" gives "out_real.c", as the build names it.
+            string realFile = _sourceFile.Insert(_sourceFile.Length - 2, "_real");
+            if (!File.Exists(realFile))
+            {
+                LanHelp.Show("The robot code is missing, please build the AI first: " + realFile, "没有机器人程序，请先编译: " + realFile);
+                return;
+            }
+            Cursor = Cursors.WaitCursor;
+            try
+            {
+                tb_Info.Text = LanHelp.Get("Compiling...\r\n", "编译...\r\n");
+                tb_Info.Refresh();
+                if (File.Exists(hex)) File.Delete(hex);
+                Directory.CreateDirectory(Path.GetDirectoryName(sketch.Replace('\\', Path.DirectorySeparatorChar)));
+                File.WriteAllText(sketch, _header + File.ReadAllText(realFile));
+
+                string cmd = " -compile -logger=machine -hardware \"hardware\" -tools \"tools-builder\" -tools \"hardware\\tools\\avr\" -built-in-libraries \"libraries\" -libraries \"DRANEBEXLib\" -fqbn=arduino:avr:uno -ide-version=10612 -build-path ";
+                cmd += "\"" + folder + "Build\"  -warnings=none -prefs=build.warn_data_percentage=75  \"" + sketch + "\"";
+                string result = Run(folder, "arduino-builder", cmd);
+                if (!File.Exists(hex))
+                {
+                    tb_Info.Text += result + LanHelp.Get("\r\nSyntax Error!", "\r\n语法错误!");
+                    return;
+                }
+                tb_Info.Text += LanHelp.Get("Uploading...\r\n", "上传...\r\n");
+                tb_Info.Refresh();
+                cmd = " -Chardware/tools/avr/etc/avrdude.conf -v -patmega328p -carduino -P" + port + " -b115200 -V -D -Uflash:w:Build/CsBot.cpp.hex:i";
+                result = Run(folder, "hardware\\tools\\avr\\bin\\avrdude", cmd);
+                tb_Info.Text += result;
+                if (result.Contains("bytes of flash written") && result.Contains("avrdude done"))
+                    tb_Info.Text += LanHelp.Get("\r\nUploaded Successfully", "\r\n程序装载成功");
+                else
+                    tb_Info.Text += LanHelp.Get("\r\nFailed to Upload Program, Please check COM PORT.", "\r\n程序装载失败,请检查串口.");
+            }
+            catch (Exception ex)
+            {
+                tb_Info.Text += ex.Message;
+            }
+            finally
+            {
+                Cursor = Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// Runs a tool of the chain (relative to folder, which is also its working directory) and
+        /// returns its output followed by its error output.
+        /// </summary>
+        private static string Run(string folder, string tool, string args)
+        {
+            System.Diagnostics.ProcessStartInfo si = new System.Diagnostics.ProcessStartInfo(folder + tool, args)
+            {
+                UseShellExecute = false,
+                WorkingDirectory = folder.Replace('\\', Path.DirectorySeparatorChar),
+                CreateNoWindow = true,
+                RedirectStandardError = true,
+                RedirectStandardOutput = true,
+            };
+            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(si))
+            {
+                System.Threading.Tasks.Task<string> err = p.StandardError.ReadToEndAsync();
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return output + err.Result;
+            }
         }
 
         private void bt_Close_Click(object sender, EventArgs e)

@@ -214,7 +214,7 @@ namespace  CS.AI.StateMachine.ZALDEREN
                 SM_Node sm_node = new SM_Node();
                 sm_node.Init();
                 // A newly created node starts with its first three actuators at 0.
-                if (sm_node.Action.actuators.Count >= 2)
+                if (sm_node.Action.actuators.Count >= 3)
                 {
                     sm_node.Action.actuators[0].val = 0;
                     sm_node.Action.actuators[1].val = 0;
@@ -761,6 +761,7 @@ namespace  CS.AI.StateMachine.ZALDEREN
                 == DialogResult.Yes)
             {
                 tree_Strategy.SelectedNode.Remove();
+                bProjectSaved = false;
             }
         }
 
@@ -778,13 +779,14 @@ namespace  CS.AI.StateMachine.ZALDEREN
             if (nnf.ShowDialog(this) == DialogResult.Cancel) return;
             tree_Strategy.SelectedNode.Name = nnf.mn_name;
             tree_Strategy.SelectedNode.Text = nnf.mn_name;
+            bProjectSaved = false;
             SetNode(tree_Strategy.SelectedNode, false);
         }
 
         private void moveDownToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (tree_Strategy.SelectedNode == null) return;
-            if (tree_Strategy.Parent == null) return;
+            if (tree_Strategy.SelectedNode.Parent == null) return;
             TreeNode parent = tree_Strategy.SelectedNode.Parent;
             if (tree_Strategy.SelectedNode.Index == parent.Nodes.Count - 1) return;
 
@@ -807,7 +809,7 @@ namespace  CS.AI.StateMachine.ZALDEREN
         private void moveUpToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (tree_Strategy.SelectedNode == null) return;
-            if (tree_Strategy.Parent == null) return;
+            if (tree_Strategy.SelectedNode.Parent == null) return;
             if (tree_Strategy.SelectedNode.Index == 0) return;
             UpdateFromGUI();
 

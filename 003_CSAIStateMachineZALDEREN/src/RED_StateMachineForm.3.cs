@@ -683,6 +683,7 @@ namespace CS.AI.StateMachine.ZALDEREN
         {
             UpdateFromGUI();
             CopyItem(CopyMethod.Cut);
+            this.bProjectSaved = false;
         }
         
         private void TreeStripMenuItem_Paste_Click(object sender, EventArgs e)
@@ -895,7 +896,8 @@ namespace CS.AI.StateMachine.ZALDEREN
                 startInfo.FileName = fname;
                 process1.StartInfo = startInfo;
 
-                process1.Start();
+                try { process1.Start(); }
+                catch (Exception ex) { CSF.Log(ex.Message); new CodeEidtForm(File.ReadAllText(fname)).ShowDialog(this); } // no program opens .c files here (Mono): the editor's code window shows it
             }
             else
             {

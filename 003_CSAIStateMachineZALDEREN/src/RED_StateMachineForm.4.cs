@@ -464,7 +464,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     }
                     // A missing file throws here, so the catch below reports it and the remaining
                     // buttons get no picture from this call.
-                    Bitmap bmp = new Bitmap(strPrefix + nIndex.ToString() + ".bmp");
+                    Bitmap bmp = new Bitmap((strPrefix + nIndex.ToString() + ".bmp").Replace('\\', System.IO.Path.DirectorySeparatorChar));
                     if (bmp == null)
                     {
                         LanHelp.Show("Error in Loaing Info Bitmap!", "加载信息图片时出错！");
@@ -605,7 +605,8 @@ namespace CS.AI.StateMachine.ZALDEREN
             {
                 System.Diagnostics.Process p = new System.Diagnostics.Process();
                 p.StartInfo.FileName = pth;
-                p.Start();
+                try { p.Start(); }
+                catch (Exception ex) { CSF.Log(ex.Message); new CodeEidtForm(File.ReadAllText(pth)).ShowDialog(this); } // no program opens .py files here (Mono): the editor's code window shows it
             }
             else
             {
@@ -929,7 +930,8 @@ namespace CS.AI.StateMachine.ZALDEREN
             // KeyChar 6 is Ctrl+F, which opens the team folder in Explorer.
             if (e.KeyChar == 6)
             {
-                System.Diagnostics.Process.Start("explorer.exe", CSF.Get(CSFolder.Team));
+                try { System.Diagnostics.Process.Start("explorer.exe", CSF.Get(CSFolder.Team)); }
+                catch (Exception ex) { CSF.Log(ex.Message); LanHelp.Show("Team folder: " + CSF.Get(CSFolder.Team), "队伍文件夹: " + CSF.Get(CSFolder.Team)); } // no explorer.exe under Mono
             }
         }
 
@@ -946,7 +948,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                 iCloseCount--;
                 if (iCloseCount == 101)
                 {
-                    this.Hide();
+                    this.Close(); // ends the modal run; a hidden modal form leaves the other windows disabled under Mono
                 }
                 return;
             }
@@ -983,7 +985,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     // the ones already in the tree.
                     tree_Strategy.Nodes[0].Nodes.Clear();
                     Inner_Load_Strategy(pth);
-                    this.Hide();
+                    this.Close(); // as above
                     return;
                 }
                 if (bIsNew)
@@ -1004,11 +1006,11 @@ namespace CS.AI.StateMachine.ZALDEREN
                     SetNode(tree_Strategy.SelectedNode, true);
                     tree_Strategy.SelectedNode.ExpandAll();
                     tree_Strategy.Nodes[0].Text = GP_SYS.Get(@" Statements", " 语句");
-                    AI_Manager.AI.AIVersion = GP_SYS.GetAIString();
+                    AI_Manager.AI.AIVersion = ZALDEREN_SYS.GetAIString();
 
                     // The new, empty project is marked saved so it does not count as unsaved work.
                     bProjectSaved = true;
-                    this.Hide();
+                    this.Close(); // as above
                 }
             }
             timer_SC.Enabled = false;

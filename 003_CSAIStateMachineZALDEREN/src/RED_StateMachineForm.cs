@@ -16,7 +16,7 @@ using DRANEBEX.AI;
 
 namespace CS.AI.StateMachine.ZALDEREN {
     public partial class RED_StateMachineForm : Form {
-        private const string MyKey = "YOUR_FORM_KEY";
+        private const string MyKey = CS.NorleFen.ControlForm.AIString;
 
         private bool _bState;
         private float DisplayScaling;

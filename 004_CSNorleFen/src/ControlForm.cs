@@ -80,7 +80,7 @@ namespace CS.NorleFen
         private bool bDoFirstFocused = true;
         private int iSubmission = 0;
 
-        private const string AIString = "dksCLRfklsCLRjflkaslCLRsjlkQWDEMBCSCLRMDBSKBVKn<CLRsndnsdnkkBRASAREL";
+        internal const string AIString = "dksCLRfklsCLRjflkaslCLRsjlkQWDEMBCSCLRMDBSKBVKn<CLRsndnsdnkkBRASAREL";
 
         /// <summary>
         /// One replay frame. TimeF is seconds from the start. P and R hold position and rotation,
@@ -432,6 +432,7 @@ namespace CS.NorleFen
 
                 if (LanHelp.iLanShow == LanguageID.Chinese) sCP_Pic_Base += "CN_";
                 else sCP_Pic_Base += "EN_";
+                sCP_Pic_Base = sCP_Pic_Base.Replace('\\', System.IO.Path.DirectorySeparatorChar); // the bitmap decoder maps no '\' under Mono
 
                 // A missing image file throws from the Bitmap constructor and ends up in the catch
                 // at the end of this method.
@@ -1091,9 +1092,9 @@ namespace CS.NorleFen
             // If the referee's port goes away, the referee is closed.
             if (iUnplugCOM > 0)
             {
-                if (AllEntities.Real_Blue.GetCOMID() == iUnplugCOM)
+                if (AllEntities.Real_Blue != null && AllEntities.Real_Blue.GetCOMID() == iUnplugCOM)
                     PB_Rob_Click(PB_Rob_VirtualBlue, null);
-                if (AllEntities.Referee.GetCOMID() == iUnplugCOM)
+                if (AllEntities.Referee != null && AllEntities.Referee.GetCOMID() == iUnplugCOM)
                     AllEntities.Referee.Close();
             }
             
@@ -1633,9 +1634,9 @@ namespace CS.NorleFen
         {
             Bitmap bmpSrc = null;
             if(LanHelp.iLanShow == LanguageID.Chinese)
-                bmpSrc = new Bitmap(CSF.Get(CSFolder.ADC_Resource) + "Platform\\CN_Robot.bmp");
+                bmpSrc = new Bitmap((CSF.Get(CSFolder.ADC_Resource) + "Platform\\CN_Robot.bmp").Replace('\\', System.IO.Path.DirectorySeparatorChar));
             else
-                bmpSrc = new Bitmap(CSF.Get(CSFolder.ADC_Resource) + "Platform\\EN_Robot.bmp");
+                bmpSrc = new Bitmap((CSF.Get(CSFolder.ADC_Resource) + "Platform\\EN_Robot.bmp").Replace('\\', System.IO.Path.DirectorySeparatorChar));
 
             Int32 W = 58;
             Int32 H = 22;

@@ -353,7 +353,7 @@ namespace CS.NorleFen
             public void Init(string fn)
             {
                 if (!File.Exists(fn)) return;
-                Bitmap bmp = new Bitmap(fn);
+                Bitmap bmp = new Bitmap(fn.Replace('\\', Path.DirectorySeparatorChar)); // the bitmap decoder maps no '\' under Mono
                 if (bmp == null) return;
 
                 int w = 280;
@@ -429,7 +429,7 @@ namespace CS.NorleFen
             public void InitIdv_C_PyBMP(string fn, int line)
             {
                 if (!File.Exists(fn)) return;
-                Bitmap bmp = new Bitmap(fn);
+                Bitmap bmp = new Bitmap(fn.Replace('\\', Path.DirectorySeparatorChar)); // the bitmap decoder maps no '\' under Mono
                 if (bmp == null) return;
 
                 int w = 280;
@@ -546,7 +546,7 @@ namespace CS.NorleFen
                 else
                     fn += "EN_Title.bmp";
                 if (!File.Exists(fn)) return;
-                Bitmap bmp = new Bitmap(fn);
+                Bitmap bmp = new Bitmap(fn.Replace('\\', Path.DirectorySeparatorChar)); // the bitmap decoder maps no '\' under Mono
                 if (bmp == null) return;
 
                 int bw = 278;
@@ -1973,7 +1973,7 @@ namespace CS.NorleFen
             string bkfn = Doc.CSF.Get(CSFolder.NorleFen) + "Py\\PreferLanPage_MapSelecton.bmp";
             if (File.Exists(bkfn))
             {
-                Bitmap bk = new Bitmap(bkfn);
+                Bitmap bk = new Bitmap(bkfn.Replace('\\', Path.DirectorySeparatorChar)); // the bitmap decoder maps no '\' under Mono
                 if (bk != null) this.BackgroundImage = bk;
             }
             // Otherwise the form switches to the C/Python choice. DialogResult stays unset until a

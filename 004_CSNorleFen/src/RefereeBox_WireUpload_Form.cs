@@ -186,7 +186,7 @@ namespace CS.NorleFen {
 
                 // The archive must yield a file named AI_CPP in the Prog folder. If it does not,
                 // the read below throws and the catch reports a failure.
-                if (!Archive.UnZipFolder(source, Path.GetDirectoryName(target), Archive.GetMap())) {
+                if (!Archive.UnZipFolder(source, Path.GetDirectoryName(target.Replace('\\', Path.DirectorySeparatorChar)), Archive.GetMap())) {
                     LanHelp.Show("Error in generating the source file!", "生成下载文件错误");
                     return false;
                 }
@@ -227,7 +227,7 @@ namespace CS.NorleFen {
                 string target = CSC_Build + "Prog\\" + AI_CPP;
                 string source = CSC_AICore + EC_File;
 
-                if (!Archive.UnZipFolder(source, Path.GetDirectoryName(target), Archive.GetMap())) {
+                if (!Archive.UnZipFolder(source, Path.GetDirectoryName(target.Replace('\\', Path.DirectorySeparatorChar)), Archive.GetMap())) {
                     LanHelp.Show("Error in generating the source file!", "生成下载文件错误");
                     return false;
                 }
@@ -396,7 +396,7 @@ namespace CS.NorleFen {
                 {
                     Arguments = Argument, // arguments is what we pass to the program
                     UseShellExecute = false, // required for redirecting the output streams
-                    WorkingDirectory = WorkingDir, // be sure to set the directory, if the current directory is not... the current directory
+                    WorkingDirectory = WorkingDir.Replace('\\', Path.DirectorySeparatorChar), // be sure to set the directory, if the current directory is not... the current directory
                     CreateNoWindow = true, // if you want to start a background task, fx a commandline program, you can set this to true, 
                     RedirectStandardError = true, // You can set these if you want to control the input, output and error streams of the started program.
                     RedirectStandardOutput = true,

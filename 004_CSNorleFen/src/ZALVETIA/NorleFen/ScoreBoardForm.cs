@@ -111,7 +111,7 @@ namespace CS.NorleFen
                     // replaced.
                     Bitmap old = BKBmp;
                     if (File.Exists(s))
-                        BKBmp = new Bitmap(s);
+                        BKBmp = new Bitmap(s.Replace('\\', System.IO.Path.DirectorySeparatorChar));
                     if (old != null) old.Dispose();
 
                     curBKBMP_Name = s;
