@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds the program, its stand-ins and the tests, then runs the tests with xunit's console runner under mono
-# (on a virtual X display, since the tests open the program's forms).
+# (on a virtual X display, since the tests open the program's forms) and prints 'N passed, N failed'.
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build tests/CSNorleFen.Tests.csproj -nologo -v q
@@ -14,4 +14,19 @@ for p in stubs/*/*.csproj; do
 done
 export MONO_IOMAP=all
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-timeout 1500 xvfb-run -a mono "$runner" install/ZALDEREN/Bin/CSNorleFen.Tests.dll -noshadow "$@"
+# Each test class runs in a process of its own: a class may start the whole program, which holds one
+# main window, one simulator link and one AI link per process.
+passed=0; failed=0; status=0
+for class in $(sed -n 's/^ *public class \([A-Za-z]*Tests\)\b.*/\1/p' tests/*.cs); do
+    log=$(mktemp)
+    timeout 600 xvfb-run -a mono "$runner" install/ZALDEREN/Bin/CSNorleFen.Tests.dll -noshadow \
+        -class "CSNorleFen.Tests.$class" "$@" 2>&1 | tee "$log" || status=1
+    summary=$(grep -E "Total: [0-9]+" "$log" | tail -1 || true)
+    if [ -z "$summary" ]; then echo "$class: the runner ended without a summary"; status=1; failed=$((failed + 1)); fi
+    t=$(echo "$summary" | sed -n 's/.*Total: \([0-9]*\).*/\1/p'); f=$(echo "$summary" | sed -n 's/.*Failed: \([0-9]*\).*/\1/p')
+    e=$(echo "$summary" | sed -n 's/.*Errors: \([0-9]*\).*/\1/p')
+    passed=$((passed + ${t:-0} - ${f:-0} - ${e:-0})); failed=$((failed + ${f:-0} + ${e:-0}))
+    rm -f "$log"
+done
+echo "$passed passed, $failed failed"
+[ "$failed" -eq 0 ] && exit $status || exit 1

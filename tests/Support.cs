@@ -40,7 +40,8 @@ namespace CSNorleFen.Tests
     {
         readonly Timer timer = new Timer { Interval = 50 };
         readonly List<KeyValuePair<Func<Form, bool>, Action<Form>>> answers = new List<KeyValuePair<Func<Form, bool>, Action<Form>>>();
-        readonly HashSet<Form> done = new HashSet<Form>();
+        // when each form's last answer ended: a form still shown 700 ms later (a refusal kept it open) is answered again
+        readonly Dictionary<Form, DateTime> done = new Dictionary<Form, DateTime>();
         public readonly List<string> Seen = new List<string>();
 
         public Dialogs()
@@ -49,16 +50,18 @@ namespace CSNorleFen.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (done.Contains(f) || !f.Visible) continue;
+                    DateTime at;
+                    // a form under a modal box of its own is disabled: only the box is answered
+                    if (!f.Visible || !f.Enabled || (done.TryGetValue(f, out at) && (DateTime.Now - at).TotalMilliseconds < 700)) continue;
                     foreach (var a in answers)
                     {
                         if (!a.Key(f)) continue;
-                        done.Add(f);
+                        done[f] = DateTime.MaxValue;
                         Seen.Add(f.GetType().Name + ": " + f.Text);
                         Action<Form> answer = a.Value;
                         Form form = f;
                         // Answered after this tick returns: an answer may open a modal dialog of its own.
-                        f.BeginInvoke((MethodInvoker)(() => answer(form)));
+                        f.BeginInvoke((MethodInvoker)(() => { answer(form); done[form] = DateTime.Now; }));
                         break;
                     }
                 }
@@ -72,12 +75,29 @@ namespace CSNorleFen.Tests
             return this;
         }
 
+        /// <summary>Mono's file dialogs are forms of their own (CommonDialog.DialogForm): the file name is typed and the Save/Open button pressed.</summary>
+        public Dialogs OnFileDialog(string file)
+        {
+            answers.Add(new KeyValuePair<Func<Form, bool>, Action<Form>>(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm", f =>
+            {
+                All<ComboBox>(f).First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                All<Button>(f).First(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open").PerformClick();
+            }));
+            return this;
+        }
+
         /// <summary>Mono's message box is a form of its own; it is closed with OK.</summary>
         public Dialogs OnMessageBox(Action<Form> answer = null)
         {
             answers.Add(new KeyValuePair<Func<Form, bool>, Action<Form>>(f => f.GetType().Name == "MessageBoxForm",
                 answer ?? (f => { f.DialogResult = DialogResult.OK; f.Close(); })));
             return this;
+        }
+
+        /// <summary>Clicks the button of a dialog with this text or name (Mono's message box: "Yes", "No", "OK").</summary>
+        public static void Press(Form f, string button)
+        {
+            All<Button>(f).First(b => b.Text == button || b.Name == button).PerformClick();
         }
 
         public static IEnumerable<T> All<T>(Control root) where T : Control
@@ -130,5 +150,48 @@ namespace CSNorleFen.Tests
         {
             try { server.Kill(); } catch (Exception) { }
         }
+    }
+
+    /// <summary>
+    /// The program as a user starts it, once for every test class that needs it running (one
+    /// program per process: its state is static and its link and AI console have fixed names).
+    /// The simulator and AI console stand-ins go first and end with this process (--pid); the
+    /// main frame's map wizard is answered Experience, U19, C, which opens the first map of the
+    /// free Experience pack.
+    /// </summary>
+    static class RunningProgram
+    {
+        static CS.NorleFen.DRANEBEXSimForm frame;
+
+        public static CS.NorleFen.DRANEBEXSimForm Frame
+        {
+            get
+            {
+                if (frame != null) return frame;
+                InstallTree.Init();
+                string stubs = Path.Combine(InstallTree.Root, "..", "stubs");
+                string pid = " --quiet --pid " + System.Diagnostics.Process.GetCurrentProcess().Id;
+                foreach (string exe in new[] { "sim/SimStandIn.exe", "aiconsole/AIConsoleStandIn.exe" })
+                {
+                    string[] p = exe.Split('/');
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
+                        "\"" + Path.Combine(stubs, p[0], "bin", "Debug", "net48", p[1]) + "\"" + pid) { UseShellExecute = false });
+                    System.Threading.Thread.Sleep(1000);    // the simulator first: it clears the link that the program then opens
+                }
+                frame = new CS.NorleFen.DRANEBEXSimForm(CS.NorleFen.ControlForm.MyKey);
+                using (new Dialogs().On<CS.NorleFen.MapSelectForm>(m =>
+                {
+                    foreach (string b in ZALDEREN_SYS.bIsZALDERENInstanced ? new[] { "pB_Experience", "pictureBox_C" } : new[] { "pB_Experience", "pB_U19", "pictureBox_C" })
+                    {
+                        Control c = (Control)typeof(CS.NorleFen.MapSelectForm).GetField(b, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(m);
+                        typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
+                    }
+                }).OnMessageBox())
+                    frame.Show();
+                return frame;
+            }
+        }
+
+        public static CS.NorleFen.ControlForm Panel { get { return Application.OpenForms.OfType<CS.NorleFen.ControlForm>().Single(); } }
     }
 }

@@ -19,11 +19,12 @@ internal static class BRASARELInfo
 
     /// <summary>
     /// A licence-server address: with the setting CSRS_LICENCE_SERVER (an environment variable,
-    /// e.g. http://127.0.0.1:8766) the scheme and host of url are replaced by it.
+    /// e.g. http://127.0.0.1:8766) the scheme and host of url are replaced by it. Other servers
+    /// (the news of MapSelectForm: CSRS_NEWS_SERVER) name their own setting.
     /// </summary>
-    internal static string Server(string url)
+    internal static string Server(string url, string setting = "CSRS_LICENCE_SERVER")
     {
-        string server = Environment.GetEnvironmentVariable("CSRS_LICENCE_SERVER");
+        string server = Environment.GetEnvironmentVariable(setting);
         if (string.IsNullOrEmpty(server))
         {
             return url;

@@ -506,6 +506,7 @@ namespace CS.AI.StateMachine.ZALDEREN {
             bAITestPlay = false;
             // Load closes the form unless InitSMForm was called beforehand with the matching key.
             if (!YourKey.Equals(MyKey)) {
+                iCloseCount = 1; // closes at once: timer_SC's countdown would reload a project into a tree never built
                 this.Close();
                 return;
             }

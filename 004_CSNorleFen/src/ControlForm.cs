@@ -89,7 +89,7 @@ namespace CS.NorleFen
         public class ReplayRecord
         {
             public float TimeF = 0;
-            public BotInOutData myIO;
+            public BotInOutData myIO = new BotInOutData();
             public float RX = 0;
             public float RY = 0;
             public float RZ = 0;
@@ -1269,29 +1269,29 @@ namespace CS.NorleFen
                         BotInOutData bio = one.myIO;
 
                         int iLit = 17;
-                        bio.USF = Convert.ToInt32(iLit); iLit += 2;
-                        bio.USL = Convert.ToInt32(iLit); iLit += 2;
-                        bio.USR = Convert.ToInt32(iLit); iLit += 2;
-                        bio.PosX = Convert.ToInt32(iLit); iLit += 2;
-                        bio.PosY = Convert.ToInt32(iLit); iLit += 2;
-                        bio.Rotation = Convert.ToInt32(iLit); iLit += 2;
-                        bio.DeltaAngle = Convert.ToInt32(iLit); iLit += 2;
-                        bio.DeltaDist = Convert.ToInt32(iLit); iLit += 2;
+                        bio.USF = Convert.ToInt32(seglines[iLit]); iLit += 2;
+                        bio.USL = Convert.ToInt32(seglines[iLit]); iLit += 2;
+                        bio.USR = Convert.ToInt32(seglines[iLit]); iLit += 2;
+                        bio.PosX = Convert.ToInt32(seglines[iLit]); iLit += 2;
+                        bio.PosY = Convert.ToInt32(seglines[iLit]); iLit += 2;
+                        bio.Rotation = Convert.ToInt32(seglines[iLit]); iLit += 2;
+                        bio.DeltaAngle = Convert.ToInt32(seglines[iLit]); iLit += 2;
+                        bio.DeltaDist = Convert.ToInt32(seglines[iLit]); iLit += 2;
 
-                        bio.NavPtID = Convert.ToInt32(iLit); iLit += 2;
-                        bio.NavPtDist = Convert.ToInt32(iLit); iLit += 2;
+                        bio.NavPtID = Convert.ToInt32(seglines[iLit]); iLit += 2;
+                        bio.NavPtDist = Convert.ToInt32(seglines[iLit]); iLit += 2;
 
-                        bio.CtrID = Convert.ToInt32(iLit); iLit += 2;
-                        bio.CtrDist = Convert.ToInt32(iLit); iLit += 2;
+                        bio.CtrID = Convert.ToInt32(seglines[iLit]); iLit += 2;
+                        bio.CtrDist = Convert.ToInt32(seglines[iLit]); iLit += 2;
 
-                        bio.StnID = Convert.ToInt32(iLit); iLit += 2;
-                        bio.StnDist = Convert.ToInt32(iLit); iLit += 2;
+                        bio.StnID = Convert.ToInt32(seglines[iLit]); iLit += 2;
+                        bio.StnDist = Convert.ToInt32(seglines[iLit]); iLit += 2;
 
-                        bio.Time = Convert.ToInt32(iLit); iLit += 2;
-                        bio.MyState = Convert.ToInt32(iLit); iLit += 2;
-                        bio.Wheel_L = Convert.ToInt32(iLit); iLit += 2;
-                        bio.Wheel_R = Convert.ToInt32(iLit); iLit += 2;
-                        bio.LED = Convert.ToInt32(iLit); iLit += 2;
+                        bio.Time = Convert.ToInt32(seglines[iLit]); iLit += 2;
+                        bio.MyState = Convert.ToInt32(seglines[iLit]); iLit += 2;
+                        bio.Wheel_L = Convert.ToInt32(seglines[iLit]); iLit += 2;
+                        bio.Wheel_R = Convert.ToInt32(seglines[iLit]); iLit += 2;
+                        bio.LED = Convert.ToInt32(seglines[iLit]); iLit += 2;
 
 
                         CSRS_Replay_Data.Add(one);
@@ -1535,7 +1535,9 @@ namespace CS.NorleFen
 
             AddRealRobotForm addRealRobotForm = new AddRealRobotForm(((WheelBot_Real)robot).nickname, ((WheelBot_Real)robot).MyID);
 
-            if (addRealRobotForm.ShowDialog() != DialogResult.OK) return false;
+            bool bOK = addRealRobotForm.ShowDialog() == DialogResult.OK;
+            Focus(); // under Mono the keys (arrow driving) reach the panel again only when it takes the focus back
+            if (!bOK) return false;
 
             if (!((WheelBot_Real)robot).Connect(addRealRobotForm.PortPara, addRealRobotForm.RobotID)) return false;
 

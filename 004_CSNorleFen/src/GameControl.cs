@@ -645,6 +645,7 @@ namespace CS.NorleFen
                 LoadAIForm loadf = new LoadAIForm(ref Robot);
                 loadf.SetTitle("Load Robot AI -- " + RobString);
                 DialogResult res = loadf.ShowDialog();
+                loadf.Dispose(); // under Mono an undisposed owned form is disposed later by the finalizer thread, which crashes the program
                 if (res == DialogResult.OK)
                 {
                     robinfo.AIFile = loadf.AIFile;

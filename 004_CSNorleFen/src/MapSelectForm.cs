@@ -127,7 +127,7 @@ namespace CS.NorleFen
                 else url += "EN&platform=GP";
 
                 string s = "";
-                HttpWebRequest myWebRequest = (HttpWebRequest)WebRequest.Create(url);
+                HttpWebRequest myWebRequest = (HttpWebRequest)WebRequest.Create(BRASARELInfo.Server(url, "CSRS_NEWS_SERVER")); // the setting points at the news stand-in
                 // With a null proxy the request goes direct, with no proxy lookup.
                 myWebRequest.Proxy = null;
                 myWebRequest.Timeout = 16000; //超时  

@@ -34,7 +34,7 @@ namespace CS.NorleFen.Lib
     public class AILoader
     {
         public const int MMF_SIZE = 2 * 1024 * 1024, REQ_DATA = 64, ANS_DATA = MMF_SIZE - 65536;
-        const int CALL_TIMEOUT_MS = 200;            // 一次调用等待应答的最长时间（程序的循环是 32 ms）
+        const int CALL_TIMEOUT_MS = 1000;            // 一次调用等待应答的最长时间（程序的循环是 32 ms）
 
         readonly int _RobID;
         readonly string _MMF_Name;
@@ -76,14 +76,14 @@ namespace CS.NorleFen.Lib
         }
 
         /// <summary>
-        /// 控制台是否在运行：它的心跳在 100 ms 内有变化
+        /// 控制台是否在运行：它的心跳在 1 s 内有变化
         /// </summary>
         bool ConsoleRunning()
         {
             if (!Open()) return false;
             int beat = _Acc.ReadInt32(8);
             Stopwatch sw = Stopwatch.StartNew();
-            while (sw.ElapsedMilliseconds < 100)
+            while (sw.ElapsedMilliseconds < 1000)
             {
                 if (_Acc.ReadInt32(8) != beat) return true;
                 Thread.Sleep(1);

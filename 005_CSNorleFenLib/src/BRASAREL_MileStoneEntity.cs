@@ -40,7 +40,8 @@ namespace CS.NorleFen.Lib
             if (_SentStatus == (int)eStatus) return;
             _SentStatus = (int)eStatus;
             Vector4 color = _ColorNormal;
-            if (eStatus == MileStoneStatus.Inactive) color = _ColorNoItems;
+            // Working (and Reached): no parcel on the car for this station (DeliveryTaskManager).
+            if (eStatus == MileStoneStatus.Working || eStatus == MileStoneStatus.Reached) color = _ColorNoItems;
             else if (eStatus == MileStoneStatus.Loading || eStatus == MileStoneStatus.Delivered) color = _ColorStopped;
             byte[] buf = new byte[32];
             int idx = 0;

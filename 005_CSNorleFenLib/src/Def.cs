@@ -19,8 +19,11 @@ namespace CS.NorleFen.Lib
         VirtualField = 1,
         OutField=2,
         Real = RealField,
-        Virtual = VirtualField,
-        Simulate = VirtualField
+        // The game's names (GameControl): Simulate runs the virtual robot's AI (the entity runs
+        // its AI only in VirtualField); Virtual is the referee's state between them, in which the
+        // real robot plays and the virtual one waits outside the field.
+        Simulate = VirtualField,
+        Virtual = OutField
     }
 
     public struct MapPara

@@ -282,8 +282,9 @@ for line in sys.stdin:
         {
             try
             {
-                _P.StandardInput.Close();
-                if (!_P.WaitForExit(1000)) _P.Kill();
+                _P.StandardInput.Close();               // python3 ends at the end of its input
+                Process p = _P;                         // not waited for here: the call is answered at once
+                new Thread(() => { try { if (!p.WaitForExit(1000)) p.Kill(); } catch { } }) { IsBackground = true }.Start();
             }
             catch { }
         }

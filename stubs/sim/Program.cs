@@ -3,8 +3,11 @@
 // It renders nothing and has no scene: it only answers the link. It acks the program's
 // packets, records (prints) the entities it is told to create, keeps the robot's pose by
 // integrating the wheel speeds of each actuator command (SetCommand_InSim 130), and about
-// 38 times a second sends the robot its sensor frame (UpdateSensor_InApp 131) and its pose
-// (UpdateState_InApp 62). It ends when the program has ended.
+// 38 times a second sends the robot its sensor frame (UpdateSensor_InApp 131: the three
+// ultrasonic sensors measure to the field's edge, see Sonar; a laser scan that reaches
+// nothing) and its pose (UpdateState_InApp 62), and once a second a blank
+// view of each robot camera (132, 201, 202). The view messages (cameras, windows, status bar,
+// lasers, delivery system) are only printed. It ends when the program has ended.
 //
 // Usage: mono SimStandIn.exe [--pid <pid of the program>] [--quiet]
 // Without --pid it waits for a process running CSNorleFen.exe and ends after that one ends.
@@ -192,9 +195,12 @@ namespace SimStandIn
                         Entity e = Get(ent);
                         e.X = F(c, ref i); e.Y = F(c, ref i); e.Z = F(c, ref i);
                         e.RX = F(c, ref i); e.RY = F(c, ref i); e.RZ = F(c, ref i);
+                        if (ent == RobotID) Log(string.Format("POSE {0:0.###} {1:0.###} {2:0.###} rot {3:0.###}", e.X, e.Y, e.Z, e.RY));
                         break;
                     }
                 case 130:                                       // SetCommand_InSim: L, R, LED1, LED2, app, brake
+                    if (_L != BitConverter.ToInt32(c, 0) || _R != BitConverter.ToInt32(c, 4))
+                        Log("WHEELS " + BitConverter.ToInt32(c, 0) + " " + BitConverter.ToInt32(c, 4));
                     _L = BitConverter.ToInt32(c, 0);
                     _R = BitConverter.ToInt32(c, 4);
                     _LED1 = BitConverter.ToInt16(c, 8);
@@ -216,6 +222,32 @@ namespace SimStandIn
                     }
                 case 9:                                         // ShowInfo_InSim
                     Log("INFO " + ReadString(c, ref i));
+                    break;
+                // the views: nothing is drawn, each one is only printed as it arrives
+                case 4:                                         // SetMapPara_InSim: ground, time scale, step, camera, quality, shadow, sun, factor, status bar, ...
+                    {
+                        ReadString(c, ref i);
+                        i += 8;
+                        int fid = BitConverter.ToInt32(c, i), q = BitConverter.ToInt32(c, i + 4);
+                        Log(string.Format("MAPPARA camera {0} quality {1} shadow {2} sun {3:0.##} status {4}", fid, q, c[i + 8], BitConverter.ToSingle(c, i + 9), c[i + 17]));
+                        break;
+                    }
+                case 6:                                         // SetShowStatus_InSim
+                    Log("STATUSBAR " + c[0]);
+                    break;
+                case 101:                                       // SetLookAt_InSim: mode (0 main, 1 overhead), position, look-at
+                    i = 4;
+                    Log(string.Format("LOOKAT {0} {1:0.###} {2:0.###} {3:0.###} at {4:0.###} {5:0.###} {6:0.###}", BitConverter.ToInt32(c, 0), F(c, ref i), F(c, ref i), F(c, ref i), F(c, ref i), F(c, ref i), F(c, ref i)));
+                    break;
+                case 103:                                       // SetMainCameraWindow_inSim: show, x, y, w, h
+                    i = 1;
+                    Log(string.Format("OVERHEADWIN {0} {1:0.###} {2:0.###} {3:0.###} {4:0.###}", c[0], F(c, ref i), F(c, ref i), F(c, ref i), F(c, ref i)));
+                    break;
+                case 133:                                       // SetBotPara_InSim: laser window, front camera, laser bits, left camera, right camera
+                    Log(string.Format("BOTPARA {0} laser 0x{1:X2} front {2} left {3} right {4}", ent, BitConverter.ToInt32(c, 34), c[17], c[38], c[55]));
+                    break;
+                case 203:                                       // ZALDEREN_SetShowTS_InSim
+                    Log("DELIVERYSYSTEM " + BitConverter.ToInt32(c, 0));
                     break;
                 default:
                     break;
@@ -240,6 +272,20 @@ namespace SimStandIn
             r.RY = ((r.RY + dA) % 360 + 360) % 360;
             _DeltaAngle = dA;
             _DeltaDist = ds * 1000;
+        }
+
+        // ultrasonic: cm from the robot to the field's edge along its heading turned by turn degrees
+        // (clockwise), capped at 255 as the sensor. No message gives the field's size: it is a square
+        // around the origin, 4 m wide or 0.3 m beyond the farthest station the program placed.
+        static int Sonar(Entity r, float turn)
+        {
+            float half = 2f;
+            foreach (Entity e in _Entities.Values)
+                if (e.Type == "MileStone") half = Math.Max(half, Math.Max(Math.Abs(e.X), Math.Abs(e.Z)) + 0.3f);
+            double a = (r.RY + turn) * Math.PI / 180, dx = Math.Sin(a), dz = Math.Cos(a), d = 1e9;
+            if (Math.Abs(dx) > 1e-6) d = Math.Min(d, ((dx > 0 ? half : -half) - r.X) / dx);
+            if (Math.Abs(dz) > 1e-6) d = Math.Min(d, ((dz > 0 ? half : -half) - r.Z) / dz);
+            return (int)Math.Max(0, Math.Min(255, d * 100));
         }
 
         // nearest station: kind 0 any, 1 stations (id >= 0), 2 centers (id < 0)
@@ -276,14 +322,19 @@ namespace SimStandIn
             Frame(w, RobotID, 131, s =>
             {
                 s.Write(_Ticks);
-                s.Write(200); s.Write(200); s.Write(200);                 // ultrasonic front, left, right (no scene: nothing near)
+                s.Write(Sonar(r, 0)); s.Write(Sonar(r, -90)); s.Write(Sonar(r, 90));   // ultrasonic front, left, right: the field's edge
                 s.Write((int)Math.Round(_DeltaAngle)); s.Write((int)Math.Round(_DeltaDist));
                 s.Write(nav); s.Write(navD);
                 s.Write(ctr); s.Write(ctrD);
                 s.Write(stn); s.Write(stnD);
                 s.Write(_L); s.Write(_R); s.Write(_LED1); s.Write(_LED2);  // wheel and LED feedback
                 s.Write(_SimTime); s.Write(realTime);
+                s.Write(1080);                                              // laser: 1080 ranges, nothing in reach
+                for (int k = 0; k < 1080; k++) s.Write((short)2000);
             });
+            if (_Ticks % 38 == 1)                                           // the three cameras, once a second: a blank view
+                foreach (int cam in new[] { 132, 201, 202 })
+                    Frame(w, RobotID, cam, s => s.Write(BlankView()));
             Frame(w, RobotID, 62, s =>
             {
                 s.Write(r.X); s.Write(r.Y); s.Write(r.Z);
@@ -295,6 +346,19 @@ namespace SimStandIn
             _Acc.Write(HALF + 8, body.Length);
             _Acc.Write(HALF + 4, _HostPkt);
             _Acc.Write(HALF, _MyPkt);                                   // written last: the packet is complete
+        }
+
+        static byte[] _Blank;
+        static byte[] BlankView()
+        {
+            if (_Blank != null) return _Blank;
+            using (var b = new System.Drawing.Bitmap(320, 240))
+            using (var ms = new MemoryStream())
+            {
+                using (var g = System.Drawing.Graphics.FromImage(b)) g.Clear(System.Drawing.Color.Gray);
+                b.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+                return _Blank = ms.ToArray();
+            }
         }
 
         static void Frame(BinaryWriter w, int ent, int cmd, Action<BinaryWriter> content)

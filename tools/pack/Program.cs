@@ -38,6 +38,16 @@ static class Pack
 
             PackReferee(Path.Combine(data, "referee"), app, pw);
 
+            // The help file that Help / Contents opens (CSF_Help is the application folder).
+            string help = Path.Combine(data, "help");
+            if (Directory.Exists(help))
+            {
+                Directory.CreateDirectory(Path.Combine(app, "Help"));
+                foreach (string f in Directory.GetFiles(help))
+                    File.Copy(f, Path.Combine(app, "Help", Path.GetFileName(f)), true);
+                Console.WriteLine("pack: Help");
+            }
+
             // StartICooL falls back to the folder "EP" + the age group's name from its third
             // character; the name depends on how the runtime names the enum alias (EPS or EP9).
             string expFolder = "EP" + AppID.U19.ToString().Substring(2);
@@ -167,7 +177,7 @@ static class Pack
                 Color c = ColorTranslator.FromHtml(v[3]);
                 foreach (string a in v[0].Contains("{APP}") ? apps : new[] { "" })
                     foreach (string l in v[0].Contains("{LAN}") ? lans : new[] { "" })
-                        Blank(Path.Combine(stage, v[0].Replace("{APP}", a).Replace("{LAN}", l).Replace('/', Path.DirectorySeparatorChar)), w, h, c);
+                        Blank(Path.Combine(stage, v[0].Replace("{APP}", a).Replace("{LAN}", l).Replace('/', Path.DirectorySeparatorChar)), w, h, c, v.Length > 4 && v[4] == "rgb");
             }
             Directory.CreateDirectory(Path.GetDirectoryName(cz));
             Check(Archive.ZipFolder(cz, stage, pw), cz);
@@ -179,15 +189,16 @@ static class Pack
         }
     }
 
-    static void Blank(string file, int w, int h, Color c)
+    static void Blank(string file, int w, int h, Color c, bool rgb = false)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(file));
-        if (file.EndsWith(".png", StringComparison.OrdinalIgnoreCase))
+        bool png = file.EndsWith(".png", StringComparison.OrdinalIgnoreCase);
+        if (png || rgb)
         {
-            using (Bitmap b = new Bitmap(w, h))
+            using (Bitmap b = new Bitmap(w, h, png ? PixelFormat.Format32bppArgb : PixelFormat.Format24bppRgb))
             {
                 using (Graphics g = Graphics.FromImage(b)) g.Clear(c);
-                b.Save(file, ImageFormat.Png);
+                b.Save(file, png ? ImageFormat.Png : ImageFormat.Bmp);
             }
             return;
         }

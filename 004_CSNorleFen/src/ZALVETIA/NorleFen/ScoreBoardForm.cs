@@ -446,7 +446,7 @@ namespace CS.NorleFen
             // is shown.
             if(ICOOL_BMPFile != null)
             {
-                bmp.Save(ICOOL_BMPFile);
+                bmp.Save(ICOOL_BMPFile.Replace('\\', System.IO.Path.DirectorySeparatorChar));
             }
 
             // The old background is disposed only after the new one has been assigned, so the box
