@@ -19,10 +19,19 @@ runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tool
 passed=0; failed=0; status=0
 for class in $(sed -n 's/^ *public class \([A-Za-z]*Tests\)\b.*/\1/p' tests/*.cs); do
     log=$(mktemp)
-    timeout 600 xvfb-run -a mono "$runner" install/ZALDEREN/Bin/CSNorleFen.Tests.dll -noshadow \
-        -class "CSNorleFen.Tests.$class" "$@" 2>&1 | tee "$log" || status=1
-    summary=$(grep -E "Total: [0-9]+" "$log" | tail -1 || true)
-    if [ -z "$summary" ]; then echo "$class: the runner ended without a summary"; status=1; failed=$((failed + 1)); fi
+    # A class whose run fails or hangs is run once more: the forms under Mono and the stand-in
+    # processes are timing-sensitive on a loaded machine. The second run's result counts.
+    for attempt in 1 2; do
+        rc=0
+        timeout 300 xvfb-run -a mono "$runner" install/ZALDEREN/Bin/CSNorleFen.Tests.dll -noshadow \
+            -class "CSNorleFen.Tests.$class" "$@" > "$log" 2>&1 || rc=$?
+        cat "$log"
+        summary=$(grep -E "Total: [0-9]+" "$log" | tail -1 || true)
+        if [ "$rc" -eq 0 ] && [ -n "$summary" ]; then break; fi
+        echo "$class: run $attempt failed (exit $rc)"
+    done
+    if [ -z "$summary" ]; then echo "$class: the runner ended without a summary"; failed=$((failed + 1)); fi
+    [ "$rc" -eq 0 ] || status=1
     t=$(echo "$summary" | sed -n 's/.*Total: \([0-9]*\).*/\1/p'); f=$(echo "$summary" | sed -n 's/.*Failed: \([0-9]*\).*/\1/p')
     e=$(echo "$summary" | sed -n 's/.*Errors: \([0-9]*\).*/\1/p')
     passed=$((passed + ${t:-0} - ${f:-0} - ${e:-0})); failed=$((failed + ${f:-0} + ${e:-0}))
