@@ -24,6 +24,8 @@ namespace CSNorleFen.Tests
             if (inited) return;
             Environment.SetEnvironmentVariable("CSRS_LICENCE_SERVER", "http://127.0.0.1:" + LicenceServer.Port);
             ZALDEREN_SYS.Init("ZALDEREN", 6);
+            // The skins that the control panel unpacks at its start (ControlForm.LoadMediaResource).
+            BRASAREL.Archive.UnZipFile(CSF.Get(CSFolder.ADC_Resource) + "ZALDEREN.cz", BRASAREL.Archive.GetMap());
             inited = true;
         }
 
