@@ -13,24 +13,24 @@ for p in stubs/*/*.csproj; do
     if [ -e "$p" ]; then dotnet build "$p" -nologo -v q; fi
 done
 export MONO_IOMAP=all
+# The tests play, save and register as a user does: the user's folders are temporary ones, and the install
+# tree's data are put back as the build made them when the tests end.
+export XDG_DATA_HOME=$(mktemp -d) XDG_CONFIG_HOME=$(mktemp -d)
+tar -C install --exclude=./ZALDEREN/Bin -cf "$XDG_DATA_HOME.tar" .
+trap 'find install install/ZALDEREN -mindepth 1 -maxdepth 1 ! -name ZALDEREN ! -name Bin -exec rm -rf {} +;
+      tar -C install -xf "$XDG_DATA_HOME.tar"; rm -rf "$XDG_DATA_HOME" "$XDG_DATA_HOME.tar" "$XDG_CONFIG_HOME"' EXIT
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 # Each test class runs in a process of its own: a class may start the whole program, which holds one
 # main window, one simulator link and one AI link per process.
 passed=0; failed=0; status=0
 for class in $(sed -n 's/^ *public class \([A-Za-z]*Tests\)\b.*/\1/p' tests/*.cs); do
     log=$(mktemp)
-    # A class whose run fails or hangs is run once more: the forms under Mono and the stand-in
-    # processes are timing-sensitive on a loaded machine. The second run's result counts.
-    for attempt in 1 2; do
-        rc=0
-        timeout 300 xvfb-run -a mono "$runner" install/ZALDEREN/Bin/CSNorleFen.Tests.dll -noshadow \
-            -class "CSNorleFen.Tests.$class" "$@" > "$log" 2>&1 || rc=$?
-        cat "$log"
-        summary=$(grep -E "Total: [0-9]+" "$log" | tail -1 || true)
-        if [ "$rc" -eq 0 ] && [ -n "$summary" ]; then break; fi
-        echo "$class: run $attempt failed (exit $rc)"
-    done
-    if [ -z "$summary" ]; then echo "$class: the runner ended without a summary"; failed=$((failed + 1)); fi
+    rc=0
+    timeout 300 xvfb-run -a mono "$runner" install/ZALDEREN/Bin/CSNorleFen.Tests.dll -noshadow \
+        -class "CSNorleFen.Tests.$class" "$@" > "$log" 2>&1 || rc=$?
+    cat "$log"
+    summary=$(grep -E "Total: [0-9]+" "$log" | tail -1 || true)
+    if [ -z "$summary" ]; then echo "$class: the runner ended without a summary (exit $rc)"; failed=$((failed + 1)); fi
     [ "$rc" -eq 0 ] || status=1
     t=$(echo "$summary" | sed -n 's/.*Total: \([0-9]*\).*/\1/p'); f=$(echo "$summary" | sed -n 's/.*Failed: \([0-9]*\).*/\1/p')
     e=$(echo "$summary" | sed -n 's/.*Errors: \([0-9]*\).*/\1/p')

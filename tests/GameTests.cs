@@ -93,6 +93,7 @@ namespace CSNorleFen.Tests
             float z0 = Game.Field<DraneBexConfig>(panel, "_DraneBexCfg").Field.GetStartPoint().Z;
 
             Assert.True(Game.Until(() => AllEntities.Virtual_Blue.Get_SimuTime() > 1, 10000), "the clock does not run");
+            Assert.True(Game.Until(() => AllEntities.Virtual_Blue.GetData().Wheel_L == 100, 10000), "the AI's wheel speeds do not reach the simulator");
             Assert.True(Game.Until(() => AllEntities.Virtual_Blue.Position.Z > z0 + 0.5f, 15000), "the AI does not move the robot");
             Assert.True(Game.Until(() => item3.CurStatus == DeliveryItemStatus.AtStation, 40000), "no delivery at station 3");
 

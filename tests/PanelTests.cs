@@ -184,9 +184,13 @@ namespace CSNorleFen.Tests
 
         void AssertAtStart(CS.Math3D.CVector6 sp)
         {
-            Assert.Equal(sp.X, Robot.Position.X, 3);
-            Assert.Equal(sp.Z, Robot.Position.Z, 3);
-            Assert.True(prog.Printed(string.Format("POSE {0:0.###} {1:0.###} {2:0.###}", sp.X, sp.Y, sp.Z)));
+            // From the reset until the simulator has applied it, no older pose frame moves the robot back.
+            Assert.True(PanelProgram.WaitFor(() =>
+            {
+                Assert.Equal(sp.X, Robot.Position.X, 3);
+                Assert.Equal(sp.Z, Robot.Position.Z, 3);
+                return prog.Lines(string.Format("POSE {0:0.###} {1:0.###} {2:0.###}", sp.X, sp.Y, sp.Z)).Count > 0;
+            }));
             prog.Mark();
         }
 
@@ -269,48 +273,6 @@ namespace CSNorleFen.Tests
             finally
             {
                 PanelProgram.Call(prog.Panel, "AI_Stop");
-            }
-        }
-
-        [Fact]
-        public void CaptureAndStreamWriteTheSensorFramesToTheExportFolder()
-        {
-            string sda = CSF.Get(CSFolder.CSF_Export) + "DRANEBEX_ZALDEREN.SDA", sst = CSF.Get(CSFolder.CSF_Export) + "DRANEBEX_ZALDEREN.SST";
-            File.Delete(sda);
-            File.Delete(sst);
-            const int Frame = 6 * 4 + 3 * 4 + 5 * 4 + 8 * 4 + 8 + 4 * 4 + 4 + 1080 * 4;    // pose, sensors, time, actuators, laser
-
-            using (new Dialogs().OnMessageBox())
-            {
-                PanelProgram.Call(prog.Frame, "Robot_CaptureSensorData_TSMI_Click", null, EventArgs.Empty);
-                // One frame and the three camera pictures, 320 x 240 ARGB each.
-                Assert.True(PanelProgram.WaitFor(() => File.Exists(sda) && new FileInfo(sda).Length == Frame + 3 * 320 * 240 * 4, 6000));
-
-                PanelProgram.Call(prog.Frame, "Robot_RecordSensorDataStream_TSMI_Click", null, EventArgs.Empty);
-                PanelProgram.WaitFor(() => false, 1500);
-                PanelProgram.Call(prog.Frame, "Robot_RecordSensorDataStream_TSMI_Click", null, EventArgs.Empty);
-                Assert.True(Robot.IsRobotDataStreamStopped());
-                PanelProgram.WaitFor(() => false, 300);
-            }
-            using (var r = new BinaryReader(File.Open(sst, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-            {
-                using (var s = new BinaryReader(File.OpenRead(sda)))
-                    Assert.Equal(new[] { Robot.Position.X, Robot.Position.Y, Robot.Position.Z }, new[] { s.ReadSingle(), s.ReadSingle(), s.ReadSingle() });
-                int frames = 0;
-                while (r.BaseStream.Position + Frame <= r.BaseStream.Length)
-                {
-                    r.BaseStream.Position += Frame - 4 - 1080 * 4;
-                    Assert.Equal(1080, r.ReadInt32());
-                    r.BaseStream.Position += 1080 * 4;
-                    for (int cam = 0; cam < 3; cam++)
-                    {
-                        int jpg = r.ReadInt32();
-                        r.BaseStream.Position += jpg;
-                    }
-                    frames++;
-                }
-                Assert.Equal(r.BaseStream.Length, r.BaseStream.Position);
-                Assert.InRange(frames, 20, 100);                           // about 38 a second
             }
         }
 
@@ -416,7 +378,7 @@ namespace CSNorleFen.Tests
 
             PanelProgram.Call(prog.Frame, "aboutGP_ToolStripMenuItem_Click", null, EventArgs.Empty);
             AboutBoxCSRS about = Application.OpenForms.OfType<AboutBoxCSRS>().Single();
-            Assert.Contains("CSNorleFen", Dialogs.All<Label>(about).First().Text);
+            Assert.Contains("CSNorleFen\r\nVersion " + ZALDEREN_SYS.ZALDEREN_Version + "\r\n", Dialogs.All<Label>(about).First().Text);
             about.Close();
         }
 

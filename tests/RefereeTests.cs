@@ -184,8 +184,8 @@ namespace CSNorleFen.Tests
                 GameInfo.game_state = GameState.Play;
                 GameInfo.BlueBot.field_state = FieldState.Real;
                 WireRefereeBox.Reset();
-                // With no AI loaded the robot's Play throws after the field state changed.
-                Action tick = () => { try { WireRefereeBox.UpdateConectionStatus(); } catch (Exception) { } };
+                // The bare robot has no AI loader: its Play (LoadAI) throws after the field state changed.
+                Action tick = () => { try { WireRefereeBox.UpdateConectionStatus(); } catch (NullReferenceException) { } };
                 // The end gate passed before the start gate neither ends the run nor spends the reset.
                 Say(end, "pass");
                 Until(() => { tick(); return false; }, 800);

@@ -229,7 +229,7 @@ namespace CSNorleFen.Tests
             Assert.False(((ListBox)Field(form, "listBox_Map")).Visible);
             Assert.Equal(before, File.Exists(sys) ? File.GetLastWriteTimeUtc(sys) : DateTime.MinValue);
             Assert.NotNull(info);
-            Assert.Contains(ZALDEREN_SYS.GetRegInfo("DS1"), info);
+            Assert.EndsWith("\r\n\r\nUnRegistered", info);
         }
 
         [Fact]

@@ -1092,9 +1092,9 @@ namespace CS.NorleFen
             // If the referee's port goes away, the referee is closed.
             if (iUnplugCOM > 0)
             {
-                if (AllEntities.Real_Blue != null && AllEntities.Real_Blue.GetCOMID() == iUnplugCOM)
+                if (AllEntities.Real_Blue.GetCOMID() == iUnplugCOM)
                     PB_Rob_Click(PB_Rob_VirtualBlue, null);
-                if (AllEntities.Referee != null && AllEntities.Referee.GetCOMID() == iUnplugCOM)
+                if (AllEntities.Referee.GetCOMID() == iUnplugCOM)
                     AllEntities.Referee.Close();
             }
             
@@ -2064,7 +2064,7 @@ namespace CS.NorleFen
                         return;
                     }
                     Process mHelp1 = new Process();
-                    mHelp1.StartInfo.FileName = sHelp;
+                    mHelp1.StartInfo.FileName = sHelp.Replace('\\', System.IO.Path.DirectorySeparatorChar); // the opener takes this system's separator
                     mHelp1.Start();
                     return;
                 }

@@ -592,7 +592,7 @@ namespace CS.NorleFen
                     Process help = new Process();
 
 
-                    help.StartInfo.FileName = hfile;
+                    help.StartInfo.FileName = hfile.Replace('\\', Path.DirectorySeparatorChar); // the opener takes this system's separator
 
                     help.Start();
 

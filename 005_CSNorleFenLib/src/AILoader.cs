@@ -43,7 +43,7 @@ namespace CS.NorleFen.Lib
         MemoryMappedFile _MMF = null;
         MemoryMappedViewAccessor _Acc = null;
         int _Seq = 0;
-        bool _bAlive = false;                       // 控制台应答过 LoadAI；超时后为 false，其它调用立即失败
+        bool _bAlive = false;                       // 控制台应答过 LoadAI；超时后控制台不再运行时为 false，其它调用立即失败
         int _AnsRet = 0;
         int[] _AnsInts = new int[0];
         string _AnsStr = "";
@@ -120,7 +120,7 @@ namespace CS.NorleFen.Lib
                 {
                     if (sw.ElapsedMilliseconds > timeoutMS)
                     {
-                        _bAlive = false;
+                        _bAlive = ConsoleRunning();     // a late answer fails this call alone; a console that stopped ends the link
                         Console.WriteLine("AILoader: no answer from the AI console to " + fid);
                         return false;
                     }

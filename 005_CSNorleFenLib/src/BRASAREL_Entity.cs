@@ -78,7 +78,8 @@ namespace CS.NorleFen.Lib
             if (MSG_Manager.ReadInt(msg, ref idx) != _EntityID) return -1;
             msgCmdID = MSG_Manager.ReadInt(msg, ref idx);
             int len = MSG_Manager.ReadInt(msg, ref idx);
-            if (msgCmdID == (int)MSG_CmdID.UpdateState_InApp && msg.Length >= idx + 24)
+            // a pose frame from before the simulator applied SetPose would undo it
+            if (msgCmdID == (int)MSG_CmdID.UpdateState_InApp && msg.Length >= idx + 24 && !MSG_Manager.IsPending(_EntityID, (int)MSG_CmdID.SetState_InSim))
             {
                 Vector3 pos = MSG_Manager.ReadVector3D(msg, ref idx);
                 SetPoseLocal(pos, MSG_Manager.ReadVector3D(msg, ref idx));
@@ -102,12 +103,12 @@ namespace CS.NorleFen.Lib
         /// </summary>
         public void SetPose(Vector3 pos, Vector3 rot)
         {
-            SetPoseLocal(pos, rot);
             byte[] buf = new byte[24];
             int idx = 0;
             MSG_Manager.AddToBuffer(ref idx, buf, pos);
             MSG_Manager.AddToBuffer(ref idx, buf, rot);
             MSG_Manager.AddMSG(_EntityID, (int)MSG_CmdID.SetState_InSim, buf, idx, true);
+            SetPoseLocal(pos, rot);
         }
 
         /// <summary>

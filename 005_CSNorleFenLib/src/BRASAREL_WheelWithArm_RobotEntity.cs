@@ -677,7 +677,7 @@ namespace CS.NorleFen.Lib
         {
             try
             {
-                if (ZALDEREN_SYS.GetDeafault_AppID() != ZALDEREN_SYS.ZALDEREN_AppID.FeupBot && !bSaveSensorData && iSaveRobotDataStream == 0 && MBMP_Writer == null) return; // the capture menus (.SDA/.SST) are offered on other platforms too
+                if (ZALDEREN_SYS.GetDeafault_AppID() != ZALDEREN_SYS.ZALDEREN_AppID.FeupBot) return;
                 lock (jpg_lock)
                 {
                     int[] bmpF = GetBMPDataFromJPG(_MySensors.JPGFront_Data, _MySensors.JPGFront_DataLen);

@@ -213,7 +213,7 @@ namespace CS.Base.Doc
                     return;
 
                 _ACK_MySendPktID = ReadIntMMF();       // 接收到开始的包的ID
-                List<CS_MSG> tobedeleted = new List<CS_MSG>();
+                List<CS_MSG> tobedeleted = _AckedNow = new List<CS_MSG>();
                 foreach (CS_MSG sentMsg in _MSGs)     // 把DLL以前发送过去，但是Client没处理过的消息 ，丢弃掉，删除
                 {
                     if (sentMsg.SendPktID == _ACK_MySendPktID)     // 有相同的发送包
@@ -260,6 +260,17 @@ namespace CS.Base.Doc
         }
 
 
+
+        static List<CS_MSG> _AckedNow = new List<CS_MSG>();     // 本次读取时才确认的消息：同一个包里的帧可能还早于它们
+
+        /// <summary>
+        /// 实体的这个消息客户端还没处理过（待发、已发未确认，或在本次读到的包里才确认）
+        /// </summary>
+        public static bool IsPending(int entity_id, int cmd_id)
+        {
+            Predicate<CS_MSG> m = c => c != null && c.EntiyID == entity_id && c.CmdID == cmd_id;
+            return _OneFrame_MSGs.Exists(m) || _MSGs.Exists(m) || _AckedNow.Exists(m);
+        }
 
         public static int ReadIntMMF()
         {
