@@ -293,9 +293,9 @@ namespace CSNorleFen.Tests
             return f;
         }
 
-        List<ControlForm.ReplayRecord> LoadRecord(string file)
+        List<ControlForm.ReplayRecord> LoadRecord(string file, Action open = null)
         {
-            GameInfo.iCSRS_Replay_Status = 1;
+            if (open == null) GameInfo.iCSRS_Replay_Status = 1;
             using (new Dialogs().On<Form>(f =>
             {
                 if (f.GetType().Name != "DialogForm") return;
@@ -303,7 +303,7 @@ namespace CSNorleFen.Tests
                 PanelProgram.Get<ComboBox>(fd, "fileNameComboBox").Text = file;
                 PanelProgram.Call(fd, "OnClickOpenSaveButton", null, EventArgs.Empty);
             }))
-                PanelProgram.Call(prog.Panel, "CSRS_Replay_LoadData");
+                (open ?? (() => PanelProgram.Call(prog.Panel, "CSRS_Replay_LoadData")))();
             return PanelProgram.Get<List<ControlForm.ReplayRecord>>(prog.Panel, "CSRS_Replay_Data");
         }
 
@@ -343,6 +343,64 @@ namespace CSNorleFen.Tests
                 GameInfo.iCSRS_Replay_Status = 0;
                 MSG_Manager.Set_Physics(true);
                 Robot.SetPhysic(true);
+            }
+        }
+
+        /// <summary>Presses the keys once the panel holds the focus again, as a user does after a dialog has gone.</summary>
+        void Press(Action whileDown, params int[] keys)
+        {
+            PanelProgram.WaitFor(() => prog.Panel.ContainsFocus);
+            Keyboard.Press(true, keys);
+            try { whileDown(); }
+            finally { Keyboard.Press(false, keys); }
+        }
+
+        [Fact]
+        public void TheArrowKeysDriveAgainAfterTheResetDialogCloses()
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                prog.Mark();
+                Press(() => Assert.True(prog.Printed("WHEELS 30 30")), Keyboard.Up);
+                Assert.True(prog.Printed("WHEELS 0 0"));
+                using (new Dialogs().OnMessageBox(f => { f.DialogResult = DialogResult.Yes; f.Close(); }))
+                    PanelProgram.Call(prog.Panel, "pB_Blue_Relocate_Click", PanelProgram.Get<PictureBox>(prog.Panel, "pB_Blue_Relocate"), EventArgs.Empty);
+            }
+        }
+
+        [Fact]
+        public void AfterLoadAIAltPOpensTheRecordAndPlayReplaysIt()
+        {
+            string lib = Path.Combine(InstallTree.Temp("panel"), "CSRS_Replay_ai.dll");
+            File.Copy(BuildAI(), lib);
+            try
+            {
+                using (new Dialogs().OnMessageBox().On<LoadAIForm>(f =>
+                {
+                    PanelProgram.Get<TextBox>(f, "tb_VirtualGame").Text = lib;
+                    Dialogs.Press(f, "bt_OK");
+                }))
+                    PanelProgram.Call(prog.Panel, "pB_Blue_Load_Click", null, EventArgs.Empty);
+                Assert.Equal(1, GameInfo.iCSRS_Replay_Status);
+                Assert.Equal(120, LoadRecord(Record(120), () => Press(() => PanelProgram.WaitFor(() => GameInfo.iCSRS_Replay_Status == 2, 8000), Keyboard.Alt, Keyboard.P)).Count);
+                Assert.Equal(2, GameInfo.iCSRS_Replay_Status);
+
+                prog.Mark();
+                using (new Dialogs().OnMessageBox())
+                {
+                    PanelProgram.Call(prog.Panel, "pB_GamePlay_Click", null, EventArgs.Empty);
+                    Assert.True(PanelProgram.WaitFor(() => prog.Lines("POSE").Count >= 5));
+                }
+                Assert.Contains(prog.Lines("POSE"), l => l.StartsWith("POSE 0.1"));
+            }
+            finally
+            {
+                PanelProgram.Call(prog.Panel, "AI_Stop");
+                GameInfo.game_state = GameState.Ready;
+                GameInfo.iCSRS_Replay_Status = 0;
+                MSG_Manager.Set_Physics(true);
+                Robot.SetPhysic(true);
+                CSF.GetRecentDLLFiles().Remove(lib);
             }
         }
 

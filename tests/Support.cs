@@ -118,6 +118,28 @@ namespace CSNorleFen.Tests
         }
     }
 
+    /// <summary>
+    /// Keys as the user's keyboard gives them: the X server's test extension presses them, and the
+    /// program takes them on the window that holds its focus.
+    /// </summary>
+    static class Keyboard
+    {
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(string name);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")] static extern byte XKeysymToKeycode(IntPtr display, IntPtr keysym);
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
+        [System.Runtime.InteropServices.DllImport("libXtst.so.6")] static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool down, IntPtr delay);
+        static readonly IntPtr display = XOpenDisplay(null);
+        public const int Up = 0xff52, Alt = 0xffe9, Control = 0xffe3, P = 'p', M = 'm';
+
+        /// <summary>Presses the keys in this order, or releases them in the reverse order.</summary>
+        public static void Press(bool down, params int[] keysyms)
+        {
+            foreach (int k in down ? keysyms : Enumerable.Reverse(keysyms))
+                XTestFakeKeyEvent(display, XKeysymToKeycode(display, (IntPtr)k), down, IntPtr.Zero);
+            XFlush(display);
+        }
+    }
+
     /// <summary>The licence stand-in of stubs/licence on a free loopback port, for the tests that register.</summary>
     public sealed class LicenceServer : IDisposable
     {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using CS.NorleFen.Lib;
 using CS.NorleFen.Lib.CFG;
@@ -1010,7 +1011,9 @@ namespace CS.NorleFen
             // Ticks that arrive before Load has finished are ignored.
             if (!bLoaded) return;
 
-            if (bDoFirstFocused)
+            // Under Mono a dialog that closes leaves no window with the focus (none is activated
+            // in its place): the panel then takes the keys back, as at its first tick.
+            if (bDoFirstFocused || !Application.OpenForms.Cast<Form>().Any(f => f.ContainsFocus))
             {
                 bDoFirstFocused = false;
                 Activate();

@@ -389,6 +389,10 @@ namespace CS.NorleFen
             this.pB_Pack10.TabStop = false;
             this.pB_Pack10.Visible = false;
             // 
+            // timer1
+            // 
+            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            // 
             // bt_Quit
             // 
             this.bt_Quit.BackgroundImage = global::CS.NorleFen.Properties.Resources.Quit_O;

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -1248,6 +1249,7 @@ namespace CS.NorleFen
             // of up to 16 s.
             Thread mk = new Thread(Init_MSG);
             mk.Start();
+            timer1.Start();
 
             // The language on entry. The age-page Back button restores it after Compete or
             // Experience switched to English.
@@ -1444,6 +1446,14 @@ namespace CS.NorleFen
                     MessageBox.Show(mes);
                 }
             }
+        }
+
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            // Under Mono a dialog that closes leaves no window with the focus (none is activated
+            // in its place): the wizard takes the keys back, as the control panel does.
+            if (!Visible) timer1.Stop();
+            else if (!Application.OpenForms.Cast<Form>().Any(f => f.ContainsFocus)) Focus();
         }
 
         private void bt_Back_MapLibPage_Click(object sender, EventArgs e)
