@@ -1012,13 +1012,15 @@ namespace CS.NorleFen
             if (!bLoaded) return;
 
             // Under Mono a dialog that closes leaves no window with the focus (none is activated
-            // in its place): the panel then takes the keys back, as at its first tick.
-            if (bDoFirstFocused || !Application.OpenForms.Cast<Form>().Any(f => f.ContainsFocus))
+            // in its place): once it has gone, the panel takes the keys back, as at its first tick.
+            bool bDialog = Application.OpenForms.Cast<Form>().Any(f => f.Modal);
+            if (bDoFirstFocused && !bDialog)
             {
                 bDoFirstFocused = false;
                 Activate();
                 Focus();
             }
+            bDoFirstFocused |= bDialog;
 
             // Delivery centers and milestones are updated only while playing.
             if (DeliveryTaskManager.GameTask != null)

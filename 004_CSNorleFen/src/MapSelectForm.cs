@@ -1448,12 +1448,15 @@ namespace CS.NorleFen
             }
         }
 
+        private bool bDialogShown = false;
         private void timer1_Tick(object sender, EventArgs e)
         {
             // Under Mono a dialog that closes leaves no window with the focus (none is activated
-            // in its place): the wizard takes the keys back, as the control panel does.
-            if (!Visible) timer1.Stop();
-            else if (!Application.OpenForms.Cast<Form>().Any(f => f.ContainsFocus)) Focus();
+            // in its place): once it has gone, the wizard takes the keys back, as the control panel does.
+            if (!Visible) { timer1.Stop(); return; }
+            bool bDialog = Application.OpenForms.Cast<Form>().Any(f => f.Modal && f != this);
+            if (bDialogShown && !bDialog) Focus();
+            bDialogShown = bDialog;
         }
 
         private void bt_Back_MapLibPage_Click(object sender, EventArgs e)
