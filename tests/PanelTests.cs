@@ -400,7 +400,6 @@ namespace CSNorleFen.Tests
                 GameInfo.iCSRS_Replay_Status = 0;
                 MSG_Manager.Set_Physics(true);
                 Robot.SetPhysic(true);
-                CSF.GetRecentDLLFiles().Remove(lib);
             }
         }
 
