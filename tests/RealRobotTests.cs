@@ -13,72 +13,73 @@ namespace CSNorleFen.Tests
 {
     public class RealRobotTests
     {
-        public RealRobotTests()
+        /// <summary>The robot stand-in (stubs/robot) on a port announced in the CSRS_DEVICES folder; its printed lines go to output.</summary>
+        internal static Process StandIn(string port, string id, List<string> output)
         {
-            InstallTree.Init();
+            string dir = Environment.GetEnvironmentVariable("CSRS_DEVICES");
+            string script = Path.Combine(InstallTree.Root, "..", "stubs", "robot", "robot_standin.py");
+            var p = Process.Start(new ProcessStartInfo("python3", "\"" + script + "\" --port " + port + " --id " + id + " --devices \"" + dir + "\"")
+            { UseShellExecute = false, RedirectStandardOutput = true });
+            p.OutputDataReceived += (s, e) => { if (e.Data != null) lock (output) output.Add(e.Data); };
+            p.BeginOutputReadLine();
+            // the panel's device thread scans the ports every 2 s
+            Assert.True(Game.Until(() => ComPortInfo.GetUSBComPort().Any(c => c.Name == port), 10000), "robot port " + port);
+            return p;
         }
 
-        static bool WaitFor(Func<bool> done, int ms = 3000)
+        /// <summary>The panel's real-robot button; its connect dialog, if shown, is answered with the first port and this id.</summary>
+        internal static Dialogs ClickRealRobot(ControlForm panel, string id)
         {
-            var sw = Stopwatch.StartNew();
-            while (!done())
+            var d = new Dialogs().OnMessageBox().On<AddRealRobotForm>(f =>
             {
-                if (sw.ElapsedMilliseconds > ms) return false;
-                System.Threading.Thread.Sleep(50);
-            }
-            return true;
+                Dialogs.All<TextBox>(f).First(t => t.Name == "tB_RobotID").Text = id;
+                Dialogs.Press(f, "bt_OK");
+            });
+            using (d) Game.Click(Game.Field<PictureBox>(panel, "PB_Rob_RealBlue"));
+            return d;
         }
+
+        static void Key(ControlForm panel, string handler, Keys key) => PanelProgram.Call(panel, handler, panel, new KeyEventArgs(key));
 
         [Fact]
-        public void RobotOnASerialPortConnectsDrivesAndIsSeenUnplugged()
+        public void RobotConnectsThroughThePanelDrivesIsSelectedAgainAndIsSeenUnplugged()
         {
-            string dir = InstallTree.Temp("devices");
-            Environment.SetEnvironmentVariable("CSRS_DEVICES", dir);
+            Environment.SetEnvironmentVariable("CSRS_DEVICES", InstallTree.Temp("devices"));
+            RunningProgram.Frame.ToString();
+            ControlForm panel = RunningProgram.Panel;
             var output = new List<string>();
-            string script = Path.Combine(InstallTree.Root, "..", "stubs", "robot", "robot_standin.py");
-            var standin = Process.Start(new ProcessStartInfo("python3", "\"" + script + "\" --port COM9 --id 4711 --serial 00A1B2C3D4E5 --devices \"" + dir + "\"")
-            { UseShellExecute = false, RedirectStandardOutput = true });
-            standin.OutputDataReceived += (s, e) => { if (e.Data != null) lock (output) output.Add(e.Data); };
-            standin.BeginOutputReadLine();
+            Func<string, bool> printed = line => Game.Until(() => { lock (output) return output.Contains("robot stand-in: " + line); }, 4000);
+            Process standin = StandIn("COM9", "4711", output);
             try
             {
-                Assert.True(WaitFor(() => File.Exists(Path.Combine(dir, "COM9")), 5000));
-                ComPortInfo.Update_COMPortsInfo();
-                Assert.Contains(ComPortInfo.GetUSBComPort(), p => p.Name == "COM9");
+                WheelBot_Real bot = AllEntities.Real_Blue;
+                // A wrong id: the robot refuses it and the virtual robot stays selected.
+                Assert.Single(ClickRealRobot(panel, "111111").Seen, s => s.StartsWith("MessageBoxForm"));
+                Assert.True(printed("connect with id 111111: refused"));
+                Assert.Same(AllEntities.Virtual_Blue, AllEntities.SelectedRobot);
 
-                var form = new AddRealRobotForm("Real BlueBot", "");
-                DialogResult result;
-                using (var d = new Dialogs().OnMessageBox().On<AddRealRobotForm>(f =>
-                {
-                    var id = Dialogs.All<TextBox>(f).First(t => t.Name == "tB_RobotID");
-                    var ok = Dialogs.All<Button>(f).First(b => b.Name == "bt_OK");
-                    id.Text = "";
-                    ok.PerformClick();
-                    id.Text = "4711";
-                    ok.PerformClick();
-                }))
-                {
-                    result = form.ShowDialog();
-                    Assert.Single(d.Seen, s => s.StartsWith("MessageBoxForm"));
-                }
-                Assert.Equal(DialogResult.OK, result);
-                Assert.Equal("4711", form.RobotID);
+                ClickRealRobot(panel, "4711");
+                Assert.True(printed("connect with id 4711: ok"));
+                Assert.Same(bot, AllEntities.SelectedRobot);
+                Key(panel, "ControlForm_KeyDown", Keys.Up);
+                Assert.True(printed("speeds 30 30"));
+                // the sensor readings reach the panel
+                Assert.True(Game.Until(() => bot.GetData().Wheel_L == 30 && Game.Field<TextBox>(panel, "tB_UL_Front").Text != "0", 3000));
 
-                var bot = new WheelBot_Real("Real BlueBot", null, "");
-                Assert.False(bot.Connect(new ComPara("COM9"), ""));
-                Assert.True(bot.Connect(form.PortPara, "4711"));
-                Assert.Equal(9, bot.GetCOMID());
+                // Back to the virtual robot: the real one stops and stays connected, so its button selects it again.
+                lock (output) output.Clear();
+                Game.Click(Game.Field<PictureBox>(panel, "PB_Rob_VirtualBlue"));
+                Assert.True(printed("speeds 0 0"));
+                Assert.Same(AllEntities.Virtual_Blue, AllEntities.SelectedRobot);
+                Assert.Empty(ClickRealRobot(panel, "4711").Seen);
+                Assert.Same(bot, AllEntities.SelectedRobot);
+                Key(panel, "ControlForm_KeyDown", Keys.Left);
+                Assert.True(printed("speeds -10 10"));
+                Key(panel, "ControlForm_KeyUp", Keys.Left);
 
-                bot.SetSpeed(30, -30);
-                BotInOutData data = null;
-                Assert.True(WaitFor(() => { bot.Update(); data = bot.GetData(); return data.Wheel_L == 30 && data.Wheel_R == -30; }));
-                Assert.True(data.USF > 0);
-                lock (output) Assert.Contains(output, l => l.Contains("speeds 30 -30"));
-
+                // Unplugged: the panel goes back to the virtual robot and the real one is no longer connected.
                 Process.Start("kill", "-TERM " + standin.Id).WaitForExit();
-                int unplugged = 0;
-                Assert.True(WaitFor(() => (unplugged = CsDevManager.DetectUnplug()) != 0));
-                Assert.Equal(9, unplugged);
+                Assert.True(Game.Until(() => AllEntities.SelectedRobot == AllEntities.Virtual_Blue && bot.ConnectedState == 0, 5000), "unplug seen");
             }
             finally
             {

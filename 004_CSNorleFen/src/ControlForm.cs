@@ -1564,7 +1564,7 @@ namespace CS.NorleFen
         private void SelectRobot(PictureBox pb)
         {
             // First the previously selected box is reset and a real robot that was selected is
-            // disconnected. Then the new box is selected and disabled, so it cannot be clicked
+            // stopped (it stays connected). Then the new box is selected and disabled, so it cannot be clicked
             // again.
             RobotID sel = AllEntities.GetSelectedRobID();
             PictureBox sel_pb = GetPB(sel);

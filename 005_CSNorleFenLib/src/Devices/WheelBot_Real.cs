@@ -57,7 +57,7 @@ namespace CS.NorleFen.Lib
         {
             if (port_para == null || RobotID == null || RobotID.Trim().Length == 0) return false;
             RobotID = RobotID.Trim();
-            if (ConnectedState != 0) Close();
+            if (ConnectedState != 0) CsDevManager.Close(PortPara, MyID);
 
             lock (_Received) { _Received.Length = 0; _IDAnswer = -1; _IDAsked = RobotID; }
             _Data = new BotInOutData();
@@ -95,15 +95,15 @@ namespace CS.NorleFen.Lib
         }
 
         /// <summary>
-        /// Returns the CsDevManager.Close result; 0 when nothing was connected.
+        /// Stops the robot; the link stays: GameControl.ResetRobotAll closes the robot before a game
+        /// starts it, and the panel selects a connected robot again without the connect dialog. The
+        /// link ends when the robot's port goes (Update). Returns ConnectedState.
         /// </summary>
         public int Close()
         {
-            if (ConnectedState == 0) return 0;
-            // Speeds 0 before the port goes: an unplugged port ignores it.
+            // An unplugged port ignores it.
             SetSpeed(0, 0);
-            ConnectedState = 0;
-            return CsDevManager.Close(PortPara, MyID);
+            return ConnectedState;
         }
 
         /// <summary>
@@ -170,6 +170,9 @@ namespace CS.NorleFen.Lib
         public void Update()
         {
             if (ConnectedState == 0) return;
+            // CsDevManager.DetectUnplug closed the port of an unplugged robot.
+            lock (CsDevManager.DMComPorts)
+                if (!CsDevManager.DMComPorts.Exists(p => p.Para.PortName == PortPara.PortName)) ConnectedState = 0;
             Update_Received();
         }
 
