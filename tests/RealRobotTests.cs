@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CS.Device;
 using CS.NorleFen;
@@ -84,6 +85,39 @@ namespace CSNorleFen.Tests
             finally
             {
                 try { standin.Kill(); } catch (Exception) { }
+            }
+        }
+
+        [Fact]
+        public void TheRealFieldGameSendsTheConnectedRobotItsStartCommand()
+        {
+            Environment.SetEnvironmentVariable("CSRS_DEVICES", InstallTree.Temp("devices"));
+            RunningProgram.Frame.ToString();
+            ControlForm panel = RunningProgram.Panel;
+            var output = new List<string>();
+            var standins = new List<Process> { StandIn("COM15", "4711", output) };
+            // the wire gates of stubs/referee
+            foreach (string gate in new[] { "COM13 --serial 0A2B3C4D5E6F --id 333333 --gate S", "COM14 --serial 0B2C3D4E5F60 --id 444444 --gate E" })
+                standins.Add(Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(InstallTree.Root, "..", "stubs", "referee", "wire_gate.py") + "\" --port " + gate) { UseShellExecute = false }));
+            var type = typeof(ControlForm).GetField("refereeBoxType", BindingFlags.NonPublic | BindingFlags.Instance);
+            try
+            {
+                ClickRealRobot(panel, "4711");
+                Assert.True(Game.Until(() => ComPortInfo.GetUSBComPort().Count(c => c.Name == "COM13" || c.Name == "COM14") == 2, 10000), "gate ports");
+                Assert.True(WireRefereeBox.Connect(new ComPara("COM13")) && WireRefereeBox.Connect(new ComPara("COM14")));
+                // The real-field game is behind the pack's licence check: the test begins there.
+                Game.Click(Game.Field<PictureBox>(panel, "pB_GameMode_CoSpace"));
+                using (new Dialogs().OnMessageBox().On<RefereeBoxTypeSelectionForm>(f => Dialogs.Press(f, "bt_Wire")))
+                    Game.Click(Game.Field<PictureBox>(panel, "pB_GamePlay"));
+                Assert.Equal(FieldState.Real, GameInfo.BlueBot.field_state);
+                Assert.True(Game.Until(() => { lock (output) return output.Contains("robot stand-in: START") && output.Contains("robot stand-in: PLAY"); }, 3000), "start command");
+            }
+            finally
+            {
+                Game.EndGame();
+                Game.Click(Game.Field<PictureBox>(panel, "pB_GameMode_Virtual"));
+                type.SetValue(panel, RefereeBoxTypeSelectionForm.RefereeBoxType.None);
+                foreach (Process p in standins) try { p.Kill(); } catch (Exception) { }
             }
         }
     }
