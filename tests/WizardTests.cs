@@ -206,6 +206,7 @@ namespace CSNorleFen.Tests
             MapSelectForm form;
             using (var d = new Dialogs()
                 .On<RegFrm>(f => { f.DialogResult = DialogResult.Cancel; f.Close(); })
+                .On<MsgForm>(f => f.Close())
                 .OnMessageBox(f =>
                 {
                     info = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
@@ -219,10 +220,16 @@ namespace CSNorleFen.Tests
                     PictureBox pack = ((List<PictureBox>)Field(m, "MapLib_PBs"))
                         .First(pb => ((ZALDEREN_SYS.ZALDEREN_Map)Field(pb.Tag, "map")).MapID == "DS1");
                     Call(m, "PicBox_Pack_Click", pack);
-                    m.GetType().GetMethod("MapSelectForm_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(m, new object[] { m, new KeyEventArgs(Keys.Control | Keys.M) });
+                    // then the message list; Ctrl+M is pressed as a user does once the list has gone
+                    Assert.True(Until(() => ((Button)Field(m, "bt_Message")).Enabled, 20000));
+                    Call(m, "bt_Message_Click");
+                    Until(() => m.ContainsFocus, 4000);
+                    Keyboard.Press(true, Keyboard.Control, Keyboard.M);
+                    Until(() => info != null, 6000);
+                    Keyboard.Press(false, Keyboard.Control, Keyboard.M);
                 }, d);
                 Assert.Contains(d.Seen, s => s.StartsWith("RegFrm"));
+                Assert.Contains(d.Seen, s => s.StartsWith("MsgForm"));
             }
 
             Assert.Null(form.curMapCfg);
@@ -230,38 +237,6 @@ namespace CSNorleFen.Tests
             Assert.Equal(before, File.Exists(sys) ? File.GetLastWriteTimeUtc(sys) : DateTime.MinValue);
             Assert.NotNull(info);
             Assert.EndsWith("\r\n\r\nUnRegistered", info);
-        }
-
-        [Fact]
-        public void AfterTheMessageListClosesCtrlMShowsTheRegistrationInfo()
-        {
-            string info = null;
-            using (var d = new Dialogs()
-                .On<RegFrm>(f => { f.DialogResult = DialogResult.Cancel; f.Close(); })
-                .On<MsgForm>(f => f.Close())
-                .OnMessageBox(f =>
-                {
-                    info = (string)Field(f, "msgbox_text");
-                    f.Close();
-                }))
-                RunWizard(m =>
-                {
-                    // a locked pack: the registration form opens and is cancelled, then the message list
-                    Call(m, "pB_Learn_Click");
-                    Call(m, "pB_U19_Click");
-                    Call(m, "PicBox_Pack_Click", ((List<PictureBox>)Field(m, "MapLib_PBs"))
-                        .First(pb => ((ZALDEREN_SYS.ZALDEREN_Map)Field(pb.Tag, "map")).MapID == "DS1"));
-                    Assert.True(Until(() => ((Button)Field(m, "bt_Message")).Enabled, 20000));
-                    Call(m, "bt_Message_Click");
-                    Assert.Contains(d.Seen, s => s.StartsWith("MsgForm"));
-                    // pressed as a user does once the list has gone
-                    Until(() => m.ContainsFocus, 4000);
-                    Keyboard.Press(true, Keyboard.Control, Keyboard.M);
-                    Until(() => info != null, 6000);
-                    Keyboard.Press(false, Keyboard.Control, Keyboard.M);
-                }, d);
-            Assert.NotNull(info);
-            Assert.Contains(ZALDEREN_SYS.GetRegInfo("DS1"), info);
         }
 
         [Fact]
