@@ -43,7 +43,7 @@ namespace CSNorleFen.Tests
         static void Key(ControlForm panel, string handler, Keys key) => PanelProgram.Call(panel, handler, panel, new KeyEventArgs(key));
 
         [Fact]
-        public void RobotConnectsThroughThePanelDrivesIsSelectedAgainAndIsSeenUnplugged()
+        public void RobotConnectsThroughThePanelDrivesIsSelectedAgainAfterAMapChangeAndIsSeenUnplugged()
         {
             Environment.SetEnvironmentVariable("CSRS_DEVICES", InstallTree.Temp("devices"));
             RunningProgram.Frame.ToString();
@@ -77,6 +77,17 @@ namespace CSNorleFen.Tests
                 Key(panel, "ControlForm_KeyDown", Keys.Left);
                 Assert.True(printed("speeds -10 10"));
                 Key(panel, "ControlForm_KeyUp", Keys.Left);
+
+                // A map change (Map Selection -> OK -> a map): the new panel connects or selects the robot and drives it.
+                using (new Dialogs().OnMessageBox().On<MapSelectForm>(PanelProgram.PickMap))
+                    PanelProgram.Call(RunningProgram.Frame, "MapSlection_ToolStripMenuItem_Click", null, EventArgs.Empty);
+                panel = RunningProgram.Panel;
+                bot = AllEntities.Real_Blue;
+                lock (output) output.Clear();
+                Assert.DoesNotContain(ClickRealRobot(panel, "4711").Seen, s => s.StartsWith("MessageBoxForm"));
+                Assert.Same(bot, AllEntities.SelectedRobot);
+                Key(panel, "ControlForm_KeyDown", Keys.Up);
+                Assert.True(printed("speeds 30 30"));
 
                 // Unplugged: the panel goes back to the virtual robot and the real one is no longer connected.
                 Process.Start("kill", "-TERM " + standin.Id).WaitForExit();

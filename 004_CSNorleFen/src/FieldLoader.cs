@@ -150,6 +150,8 @@ namespace CS.NorleFen
         /// <returns></returns>
         static bool Load_RealRobot(ref WheelBot_Real robot, string rob_name)
         {
+            // After a map change the robot still linked (WheelBot_Real.Close keeps the link) is handed on.
+            if (robot != null && robot.ConnectedState != 0) return true;
             try
             {
                 // If construction throws, robot is left unchanged and false is returned.
