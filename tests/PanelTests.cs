@@ -273,6 +273,7 @@ namespace CSNorleFen.Tests
             finally
             {
                 PanelProgram.Call(prog.Panel, "AI_Stop");
+                GameInfo.game_state = GameState.Ready;
             }
         }
 
@@ -422,15 +423,19 @@ namespace CSNorleFen.Tests
         [Fact]
         public void HelpOpensTheHelpFileOfTheInstallTreeAndAboutNamesTheProgram()
         {
-            Assert.True(File.Exists(CSF.Get(CSFolder.CSF_Help) + "Help" + Path.DirectorySeparatorChar + "CSRS_Help.pdf"));
+            string help = CSF.Get(CSFolder.CSF_Help) + "Help" + Path.DirectorySeparatorChar + "CSRS_Help.pdf";
+            Assert.True(File.Exists(help));
+            bool opener = CS.AI.StateMachine.ZALDEREN.FileAssociation.IsAssociated(".pdf");
+            string opened = opener ? InstallTree.DefaultApplication("application/pdf") : null;
             string shown = null;
             using (new Dialogs().OnMessageBox(f => { shown = PanelProgram.Get<string>(f, "msgbox_text"); f.Close(); }))
             {
                 PanelProgram.Call(prog.Frame, "help2_ToolStripMenuItem_Click", null, EventArgs.Empty);
-                PanelProgram.WaitFor(() => shown != null, 1000);
+                PanelProgram.WaitFor(() => shown != null || opener && File.Exists(opened), 5000);
             }
-            // Without a program for .pdf files the user is asked to set one; the file is never missing.
-            if (CS.AI.StateMachine.ZALDEREN.FileAssociation.IsAssociated(".pdf")) Assert.Null(shown);
+            // The system's opener hands the file to the default application for PDF; without an
+            // opener the user is asked to set one. The file is never missing.
+            if (opener) Assert.Equal(Path.GetFullPath(help), shown ?? File.ReadAllText(opened).Trim());
             else Assert.Contains("default application", shown);
 
             PanelProgram.Call(prog.Frame, "aboutGP_ToolStripMenuItem_Click", null, EventArgs.Empty);

@@ -35,6 +35,22 @@ namespace CSNorleFen.Tests
             Directory.CreateDirectory(d);
             return d;
         }
+
+        /// <summary>
+        /// Makes a script the default application for a MIME type in the XDG folders of this run
+        /// (run-tests.sh's temporary ones), as a desktop sets one; returns the file where the
+        /// script writes down what it is given to open.
+        /// </summary>
+        public static string DefaultApplication(string mime)
+        {
+            string dir = Temp("opener"), opened = Path.Combine(dir, "opened"), name = Path.GetFileName(dir) + ".desktop";
+            string apps = Path.Combine(Environment.GetEnvironmentVariable("XDG_DATA_HOME"), "applications");
+            Directory.CreateDirectory(apps);
+            File.WriteAllText(Path.Combine(dir, "open.sh"), "echo \"$1\" > " + opened + ".part && mv " + opened + ".part " + opened + "\n");
+            File.WriteAllText(Path.Combine(apps, name), "[Desktop Entry]\nType=Application\nName=Opener\nExec=sh " + Path.Combine(dir, "open.sh") + " %u\n");
+            File.AppendAllText(Path.Combine(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), "mimeapps.list"), "[Default Applications]\n" + mime + "=" + name + "\n");
+            return opened;
+        }
     }
 
     /// <summary>Answers the program's dialogs while a call that opens them runs on this thread.</summary>

@@ -272,12 +272,18 @@ namespace CSNorleFen.Tests
                 Assert.True(((Button)Field(form, "bt_Message")).Enabled);
 
                 List<string> shown = null;
-                using (new Dialogs().On<MsgForm>(f =>
+                string opened = InstallTree.DefaultApplication("x-scheme-handler/http");
+                using (new Dialogs().OnMessageBox().On<MsgForm>(f =>
                 {
                     shown = Dialogs.All<ListBox>(f).Single().Items.Cast<object>().Select(o => o.ToString()).ToList();
+                    Dialogs.All<ListBox>(f).Single().SelectedIndex = 0;
+                    Dialogs.Press(f, "bt_Open");
                     f.Close();
                 }))
                     Call(form, "bt_Message_Click");
+                // The first message's page, whose address the stand-in served, goes to the default browser.
+                Assert.True(PanelProgram.WaitFor(() => File.Exists(opened), 5000));
+                Assert.Equal(server + "/msg/N1_EN", File.ReadAllText(opened).Trim());
                 Assert.Equal(2, shown.Count);
                 Assert.Contains(shown, s => s.Contains("New maps for the U19 age group"));
                 Assert.DoesNotContain(shown, s => s.Contains("欢迎"));

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 
 using Microsoft.Win32;
@@ -42,6 +43,20 @@ namespace CS.AI.StateMachine.ZALDEREN
             {
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Elsewhere than on Windows the file or address of si is handed, as the one argument, to
+        /// the opener that IsAssociated counts, started directly (Mono's shell execute opens no
+        /// document). Nothing waits for it, as with shell execute. On Windows si is left as it is.
+        /// </summary>
+        public static void UseOpener(ProcessStartInfo si)
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix && Environment.OSVersion.Platform != PlatformID.MacOSX)
+                return;
+            si.Arguments = "\"" + si.FileName + "\"";
+            si.FileName = File.Exists("/usr/bin/xdg-open") ? "/usr/bin/xdg-open" : "/usr/bin/open";
+            si.UseShellExecute = false;
         }
     }
 }

@@ -875,6 +875,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     }
                     System.Diagnostics.Process p = new System.Diagnostics.Process();
                     p.StartInfo.FileName = pth;
+                    FileAssociation.UseOpener(p.StartInfo);
                     p.Start();
                     return;
                 }
@@ -889,11 +890,13 @@ namespace CS.AI.StateMachine.ZALDEREN
                     }
                     System.Diagnostics.Process p = new System.Diagnostics.Process();
                     p.StartInfo.FileName = pth;
+                    FileAssociation.UseOpener(p.StartInfo);
                     p.Start();
                     return;
                 }
                 System.Diagnostics.Process pWeb = new System.Diagnostics.Process();
                 pWeb.StartInfo.FileName = @"https://www.robotlearning.example/category";
+                FileAssociation.UseOpener(pWeb.StartInfo);
                 pWeb.Start();
             }
             catch (Exception ee)

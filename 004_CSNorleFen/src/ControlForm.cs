@@ -2070,6 +2070,7 @@ namespace CS.NorleFen
                     }
                     Process mHelp1 = new Process();
                     mHelp1.StartInfo.FileName = sHelp.Replace('\\', System.IO.Path.DirectorySeparatorChar); // the opener takes this system's separator
+                    CS.AI.StateMachine.ZALDEREN.FileAssociation.UseOpener(mHelp1.StartInfo);
                     mHelp1.Start();
                     return;
                 }
@@ -2086,12 +2087,14 @@ namespace CS.NorleFen
                     }
                     Process mHelp = new Process();
                     mHelp.StartInfo.FileName = sHelp;
+                    CS.AI.StateMachine.ZALDEREN.FileAssociation.UseOpener(mHelp.StartInfo);
                     mHelp.Start();
                     return;
                 } 
 
                 Process mHelpL = new Process();
                 mHelpL.StartInfo.FileName = "https://www.robot-help.example/category";
+                CS.AI.StateMachine.ZALDEREN.FileAssociation.UseOpener(mHelpL.StartInfo);
                 mHelpL.Start();
             }
             catch (Exception er)

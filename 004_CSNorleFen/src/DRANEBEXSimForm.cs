@@ -594,6 +594,7 @@ namespace CS.NorleFen
 
                     help.StartInfo.FileName = hfile.Replace('\\', Path.DirectorySeparatorChar); // the opener takes this system's separator
 
+                    FileAssociation.UseOpener(help.StartInfo);
                     help.Start();
 
                     return;
@@ -613,6 +614,7 @@ namespace CS.NorleFen
 
                     help.StartInfo.FileName = hfile;
 
+                    FileAssociation.UseOpener(help.StartInfo);
                     help.Start();
 
                     return;

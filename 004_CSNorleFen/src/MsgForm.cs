@@ -67,7 +67,9 @@ namespace CS.NorleFen
             if (string.IsNullOrEmpty(msg.Web)) return;
             try
             {
-                Process.Start(msg.Web);
+                ProcessStartInfo web = new ProcessStartInfo(msg.Web);
+                CS.AI.StateMachine.ZALDEREN.FileAssociation.UseOpener(web);
+                Process.Start(web);
                 bShowMSG = true;
             }
             catch (Exception ex)
