@@ -25,8 +25,9 @@ namespace CS.AI.StateMachine.ZALDEREN
                 ext = "." + ext;
             try
             {
-                if (Environment.OSVersion.Platform == PlatformID.Unix || Environment.OSVersion.Platform == PlatformID.MacOSX)
-                    return File.Exists("/usr/bin/xdg-open") || File.Exists("/usr/bin/open");
+                string opener = Opener();
+                if (opener != null)
+                    return File.Exists(opener);
 
                 using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(ext, false))
                 {
@@ -52,11 +53,20 @@ namespace CS.AI.StateMachine.ZALDEREN
         /// </summary>
         public static void UseOpener(ProcessStartInfo si)
         {
-            if (Environment.OSVersion.Platform != PlatformID.Unix && Environment.OSVersion.Platform != PlatformID.MacOSX)
+            string opener = Opener();
+            if (opener == null)
                 return;
             si.Arguments = "\"" + si.FileName + "\"";
-            si.FileName = File.Exists("/usr/bin/xdg-open") ? "/usr/bin/xdg-open" : "/usr/bin/open";
+            si.FileName = opener;
             si.UseShellExecute = false;
+        }
+
+        /// <summary>The opener elsewhere than on Windows: xdg-open, else open; null on Windows.</summary>
+        static string Opener()
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix && Environment.OSVersion.Platform != PlatformID.MacOSX)
+                return null;
+            return File.Exists("/usr/bin/xdg-open") ? "/usr/bin/xdg-open" : "/usr/bin/open";
         }
     }
 }
