@@ -335,6 +335,18 @@ internal unsafe partial class Module1
 				text = text + array[level + 1] + "SuperDuration = " + num + ";" + "\r\n";
 				break;
 			}
+			case TribotKeyAction.DeliveryA:
+			{
+				int num = action.Duration + 51;
+				text = text + array[level + 1] + "SuperDuration = " + num + ";" + "\r\n";
+				break;
+			}
+			case TribotKeyAction.DeliveryB:
+			{
+				int num = action.Duration + 15;
+				text = text + array[level + 1] + "SuperDuration = " + num + ";" + "\r\n";
+				break;
+			}
 			default:
 			{
 				int num = action.Duration - 1;

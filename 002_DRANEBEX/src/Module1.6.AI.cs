@@ -64,11 +64,22 @@ internal partial class Module1
                             result = result + array[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
                             break;
                         }
+                    case TribotKeyAction.DeliveryA:
+                        {
+                            int duration = action.Duration + 51;
+                            result = result + array[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
+                            break;
+                        }
+                    case TribotKeyAction.DeliveryB:
+                        {
+                            int duration = action.Duration + 15;
+                            result = result + array[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
+                            break;
+                        }
                     default:
                         {
                             // Every other action writes one less than its stored value, so
-                            // Duration 10 gives 9. DeliveryA and DeliveryB get no padding on this
-                            // path and fall here.
+                            // Duration 10 gives 9.
                             int duration = action.Duration - 1;
                             result = result + array[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
                             break;
