@@ -198,7 +198,7 @@ internal partial class Module1
                         catch (OutOfMemoryException)
                         {
                             // not enough memory for the full expansion, grow by a few entries only
-                            IntPtr __small_size = new IntPtr((int)(*__pexit_list_size * 4 + 8));
+                            IntPtr __small_size = new IntPtr((int)(*__pexit_list_size * 4 + 16));
                             IntPtr __res_pointer = Marshal.ReAllocHGlobal(new IntPtr(__donexitbegin), __small_size);
 
                             __donexitend = (delegate*<void>*)((byte*)__res_pointer.ToPointer() + ((byte*)__donexitend - (byte*)__donexitbegin));
