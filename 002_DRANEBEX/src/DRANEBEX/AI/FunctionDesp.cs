@@ -114,6 +114,7 @@ namespace DRANEBEX.AI
 			this._AutoScrollPostion = fd._AutoScrollPostion;
 			this._CPlusPlusName = fd._CPlusPlusName;
 			this._CSharpName = fd._CSharpName;
+			this._FuncType = fd._FuncType;
 			this._Name = fd._Name;
 			this._Parameters.Clear();
 			foreach(ParameterDesp p in fd._Parameters)
