@@ -69,8 +69,7 @@ partial class Module1
         if (dg.ShowDialog()==System.Windows.Forms.DialogResult.OK)
         {
             result_fn = dg.FileName;
-            SaveStateMachine(b, tree, dg.FileName);
-            bResults = true;
+            bResults = SaveStateMachine(b, tree, dg.FileName);
         }
         return result_fn;
     }
