@@ -180,20 +180,23 @@ namespace CS.Device
         /// </summary>
         public static void Update_DriveInfo()
         {
-            ManagementObjectSearcher managementObjectSearcher = new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive WHERE InterfaceType LIKE 'USB%'");
-            foreach (ManagementObject managementObject in managementObjectSearcher.Get())
+            using (ManagementObjectSearcher managementObjectSearcher = new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive WHERE InterfaceType LIKE 'USB%'"))
+            using (ManagementObjectCollection managementObjectCollection = managementObjectSearcher.Get())
             {
-                Console.WriteLine(managementObject.GetPropertyValue("DeviceID"));
-                Console.WriteLine(managementObject.GetPropertyValue("PNPDeviceID"));
-                using (ManagementObjectSearcher managementObjectSearcher2 = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskDrive.DeviceID='" + managementObject.Properties["DeviceID"].Value.ToString() + "'} WHERE AssocClass = Win32_DiskDriveToDiskPartition"))
+                foreach (ManagementObject managementObject in managementObjectCollection)
                 {
-                    foreach (ManagementObject managementObject2 in managementObjectSearcher2.Get())
+                    Console.WriteLine(managementObject.GetPropertyValue("DeviceID"));
+                    Console.WriteLine(managementObject.GetPropertyValue("PNPDeviceID"));
+                    using (ManagementObjectSearcher managementObjectSearcher2 = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskDrive.DeviceID='" + managementObject.Properties["DeviceID"].Value.ToString() + "'} WHERE AssocClass = Win32_DiskDriveToDiskPartition"))
                     {
-                        using (ManagementObjectSearcher managementObjectSearcher3 = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskPartition.DeviceID='" + managementObject2["DeviceID"].ToString() + "'} WHERE AssocClass = Win32_LogicalDiskToPartition"))
+                        foreach (ManagementObject managementObject2 in managementObjectSearcher2.Get())
                         {
-                            foreach (ManagementObject managementObject3 in managementObjectSearcher3.Get())
+                            using (ManagementObjectSearcher managementObjectSearcher3 = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskPartition.DeviceID='" + managementObject2["DeviceID"].ToString() + "'} WHERE AssocClass = Win32_LogicalDiskToPartition"))
                             {
-                                Console.WriteLine("Drive letter " + managementObject3["Name"].ToString());
+                                foreach (ManagementObject managementObject3 in managementObjectSearcher3.Get())
+                                {
+                                    Console.WriteLine("Drive letter " + managementObject3["Name"].ToString());
+                                }
                             }
                         }
                     }
