@@ -182,21 +182,19 @@ namespace CS.Device
         {
             using (ManagementObjectSearcher managementObjectSearcher = new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive WHERE InterfaceType LIKE 'USB%'"))
             using (ManagementObjectCollection managementObjectCollection = managementObjectSearcher.Get())
+            foreach (ManagementObject managementObject in managementObjectCollection)
             {
-                foreach (ManagementObject managementObject in managementObjectCollection)
+                Console.WriteLine(managementObject.GetPropertyValue("DeviceID"));
+                Console.WriteLine(managementObject.GetPropertyValue("PNPDeviceID"));
+                using (ManagementObjectSearcher managementObjectSearcher2 = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskDrive.DeviceID='" + managementObject.Properties["DeviceID"].Value.ToString() + "'} WHERE AssocClass = Win32_DiskDriveToDiskPartition"))
                 {
-                    Console.WriteLine(managementObject.GetPropertyValue("DeviceID"));
-                    Console.WriteLine(managementObject.GetPropertyValue("PNPDeviceID"));
-                    using (ManagementObjectSearcher managementObjectSearcher2 = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskDrive.DeviceID='" + managementObject.Properties["DeviceID"].Value.ToString() + "'} WHERE AssocClass = Win32_DiskDriveToDiskPartition"))
+                    foreach (ManagementObject managementObject2 in managementObjectSearcher2.Get())
                     {
-                        foreach (ManagementObject managementObject2 in managementObjectSearcher2.Get())
+                        using (ManagementObjectSearcher managementObjectSearcher3 = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskPartition.DeviceID='" + managementObject2["DeviceID"].ToString() + "'} WHERE AssocClass = Win32_LogicalDiskToPartition"))
                         {
-                            using (ManagementObjectSearcher managementObjectSearcher3 = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskPartition.DeviceID='" + managementObject2["DeviceID"].ToString() + "'} WHERE AssocClass = Win32_LogicalDiskToPartition"))
+                            foreach (ManagementObject managementObject3 in managementObjectSearcher3.Get())
                             {
-                                foreach (ManagementObject managementObject3 in managementObjectSearcher3.Get())
-                                {
-                                    Console.WriteLine("Drive letter " + managementObject3["Name"].ToString());
-                                }
+                                Console.WriteLine("Drive letter " + managementObject3["Name"].ToString());
                             }
                         }
                     }
