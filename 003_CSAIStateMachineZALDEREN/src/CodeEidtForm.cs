@@ -288,7 +288,8 @@ namespace CS.AI.StateMachine.ZALDEREN
                     bDispLB = false;
                 }
                 //不存在任何可以匹配的字符串 --> 隐藏列表就行
-                if (!bDispLB)
+                // Backspace, Delete, Escape and the caret keys close it without inserting.
+                if (!bDispLB && Array.IndexOf(new[] { Keys.Back, Keys.Delete, Keys.Escape, Keys.Left, Keys.Right, Keys.Home, Keys.End }, e.KeyCode) < 0)
                 {
                     AfterSelect();
                 }

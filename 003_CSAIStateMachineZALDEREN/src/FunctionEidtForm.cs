@@ -361,13 +361,14 @@ namespace CS.AI.StateMachine.ZALDEREN
                 }
 
                 // A non-word key closes the popup and inserts the highlighted keyword, if any,
-                // over the word typed so far.
+                // over the word typed so far; Backspace, Delete, Escape and the caret keys close it
+                // without inserting.
                 if (sWord == null)
                 {
                     this.bDispLB = false;
                 }
 
-                if (!bDispLB)
+                if (!bDispLB && Array.IndexOf(new[] { Keys.Back, Keys.Delete, Keys.Escape, Keys.Left, Keys.Right, Keys.Home, Keys.End }, e.KeyCode) < 0)
                 {
                     AfterSelect();
                 }
