@@ -334,17 +334,17 @@ namespace CS.AI.StateMachine.ZALDEREN
         }
 
         /// <summary>
-        /// Only digits change the value here. A digit that would make the number larger than 255 is
-        /// rejected, for example typing 6 after "25".
+        /// Only digits change the value here; a decimal point is refused, as the value is whole. A
+        /// digit that would make the number larger than 255 is rejected, for example typing 6 after "25".
         /// </summary>
         private void tb_US_KeyPress(object sender, KeyPressEventArgs e)
         {
             TextBox tb = (TextBox)sender;
 
             char ch = e.KeyChar;
-            if (char.IsDigit(ch) || ch == 8 || ch == '.')//数字或删除
+            if (char.IsDigit(ch) || ch == 8)//数字或删除
             {
-                if (ch == 8 || ch == '.')
+                if (ch == 8)
                 {
                     return;
                 }
