@@ -735,7 +735,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             }
             else
             {
-                if (CacheItem.Node.Nodes == null)
+                if (CacheItem.Node.Nodes == null || CacheItem.Node.Nodes.Count == 0)
                 {
                     return;
                 }
