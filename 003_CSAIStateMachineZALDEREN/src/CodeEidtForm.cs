@@ -201,7 +201,7 @@ namespace CS.AI.StateMachine.ZALDEREN
 
         private void bt_Cancel_Click(object sender, EventArgs e)
         {
-            DialogResult = DialogResult.OK;
+            DialogResult = DialogResult.Cancel;
             Close();
         }
         //有效的字符为：0~9 a~z A~Z 不区分大小写
