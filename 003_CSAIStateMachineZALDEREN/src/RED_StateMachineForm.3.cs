@@ -185,7 +185,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     iSaveTemp = saveExpFrm.iAction;
                 }
                 
-                // The project counts as saved from here on, even if the write below fails.
+                // The project is no longer new from here on, even if the write below fails.
                 bNewProject = false;
 
                 // Action 1 adopts the dialog's folder, name and team as the project's own. The
@@ -201,7 +201,7 @@ namespace CS.AI.StateMachine.ZALDEREN
 
                     bool bRetVal = AI_Manager.SaveAIGUI(tree_Strategy.Nodes[(int)0], AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".smp");
                     
-                    this.bProjectSaved = true;
+                    this.bProjectSaved = bRetVal;
                     if (bRetVal == false)
                     {
                         LanHelp.Show("Error in Saving Program!", "保存程序错误！");
@@ -237,7 +237,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     tree_Strategy.Nodes[(int)0].Name = AI_Manager.AI.TeamName;
                     bool bRetVal = AI_Manager.SaveAIGUI(tree_Strategy.Nodes[(int)0], AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".smp");
                     
-                    this.bProjectSaved = true;
+                    this.bProjectSaved = bRetVal;
                     if (bRetVal == false)
                     {
                         LanHelp.Show("Error in Saving Program!", "保存程序错误！");
