@@ -282,7 +282,8 @@ namespace CS.AI.StateMachine.ZALDEREN
             UpdateFromGUI();
 
             // A project with no folder or no .smp on disk needs the save dialog. Otherwise it is
-            // silently re-saved to its existing file before building.
+            // silently re-saved to its existing file before building; a failed write is shown and
+            // stops the build.
             if ((AI_Manager.AI.ProjectFolder == null) || (AI_Manager.AI.ProjectFolder.Length == 0) || (!File.Exists(AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".smp")))
             {
                 bt_Save_Strategy_Click(null, null);
@@ -290,8 +291,12 @@ namespace CS.AI.StateMachine.ZALDEREN
             else
             {
                 AI_Manager.AI.AIVersion = CS.Base.Doc.ZALDEREN_SYS.GetAIString();
-                AI_Manager.SaveAIGUI(tree_Strategy.Nodes[(int)0],AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".smp");
-                bProjectSaved = true;
+                bProjectSaved = AI_Manager.SaveAIGUI(tree_Strategy.Nodes[(int)0],AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".smp");
+                if (!bProjectSaved)
+                {
+                    LanHelp.Show("Error in Saving Program!", "保存程序错误！");
+                    return false;
+                }
             }
 
             // Rechecked because the save dialog above may have been cancelled, leaving no project
