@@ -307,6 +307,8 @@ namespace CS.AI.StateMachine.ZALDEREN {
                 cr.MouseHover += bt_AllButtons_MouseHover;
                 cr.MouseLeave += bt_AllButtons_MouseLeave;
             }
+            bmHover.Dispose(); // cropped into the controls' own bitmaps above
+            bmDisable.Dispose();
 
 
             string PyBtn_PicPath = CSF.Get(CSFolder.Skin) + "Py\\PyBtFuncBt_OnAIPanel.png";
@@ -317,6 +319,7 @@ namespace CS.AI.StateMachine.ZALDEREN {
             // for this one and y=53 for bt_Edit_AIFun.
             InitPBCtrl_One_Button(this.bt_UI_Python, 50, 304, 3, bmPyBtn);
             InitPBCtrl_One_Button(this.bt_Edit_AIFun, 50, 304, 53, bmPyBtn);
+            bmPyBtn.Dispose(); // the buttons hold copies of their cells
 
 
             pB_Help.Visible = true;
@@ -417,7 +420,7 @@ namespace CS.AI.StateMachine.ZALDEREN {
             try {
             LogicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.VERTRES);
             PhysicalScreenHeight = GetDeviceCaps(desktop, (int)DeviceCap.DESKTOPVERTRES);
-            } catch (Exception ex) { CSF.Log(ex.Message); } finally { g.ReleaseHdc(desktop); }
+            } catch (Exception ex) { CSF.Log(ex.Message); } finally { g.ReleaseHdc(desktop); g.Dispose(); }
 
             // The ratio of physical to logical desktop height gives the display scaling. With 1080
             // physical and 720 logical rows, the result is 1.5.
