@@ -230,7 +230,10 @@ namespace CS.AI.StateMachine.ZALDEREN
             }
             else
             {
-                all = GetWord((char)e.KeyCode, out pos, out sel);
+                // Keypad digits are digits; the function keys and other keypad keys, whose codes fall
+                // on 'a'..'z', are no letters.
+                char ch = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9 ? (char)('0' + (e.KeyCode - Keys.NumPad0)) : (char)e.KeyCode;
+                all = GetWord(ch >= 'a' && ch <= 'z' ? ' ' : ch, out pos, out sel);
             }
             bool bWasShown = bDispLB;
             if (!bDispLB)

@@ -309,7 +309,10 @@ namespace CS.AI.StateMachine.ZALDEREN
             {
                 // Letter keys arrive as 'A'..'Z' whether or not Shift is held. CompareTwoWords
                 // ignores case.
-                sWord = GetWord((char)e.KeyCode, out pos, out bSel);
+                // Keypad digits are digits; the function keys and other keypad keys, whose codes fall
+                // on 'a'..'z', are no letters.
+                char ch = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9 ? (char)('0' + (e.KeyCode - Keys.NumPad0)) : (char)e.KeyCode;
+                sWord = GetWord(ch >= 'a' && ch <= 'z' ? ' ' : ch, out pos, out bSel);
             }
             bool bDisp_old = bDispLB;
 
