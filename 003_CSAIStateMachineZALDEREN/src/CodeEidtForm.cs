@@ -74,13 +74,15 @@ namespace CS.AI.StateMachine.ZALDEREN
                 l = w2.Length;
             }
 
+            // Characters compare in the list box's own (culture) order, where '_' sorts before
+            // digits and letters.
             for (int i = 0; i < l; i++)
             {
-                if (w1[i] < w2[i])
+                if (string.Compare(w1, i, w2, i, 1) < 0)
                 {
                     return -1;
                 }
-                if (w1[i] > w2[i])
+                if (string.Compare(w1, i, w2, i, 1) > 0)
                 {
                     return 1;
                 }

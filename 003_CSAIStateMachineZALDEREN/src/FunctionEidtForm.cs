@@ -135,13 +135,15 @@ namespace CS.AI.StateMachine.ZALDEREN
             {
                 len = s2.Length;
             }
+            // Characters compare in the list box's own (culture) order, where '_' sorts before
+            // digits and letters.
             for (int i = 0; i < len; i++)
             {
-                if (s1[i] < s2[i])
+                if (string.Compare(s1, i, s2, i, 1) < 0)
                 {
                     return -1;
                 }
-                else if (s1[i] > s2[i])
+                else if (string.Compare(s1, i, s2, i, 1) > 0)
                 {
                     return 1;
                 }
