@@ -192,7 +192,7 @@ namespace CS.AI.StateMachine.ZALDEREN
         }
 
         /// <summary>
-        /// Out-of-range input resets to 0, while text that fails to parse resets to the maximum.
+        /// Out-of-range or unreadable input resets the wheel speed to 0, as for the left wheel.
         /// </summary>
         private void NUD_WheelRight_Leave(object sender, EventArgs e)
         {
@@ -212,8 +212,8 @@ namespace CS.AI.StateMachine.ZALDEREN
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                nUD.Text = nUD.Maximum.ToString();
-                nUD.Value = nUD.Maximum;
+                nUD.Text = "0";
+                nUD.Value = 0;
             }
         }
 
