@@ -579,11 +579,14 @@ namespace CS.AI.StateMachine.ZALDEREN {
             this.Text = LanHelp.Get("CoSpace Auto-Delivering AI Development Panel", "酷思倍物流配送");
 
 
-            // For Python the combo is refilled so that index 0 is " or " and index 1 is " and ".
+            // For Python the combo is refilled so that index 0 is " or " and index 1 is " and ";
+            // the choice made before is kept.
             if(LanHelp.iProgLan == ProgramLan.Pyt) {
+                int andOr = this.cb_AddOr.SelectedIndex;
                 this.cb_AddOr.Items.Clear();
                 this.cb_AddOr.Items.Add(" or ");
                 this.cb_AddOr.Items.Add(" and ");
+                this.cb_AddOr.SelectedIndex = andOr;
             }
 
         }
