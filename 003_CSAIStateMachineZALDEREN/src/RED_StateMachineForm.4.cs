@@ -402,6 +402,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             txtForm.ShowDialog(this);
 
             tb_Adv_State.Text = txtForm.GetCode();
+            txtForm.Dispose();
             bProjectSaved = false;
 
             #endregion
@@ -512,6 +513,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             txtForm.ShowDialog(this);
 
             tb_Adv_Action.Text = txtForm.GetCode();
+            txtForm.Dispose();
             bProjectSaved = false;
 
             #endregion
