@@ -411,6 +411,11 @@ namespace CSNorleFen.Tests
             {
                 LoadRecord(Record(90));
                 Assert.Equal(1, GameInfo.iCSRS_Replay_Status);
+                // One frame among a hundred lines: a replay steps from its first frame to the next.
+                string one = Record(1);
+                File.AppendAllLines(one, Enumerable.Repeat("a line that is no frame", 100));
+                LoadRecord(one);
+                Assert.Equal(1, GameInfo.iCSRS_Replay_Status);
                 LoadRecord(Record(120, false));
                 Assert.Equal(1, GameInfo.iCSRS_Replay_Status);
             }

@@ -1302,8 +1302,10 @@ namespace CS.NorleFen
                         CSRS_Replay_Data.Add(one);
                     }
 
-                    if (CSRS_Replay_Data.Count > 0)
-                        curCSRS_Replay_Frame = CSRS_Replay_Data[0];
+                    // The replay thread steps from the first frame to the second, so fewer than
+                    // two frames are ignored like a short file.
+                    if (CSRS_Replay_Data.Count < 2) return;
+                    curCSRS_Replay_Frame = CSRS_Replay_Data[0];
 
                     // If the 11th frame still has time 0, the recording carries no per-frame
                     // times, so times are spread evenly over the end time. For example, 100 s over
