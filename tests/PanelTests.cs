@@ -426,6 +426,29 @@ namespace CSNorleFen.Tests
         }
 
         [Fact]
+        public void ARecordingOfTheSensorStreamThatStopsByItselfPutsTheMenuBack()
+        {
+            ToolStripMenuItem item = PanelProgram.Get<ToolStripMenuItem>(prog.Frame, "Robot_RecordSensorDataStream_TSMI");
+            string start = item.Text;
+            try
+            {
+                using (new Dialogs().OnMessageBox())
+                {
+                    PanelProgram.Call(prog.Frame, "Robot_RecordSensorDataStream_TSMI_Click", item, EventArgs.Empty);
+                    Assert.NotEqual(start, item.Text);
+                    // The robot stops the recording itself after its 24000th frame.
+                    AllEntities.Virtual_Blue.StopRecordRobotDataStream();
+                    Assert.True(PanelProgram.WaitFor(() => item.Text == start, 3000));
+                }
+                Assert.True(AllEntities.Virtual_Blue.IsRobotDataStreamStopped());
+            }
+            finally
+            {
+                AllEntities.Virtual_Blue.StopRecordRobotDataStream();
+            }
+        }
+
+        [Fact]
         public void HelpOpensTheHelpFileOfTheInstallTreeAndAboutNamesTheProgram()
         {
             string help = CSF.Get(CSFolder.CSF_Help) + "Help" + Path.DirectorySeparatorChar + "CSRS_Help.pdf";

@@ -742,8 +742,9 @@ namespace CS.NorleFen
         {
 
             // bRecordSST records that recording was started from this menu. The menu text and icon
-            // switch between Start and Stop.
-            if (Virtual_Blue.IsRobotDataStreamStopped())
+            // switch between Start and Stop, so a recording that stopped by itself takes the Stop
+            // branch and puts the menu back.
+            if (!bRecordSST)
             {
                 bRecordSST = true;
                 Virtual_Blue.SensorDataStreamFile = CSF.Get(CSFolder.CSF_Export) + "DRANEBEX_ZALDEREN.SST";
