@@ -695,6 +695,7 @@ namespace CS.NorleFen
                 bLoaded = true;
 
                 Thread thr = new Thread(new ThreadStart(CSDevThread));
+                thr.IsBackground = true; // endless: it must not keep the process alive once the windows close
                 thr.Start();
 
                 AllEntities.Virtual_Blue.SetStopAtStation(_DraneBexCfg.bStopAtStation);
@@ -1327,6 +1328,7 @@ namespace CS.NorleFen
 
                     AllEntities.Virtual_Blue.SetPhysic(false);
                     Thread CSRS_Replay = new Thread(new ThreadStart(this.CSRS_Replay_UpdateFrame));
+                    CSRS_Replay.IsBackground = true;
 
                     CSRS_Replay.Start();
                 }
