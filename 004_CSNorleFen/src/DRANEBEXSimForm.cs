@@ -596,6 +596,7 @@ namespace CS.NorleFen
 
                     FileAssociation.UseOpener(help.StartInfo);
                     help.Start();
+                    help.Dispose();
 
                     return;
                 }
@@ -616,6 +617,7 @@ namespace CS.NorleFen
 
                     FileAssociation.UseOpener(help.StartInfo);
                     help.Start();
+                    help.Dispose();
 
                     return;
                 }
