@@ -416,7 +416,8 @@ namespace CSNorleFen.Tests
                 File.AppendAllLines(one, Enumerable.Repeat("a line that is no frame", 100));
                 LoadRecord(one);
                 Assert.Equal(1, GameInfo.iCSRS_Replay_Status);
-                LoadRecord(Record(120, false));
+                using (new Dialogs().OnMessageBox())
+                    LoadRecord(Record(120, false));
                 Assert.Equal(1, GameInfo.iCSRS_Replay_Status);
             }
             finally

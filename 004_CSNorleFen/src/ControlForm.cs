@@ -1332,7 +1332,10 @@ namespace CS.NorleFen
 
                     CSRS_Replay.Start();
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
 
             }// if (saveFileDialog1.ShowDialog() == DialogResult.OK)
         }
