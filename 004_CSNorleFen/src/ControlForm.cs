@@ -1782,8 +1782,8 @@ namespace CS.NorleFen
             stFm.LineAlignment = StringAlignment.Center;
 
             graphics.DrawString(rgb_r.ToString(), rb.Font, sbRR, new RectangleF(rb.Location, rb.Size), stFm);
-            graphics.DrawString(rgb_g.ToString(), gb.Font, sbRR, new RectangleF(gb.Location, gb.Size), stFm);
-            graphics.DrawString(rgb_b.ToString(), bb.Font, sbRR, new RectangleF(bb.Location, bb.Size), stFm);
+            graphics.DrawString(rgb_g.ToString(), gb.Font, sbG, new RectangleF(gb.Location, gb.Size), stFm);
+            graphics.DrawString(rgb_b.ToString(), bb.Font, sbB, new RectangleF(bb.Location, bb.Size), stFm);
         }
 
         private void Draw_6D_LFS(ref PaintEventArgs e, PictureBox pb)
