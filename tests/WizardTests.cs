@@ -10,6 +10,7 @@ using CBase;
 using CS.Base.Doc;
 using CS.NorleFen;
 using CS.NorleFen.Lib;
+using CS.NorleFen.Lib.CFG;
 using Xunit;
 
 namespace CSNorleFen.Tests
@@ -301,6 +302,41 @@ namespace CSNorleFen.Tests
                 LanHelp.iLanShow = lan;
                 if (saved != null) File.WriteAllText(file, saved);
                 else File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void AnExperiencePackWithoutTheAskedMapListsNothingAndChoosesNothing()
+        {
+            MapSelectForm form;
+            using (var d = new Dialogs().OnMessageBox())
+                form = RunWizard(m => m.GetType().GetMethod("LoadMapListBox_EXP", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(m, new object[] { "EP2", "EPS\\DEF.CFL", LanguageID.English }), d);
+            Assert.Empty(((ListBox)Field(form, "listBox_Map")).Items);
+            Assert.Null(form.curMapCfg);
+        }
+
+        [Fact]
+        public void ANameLineWithMoreNamesThanTheMapHasViewsStillNamesTheMap()
+        {
+            string maps = CSF.Get(CSFolder.NorleFen_Map).Replace('\\', '/'), pack = maps + "NamesTest/";
+            Directory.CreateDirectory(pack);
+            try
+            {
+                File.Copy(maps + "EPS/DEF.CFL", pack + "DEF.CFL");
+                File.WriteAllText(pack + "DEF.txt", "Map1,First map,Robot view,Spare view\r\n");
+                Assert.True(BRASAREL.Archive.ZipFile(pack + "DEF.enc", pack + "DEF.txt", BRASAREL.Archive.GetMap()));
+                File.Delete(pack + "DEF.txt");
+                List<DraneBexConfig> cfgs;
+                using (new Dialogs().OnMessageBox())
+                    cfgs = (List<DraneBexConfig>)typeof(MapSelectForm).GetMethod("LoadMapLib", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(new MapSelectForm(null), new object[] { "NamesTest\\DEF.CFL", LanguageID.English });
+                Assert.Equal("First map", cfgs[0].DisplayName);
+                Assert.Equal("Robot view", cfgs[0].Field.BotAndViews[0].Name);
+            }
+            finally
+            {
+                Directory.Delete(pack, true);
             }
         }
 

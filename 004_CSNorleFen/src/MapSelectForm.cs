@@ -778,8 +778,9 @@ namespace CS.NorleFen
                 }
                 // Setting SelectedIndex raises SelectedIndexChanged, which also sets curMapCfg.
                 // The index is the entry flagged as default, or the first entry when none is
-                // flagged.
-                listBox_Map.SelectedIndex = idx;
+                // flagged. With no entry for MapID nothing is chosen, so OK does nothing.
+                if (listBox_Map.Items.Count > 0) listBox_Map.SelectedIndex = idx;
+                else curMapCfg = null;
                 if (listBox_Map.SelectedIndex > 0)
                     curMapCfg = (DraneBexConfig)listBox_Map.Items[listBox_Map.SelectedIndex];
 
@@ -1375,10 +1376,11 @@ namespace CS.NorleFen
                     ncfg.DisplayName = vars[1];
                     ncfg.Field.Name = vars[1];
                     // Entry names are applied only when the line carries at least one per entry: 3
-                    // entries need 5 fields. Otherwise only the display name changes.
+                    // entries need 5 fields. Otherwise only the display name changes. Names past
+                    // the last entry are ignored.
                     if (ncfg.Field.BotAndViews == null || ncfg.Field.BotAndViews.Count > vars.Length - 2)
                         continue;
-                    for (int i = 2; i < vars.Length; i++)
+                    for (int i = 2; i < ncfg.Field.BotAndViews.Count + 2; i++)
                     {
                         ncfg.Field.BotAndViews[i - 2].Name = vars[i];
                     }
