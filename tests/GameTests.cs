@@ -279,6 +279,20 @@ namespace CSNorleFen.Tests
         }
 
         [Fact]
+        public void TheAIDialogOpenedWithAFileKeepsItOverTheRecentOnes()
+        {
+            CSF.AddRecentFile_DLLFile(program.AIFile);
+            string given = Path.ChangeExtension(program.AIFile, ".c");
+            BRASAREL_WheelWithArm_RobotEntity robot = AllEntities.Virtual_Blue;
+            using (var f = new LoadAIForm(given, ref robot))
+            {
+                f.Show();
+                Assert.Equal(given, Game.Field<TextBox>(f, "tb_VirtualGame").Text);
+                Assert.Equal(given, f.AIFile);
+            }
+        }
+
+        [Fact]
         public void ResultsRankByScoreThenByTheShorterTime()
         {
             var a = new NorleFenTeamResult { TeamName = "A", Score = 160, Time = 9000 };

@@ -97,8 +97,8 @@ namespace CS.NorleFen
             AddFileToButton(bt_RFile5, 5);
             AddFileToButton(bt_RFile6, 6);
             // Preselect the newest file only when one exists, because the click handler indexes
-            // DLLFiles directly.
-            if(DLLFiles.Count>0)    bt_RCFile_Click(bt_RFile1, null);
+            // DLLFiles directly, and only when no file was given to the constructor.
+            if(DLLFiles.Count>0 && string.IsNullOrEmpty(AIFile))    bt_RCFile_Click(bt_RFile1, null);
             if (CBase.LanHelp.iLanShow != CBase.LanguageID.zh)
             {
                 label_Title.Text = "Load AI Program";
