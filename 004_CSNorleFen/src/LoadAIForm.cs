@@ -193,6 +193,7 @@ namespace CS.NorleFen
             {
                 this.tb_VirtualGame.Text = dlg.FileName ;
             }
+            dlg.Dispose();
         }
 
         private void bt_VirtualGame_Net_Click(object sender, System.EventArgs e)
