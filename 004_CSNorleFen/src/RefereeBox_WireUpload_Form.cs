@@ -28,8 +28,9 @@ namespace CS.NorleFen {
 
         /// <summary>
         /// Upload step: 0 idle, 1 announce compile, 2 compile, 3 announce upload, 4 upload. Only
-        /// bt_OK_Click sets it to 1, after the source was generated. timer_A167 advances it and
-        /// ShellRun_A167 resets it to 0 when a tool cannot be started.
+        /// bt_OK_Click sets it to 1, after the source was generated. timer_A167 advances it,
+        /// ShellRun_A167 resets it to 0 when a tool cannot be started and Compile_A167 when the
+        /// build fails.
         /// </summary>
         private int Uploading_State;
         public bool bDance = false;
@@ -327,6 +328,8 @@ namespace CS.NorleFen {
             // renaming AI_CPP means changing CsBot.cpp.hex here, in UploadClear and in
             // Upload_A167.
             if (!File.Exists(CSC_Build + "CsBot.cpp.hex")) {
+                // Idle before the box: the timer ticks on while it is open and would compile again.
+                Uploading_State = 0;
                 MessageBox.Show(result);
                 return false;
             }
