@@ -421,6 +421,7 @@ namespace CS.NorleFen {
                     output = errorRead.Result;
                     data += output;
                 }
+                p.Dispose();
 
                 return data;
             }
