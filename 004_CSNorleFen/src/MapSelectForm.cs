@@ -61,12 +61,13 @@ namespace CS.NorleFen
         bool bHasNewMSG = false;
 
         /// <summary>
-        /// Sets bHasNewMSG when any message for the current language is unread. A null list clears
-        /// it.
+        /// Sets bHasNewMSG when any message for the current language is unread, and clears it
+        /// otherwise or for a null list.
         /// </summary>
         private void UpdateMSGStaus()
         {
-            if (MSGs == null) { bHasNewMSG = false; return; }
+            bHasNewMSG = false;
+            if (MSGs == null) return;
             foreach (MSG_Item msg in MSGs)
             {
                 if (msg == null) continue;
