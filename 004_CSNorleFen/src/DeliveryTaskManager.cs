@@ -149,10 +149,11 @@ namespace CS.NorleFen
                 }
 
                 OriginTask = (DeliveryTask)Archive.LoadObj(TaskFile, typeof(DeliveryTask), Archive.GetMap());
-                // A task with null or empty AllItems counts as a load failure, and EditTask is
-                // then not updated.
+                // A task with null or empty AllItems counts as a load failure: it is not kept, so
+                // StartGame reports no task, and EditTask is then not updated.
                 if (OriginTask == null || OriginTask.AllItems == null || OriginTask.AllItems.Count < 1)
                 {
+                    OriginTask = null;
                     LanHelp.Show("Error in Loading Task.", "装载任务错误.");
                     return;
                 }
