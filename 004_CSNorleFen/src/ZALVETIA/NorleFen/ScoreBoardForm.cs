@@ -112,6 +112,8 @@ namespace CS.NorleFen
                     Bitmap old = BKBmp;
                     if (File.Exists(s))
                         BKBmp = new Bitmap(s.Replace('\\', System.IO.Path.DirectorySeparatorChar));
+                    else
+                        BKBmp = null;
                     if (old != null) old.Dispose();
 
                     curBKBMP_Name = s;
