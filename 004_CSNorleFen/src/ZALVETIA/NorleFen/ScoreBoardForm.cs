@@ -322,19 +322,20 @@ namespace CS.NorleFen
                 return;
 
             Point ptBorder = new Point(959, 13);
-            Rectangle srcRange = new Rectangle(0, 0, NorleFen.Properties.Resources.PPU.Width, NorleFen.Properties.Resources.PPU.Height);
+            Rectangle srcRange;
+            using (Bitmap ppu = NorleFen.Properties.Resources.PPU) srcRange = new Rectangle(0, 0, ppu.Width, ppu.Height);
             Rectangle drawRange = new Rectangle(ptBorder.X, ptBorder.Y, srcRange.Width, srcRange.Height);
             if(Base.Doc.ZALDEREN_SYS.curPltfm.AppID == Base.Doc.ZALDEREN_SYS.ZALDEREN_AppID.ADU)
-                g.DrawImage(NorleFen.Properties.Resources.PPU, drawRange, srcRange, GraphicsUnit.Pixel);
+                using (Bitmap ppu = NorleFen.Properties.Resources.PPU) g.DrawImage(ppu, drawRange, srcRange, GraphicsUnit.Pixel);
             else
-                g.DrawImage(NorleFen.Properties.Resources.PP, drawRange, srcRange, GraphicsUnit.Pixel);
+                using (Bitmap pp = NorleFen.Properties.Resources.PP) g.DrawImage(pp, drawRange, srcRange, GraphicsUnit.Pixel);
 
             // draw item amount on car
             int[] carInfo = DeliveryTaskManager.GetCurrentItemsOnCar();
 
             Point ptPackages = new Point(ptBorder.X + 24, ptBorder.Y + 22);
             // All package images are drawn with P1's size, so P2 to P4 are assumed to match it.
-            srcRange = new Rectangle(0, 0, NorleFen.Properties.Resources.P1.Width, NorleFen.Properties.Resources.P1.Height);
+            using (Bitmap p1 = NorleFen.Properties.Resources.P1) srcRange = new Rectangle(0, 0, p1.Width, p1.Height);
             Font f = new Font("Arial Black", 14);
             StringFormat sf = new StringFormat();
             sf.Alignment = StringAlignment.Center;
@@ -362,11 +363,14 @@ namespace CS.NorleFen
 
                 drawRange = new Rectangle(ptPackages.X + i * 55, ptPackages.Y, srcRange.Width, srcRange.Height);
                 g.DrawImage(p, drawRange, srcRange, GraphicsUnit.Pixel);
+                p.Dispose();
 
                 // draw item amount
                 drawRange = new Rectangle(drawRange.X + 16, drawRange.Y + 21, 32, 30);
                 g.DrawString(itemAmount.ToString(), f, Brushes.Blue, drawRange, sf);
             }
+            f.Dispose();
+            sf.Dispose();
         }
 
         #region Display update
@@ -400,7 +404,7 @@ namespace CS.NorleFen
 
             string strScore = GameControl.GetGameScoreStr();
             g.DrawString(strScore, f, Brushes.Yellow, new Rectangle(734, 54, 80, 22), sf);
-            f = new Font("Microsoft YaHei", 16);
+            f.Dispose(); f = new Font("Microsoft YaHei", 16);
             string strBlueTeamName = "";
             if (GameInfo.BlueBot.TeamName != null) strBlueTeamName = GameInfo.BlueBot.TeamName;
             else strBlueTeamName = "";
@@ -421,26 +425,26 @@ namespace CS.NorleFen
                 // display. A list with fewer than three entries leaves the remaining places blank.
                 if (SBInfo != null && SBInfo.Count >= 1)
                 {
-                    f = new Font("Arial Black", 10);
+                    f.Dispose(); f = new Font("Arial Black", 10);
                     g.DrawString(SBInfo[0].Score.ToString(), f, Brushes.Yellow, new Rectangle(1124, 22, 84, 18), sfLeft);
                     g.DrawString(GetTimeStringSec(SBInfo[0].Time * 0.001f), f, Brushes.OrangeRed, new Rectangle(1124, 22, 84, 18), sfRight);
-                    f = new Font("System", 9);
+                    f.Dispose(); f = new Font("System", 9);
                     g.DrawString(SBInfo[0].TeamName, f, Brushes.White, new Rectangle(1124, 37, 88, 28), sf);
                 }
                 if (SBInfo != null && SBInfo.Count >= 2)
                 {
-                    f = new Font("Arial Black", 10);
+                    f.Dispose(); f = new Font("Arial Black", 10);
                     g.DrawString(SBInfo[1].Score.ToString(), f, Brushes.Yellow, new Rectangle(1006, 27, 82, 18), sfLeft);
                     g.DrawString(GetTimeStringSec(SBInfo[1].Time * 0.001f), f, Brushes.OrangeRed, new Rectangle(1006, 27, 82, 18), sfRight);
-                    f = new Font("System", 9);
+                    f.Dispose(); f = new Font("System", 9);
                     g.DrawString(SBInfo[1].TeamName, f, Brushes.White, new Rectangle(1004, 42, 86, 28), sf);
                 }
                 if (SBInfo != null && SBInfo.Count >= 3)
                 {
-                    f = new Font("Arial Black", 10);
+                    f.Dispose(); f = new Font("Arial Black", 10);
                     g.DrawString(SBInfo[2].Score.ToString(), f, Brushes.Yellow, new Rectangle(1242, 32, 82, 18), sfLeft);
                     g.DrawString(GetTimeStringSec(SBInfo[2].Time * 0.001f), f, Brushes.OrangeRed, new Rectangle(1242, 32, 82, 18), sfRight);
-                    f = new Font("System", 9);
+                    f.Dispose(); f = new Font("System", 9);
                     g.DrawString(SBInfo[2].TeamName, f, Brushes.White, new Rectangle(1240, 47, 86, 28), sf);
                 }
             }
@@ -458,6 +462,7 @@ namespace CS.NorleFen
             if (backBMP != null) backBMP.Dispose();
             this.pictureBox1.Invalidate();
             f.Dispose();
+            sf.Dispose(); sfLeft.Dispose(); sfRight.Dispose();
             g.Dispose();
         }
         #endregion
