@@ -335,7 +335,7 @@ namespace CS.Base.Doc
             
             while (true)
             {
-                if (iStatus_OneFrame_MSGs == 0)                     // 0 - 没有开始进行拷贝所有的消息， 因此可以进行添加消息
+                if (Interlocked.CompareExchange(ref iStatus_OneFrame_MSGs, 1, 0) == 0)  // 0 - 没有开始进行拷贝所有的消息， 因此可以进行添加消息 (checked and set to 1 in one step)
                     break;
                 else if (iStatus_OneFrame_MSGs == 2)                // 2 - 正在把一帧中存储的消息向内存写
                     Thread.Sleep(1);
@@ -360,25 +360,31 @@ namespace CS.Base.Doc
             {
                 while (true)
                 {
-                    if (iStatus_OneFrame_MSGs == 0)                     // 0 - 没有开始进行添加消息，因此可以进行拷贝所有消息到内存
+                    if (Interlocked.CompareExchange(ref iStatus_OneFrame_MSGs, 2, 0) == 0)  // 0 - 没有开始进行添加消息，因此可以进行拷贝所有消息到内存 (checked and set to 2 in one step)
                         break;
                     else if (iStatus_OneFrame_MSGs == 1)                  // 1 - 正在添加消息，因此在这里等待添加消息结束
                         Thread.Sleep(1);
                 }
 
                 iStatus_OneFrame_MSGs = 2;                              // 2 - 正在把消息打包写到内存共享文件
-                if (_OneFrame_MSGs.Count == 0)                          // 如果没有，直接退出
+                try
                 {
-                    iStatus_OneFrame_MSGs = 0;
-                    return;
-                }
+                    if (_OneFrame_MSGs.Count == 0)                          // 如果没有，直接退出
+                    {
+                        iStatus_OneFrame_MSGs = 0;
+                        return;
+                    }
 
-                foreach (CS_MSG c in _OneFrame_MSGs)                    // 把新添加的消息赋值
-                {
-                    AddMSG_Inner(c.EntiyID, c.CmdID, c.Data, c.Data.Length, c.bDiscardable);
+                    foreach (CS_MSG c in _OneFrame_MSGs)                    // 把新添加的消息赋值
+                    {
+                        AddMSG_Inner(c.EntiyID, c.CmdID, c.Data, c.Data.Length, c.bDiscardable);
+                    }
+                    _OneFrame_MSGs.Clear();
                 }
-                _OneFrame_MSGs.Clear();
-                iStatus_OneFrame_MSGs = 0;
+                finally
+                {
+                    iStatus_OneFrame_MSGs = 0;                          // also after a failed copy, else adders and the next copy wait for ever
+                }
             }
         }
 
