@@ -399,7 +399,7 @@ namespace CS.Base.Doc
                 CS_MSG  MSG_Old = null;
                 foreach (CS_MSG cmsg in _MSGs)
                 {
-                    if (cmsg.EntiyID == entity_id && MSG_CmdID == cmsg.CmdID)
+                    if (cmsg.EntiyID == entity_id && MSG_CmdID == cmsg.CmdID && cmsg.bDiscardable)     // a must-keep message is never the one dropped
                     {
                         MSG_Old = cmsg;
                         break;
@@ -410,6 +410,7 @@ namespace CS.Base.Doc
             }
             CS_MSG NewMSG = new CS_MSG(entity_id, MSG_CmdID, msg, msg_len);         // 创建新的消息
             NewMSG.SendPktID = Int32.MaxValue;                       //表明还没有发送
+            NewMSG.bDiscardable = bdiscardbable;
             _MSGs.Add(NewMSG);                                              // 把消息记录到临时消息缓冲区
         }
 
