@@ -201,8 +201,8 @@ namespace CS.Base.Doc
         {
             GP_Platform plf_FS = new GP_Platform();
             plf_FS.AppID = AppID;
-            plf_FS.NameCN = Name;
-            plf_FS.Name = NameCN;
+            plf_FS.NameCN = NameCN;
+            plf_FS.Name = Name;
             plf_FS.Days = 0;
             plf_FS.Status = GP_Status.NotAdded;
             for (int i = 0; i < MapIDs.Length; i++)

@@ -143,8 +143,8 @@ namespace CS.Base.Doc
             // 初始化平台
             ZALDEREN_SYS.ZALDEREN_Platform zalderenPlatform = new ZALDEREN_SYS.ZALDEREN_Platform();
             zalderenPlatform.AppID = AppID;
-            zalderenPlatform.NameCN = Name;
-            zalderenPlatform.Name = NameCN;
+            zalderenPlatform.NameCN = NameCN;
+            zalderenPlatform.Name = Name;
             zalderenPlatform.Days = 0;
             zalderenPlatform.Status = ZALDEREN_SYS.ZALDEREN_Status.NotAdded;
             zalderenPlatform.bHasLearnMap = false;
