@@ -155,7 +155,7 @@ namespace CS.Base.Doc
             if ((GP_Category == GP_Cat.FS) || (GP_Category == GP_Cat.SC)) //目的，让初级和SC通用
             {
                 if (AIString.Equals("AI_GP_SC_V2023")) { return true; }
-                if (AIString.Equals("AI_FS_SC_V2023")) { return true; }
+                if (AIString.Equals("AI_GP_FS_V2023")) { return true; }
             }
             if (AIString.Equals(GetAIString())) { return true; }
             return false;
@@ -609,8 +609,8 @@ namespace CS.Base.Doc
                     DfSysInfo.MapIDs[2] = "KSS";
 
                     DfSysInfo.MapIDs[3] = "KC2";
-                    DfSysInfo.MapIDs[4] = "KCS";
-                    DfSysInfo.MapIDs[5] = "KCP";
+                    DfSysInfo.MapIDs[4] = "KCP";
+                    DfSysInfo.MapIDs[5] = "KCS";
                 }
                 Update_Cat_Lan(DfSysInfo.AppID);
             }
