@@ -166,7 +166,7 @@ namespace CS.Base.Doc
                     zalderenMap.Status = ZALDEREN_SYS.ZALDEREN_Status.UnRegistered;
                     zalderenPlatform.Maps.Add(zalderenMap); // 加入平台
 
-                    if (index <= 16 && index != 4)
+                    if (index < 16 && index != 4)
                         zalderenPlatform.bHasLearnMap = true;
                     if (index == 16)
                         zalderenPlatform.bHasCompetitionMap = true;
