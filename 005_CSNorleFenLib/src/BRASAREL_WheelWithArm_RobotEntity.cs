@@ -856,6 +856,7 @@ namespace CS.NorleFen.Lib
                     bAILoaded = false;
                     _AILoader.UnLoadAI();
                     MessageBox.Show("Failed to load AI File : " + AI_File);
+                    return false;                   // no task is set on an AI that is not there
                 }
 
                 SetTask();
@@ -863,6 +864,7 @@ namespace CS.NorleFen.Lib
             }
             catch (Exception ex)
             {
+                bAILoaded = false;
                 MessageBox.Show(ex.Message);
                 return false;
             }
