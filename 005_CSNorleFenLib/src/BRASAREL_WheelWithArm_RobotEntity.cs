@@ -1019,7 +1019,7 @@ namespace CS.NorleFen.Lib
                 {
                     if (_MyActuators.LED1 == 1) StopedTimeUnits_1++;
                     if (!bPhysic && _MyActuators.LED1 == 1) StopedTimeUnits_1++;
-                    if (StopedTimeUnits_1 == 1)
+                    if (StopedTimeUnits_1 == 1 || (!bPhysic && StopedTimeUnits_1 == 2))    // the first stopped frame (counted twice with physics off)
                     {
 
                         Pos_AtStop = Position;
