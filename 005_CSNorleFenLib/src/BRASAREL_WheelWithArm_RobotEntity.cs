@@ -1048,9 +1048,10 @@ namespace CS.NorleFen.Lib
                          
                         else if (!bPhysic && StopedTimeUnits_1 > 6)
                         {
-                            OnDetect_Load_Unload.Invoke(true, Team, 1, Pos_AtStop, true);
+                            if (OnDetect_Load_Unload != null)
+                                OnDetect_Load_Unload.Invoke(true, Team, 1, Pos_AtStop, true);
                         }
-                        else
+                        else if (OnDetect_Load_Unload != null)
                             OnDetect_Load_Unload.Invoke(true, Team, 1, Pos_AtStop, false);
 
                        
@@ -1062,7 +1063,7 @@ namespace CS.NorleFen.Lib
                 if (File.Exists(CSF.Get(CSFolder.desktop) + "BRASAREL_DEBUG.MTU"))
                     Console.WriteLine("M:" + MovedTimeUnits.ToString());
                 /*-------------------------*/
-                if (!_bStopAtStation)
+                if (!_bStopAtStation && OnDetect_Load_Unload != null)
                     OnDetect_Load_Unload.Invoke(true, Team, 1, Position, true); // 不停靠站点
                 if (!bPhysic) return true; // 不调整物理刷新频率，不执行以下代码
                 SetSpeed(_MyActuators.LSpeed, _MyActuators.RSpeed);
