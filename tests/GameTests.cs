@@ -249,6 +249,18 @@ namespace CSNorleFen.Tests
         // ------------------------------------------------------------ rules the jobs rest on
 
         [Fact]
+        public void AnIndividualStepWithAMotionIsPassedByThatMotionAndNotByStandingStill()
+        {
+            // Step 111 of action type 0: for 1 s, motion 1 (both wheels at 10) with LED 1.
+            ICh_OneStep step = new ICh_OneStep(0, 3, 0, 111, 1, 0f, 1.5f, 0.16f, 0.16f, 0.16f);
+            step.InitOneStep();
+            for (int i = 0; i < 40; i++) step.CheckPassed(0f, 1.5f, 0, 0, 1);
+            Assert.False(step.IsPassed());
+            for (int i = 0; i < 40; i++) step.CheckPassed(0f, 1.5f, 10, 10, 1);
+            Assert.True(step.IsPassed());
+        }
+
+        [Fact]
         public void LateParcelsLoseScoreByUrgencyDownToTen()
         {
             DeliveryTask t = new DeliveryTask();

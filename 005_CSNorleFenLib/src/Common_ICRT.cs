@@ -159,8 +159,7 @@ namespace CS.NorleFen.Lib
             bPassed = false; ActionTick = 0;
             lastSPL = -1000; lastSPR = -1000;
 
-            if (ActionType == 0)
-                return;
+            // ActionType 0 draws nothing below, but its motion still sets the wheel speeds
             Random rd = new Random(System.DateTime.Now.Millisecond);
             if (ActionType == 1)
                 TB = rd.Next(4); // 随机颜色
