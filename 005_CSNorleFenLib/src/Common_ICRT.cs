@@ -37,6 +37,7 @@ namespace CS.NorleFen.Lib
         private int lastSPR = -1000; // 上一次成功的右轮速度
         private int ActionTick = 0;// 这个动作尝试了几次？
         private ICh_Action LastMove = new ICh_Action(0, 0, 0);// 上一步执行了什么动作。
+        private static readonly Random StepRandom = new Random();// shared by all steps: steps set up in the same millisecond draw apart
 
         public bool IsPassed() { return bPassed; }
 
@@ -160,7 +161,7 @@ namespace CS.NorleFen.Lib
             lastSPL = -1000; lastSPR = -1000;
 
             // ActionType 0 draws nothing below, but its motion still sets the wheel speeds
-            Random rd = new Random(System.DateTime.Now.Millisecond);
+            Random rd = StepRandom;
             if (ActionType == 1)
                 TB = rd.Next(4); // 随机颜色
             else if (ActionType == 2)// 随机速度
