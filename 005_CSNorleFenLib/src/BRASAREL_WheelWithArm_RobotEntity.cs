@@ -362,7 +362,7 @@ namespace CS.NorleFen.Lib
             Data += "AIRY:" + _MySensors.AI_RotY.ToString() + ";";
             Data += "AIRZ:" + _MySensors.AI_RotZ.ToString() + ";";
 
-            Data += "DCID:" + _MySensors.StnID.ToString() + ";";
+            Data += "DCID:" + _MySensors.CtrID.ToString() + ";";
             Data += "DCDS:" + _MySensors.CtrDist.ToString() + ";";
             Data += "NPID:" + _MySensors.NavPtID.ToString() + ";";
             Data += "NPDS:" + _MySensors.NavPtDist.ToString() + ";";
