@@ -1194,17 +1194,17 @@ namespace CS.NorleFen.Lib
         {
             try
             {
-                using (MemoryStream Mem = new MemoryStream(JPG_Data, 0, JPG_Data_Len))
-                using (Bitmap TMP_Bmp = new Bitmap(Mem))
-                {
-                    int[] BMP_Data = new int[TMP_Bmp.Width*TMP_Bmp.Height];
-                    System.Drawing.Imaging.BitmapData bmpData = TMP_Bmp.LockBits(new System.Drawing.Rectangle(0, 0, TMP_Bmp.Width ,TMP_Bmp.Height ),
-                                                    System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                MemoryStream Mem = new MemoryStream(JPG_Data, 0, JPG_Data_Len);
+                Bitmap TMP_Bmp = new Bitmap(Mem);
 
-                    System.Runtime.InteropServices.Marshal.Copy(bmpData.Scan0, BMP_Data, 0, BMP_Data.Length);
-                    TMP_Bmp.UnlockBits(bmpData);
-                    return BMP_Data;
-                }
+                int[] BMP_Data = new int[TMP_Bmp.Width*TMP_Bmp.Height];
+                System.Drawing.Imaging.BitmapData bmpData = TMP_Bmp.LockBits(new System.Drawing.Rectangle(0, 0, TMP_Bmp.Width ,TMP_Bmp.Height ),
+                                                System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+
+                System.Runtime.InteropServices.Marshal.Copy(bmpData.Scan0, BMP_Data, 0, BMP_Data.Length);
+                TMP_Bmp.UnlockBits(bmpData);
+                TMP_Bmp.Dispose(); Mem.Dispose();
+                return BMP_Data;
             }
             catch
             {
