@@ -148,6 +148,7 @@ namespace CSNorleFen.Tests
             Assert.NotNull(form.curMapCfg);
             Assert.StartsWith("EP", form.curMapCfg.MapID);
             Assert.Equal(ProgramLan.CPP, LanHelp.iProgLan);
+            Assert.StartsWith(LanHelp.Get("Auto-Delivering - III", "III - 高级"), ZALDEREN_SYS.curPltfm.ToString());
             Assert.True(File.Exists(CSF.Get(CSFolder.NorleFen_Config) + "Obj.xml"), "the map archive was not unpacked");
             Assert.NotNull(DeliveryTaskManager.GetOriginTask());
 
