@@ -208,6 +208,9 @@ namespace CS.NorleFen
 
             GameInfo.BlueBot.Quit = false;
             GameInfo.BlueBot.field_state= FieldState.Real;
+            // The task starts before the state is Play, as in GameStart_Virtual: the virtual robot's
+            // AI thread reads it as soon as the robot plays.
+            DeliveryTaskManager.StartGame();
             GameInfo.game_state = GameState.Play;
 
             if (AllEntities.Real_Blue != null)
@@ -223,8 +226,6 @@ namespace CS.NorleFen
             }
 
             GameInfo.BlueBot.bRaceCompleted = false;
-
-            DeliveryTaskManager.StartGame();
         }
 
         public static void GamePlay()
