@@ -360,13 +360,12 @@ namespace CSNorleFen.Tests
                 robot.SetSpeed(20, 20);
                 Assert.True(Until(() => Math.Abs(robot.Position.X - p0.X) + Math.Abs(robot.Position.Z - p0.Z) > 0.05, 5000),
                     "the pose sent back did not move from " + p0.X + ", " + p0.Z);
-                Assert.Contains(standIns.SimSince(from), s => s == "WHEELS 20 20");
+                Assert.True(Until(() => standIns.SimSince(from).Contains("WHEELS 20 20"), 5000));   // its output is read as it comes
 
                 // The overhead view (kept) and then the main view (replaceable) in one frame: both reach the simulator.
                 AllEntities.MainCamera.SetOverheadCamView(new CS.Math3D.Vector3(0, 3, 0), new CS.Math3D.Vector3(0, 0, 0.02f));
                 AllEntities.MainCamera.SetCamView(new CS.Math3D.Vector3(0, 2, -2), new CS.Math3D.Vector3(0, 0, 0));
-                Assert.True(Until(() => standIns.SimSince(from).Any(s => s.StartsWith("LOOKAT 0")), 5000));
-                Assert.Contains(standIns.SimSince(from), s => s.StartsWith("LOOKAT 1"));
+                Assert.True(Until(() => standIns.SimSince(from).Any(s => s.StartsWith("LOOKAT 0")) && standIns.SimSince(from).Any(s => s.StartsWith("LOOKAT 1")), 5000));
             }
             finally
             {
