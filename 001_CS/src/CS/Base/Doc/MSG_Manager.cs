@@ -341,7 +341,6 @@ namespace CS.Base.Doc
                     Thread.Sleep(1);
             }
 
-            iStatus_OneFrame_MSGs = 1;                              // 表示开始进行添加新消息
             if (msg == null)
             {
                 iStatus_OneFrame_MSGs = 0;                          // 非状态
@@ -366,14 +365,10 @@ namespace CS.Base.Doc
                         Thread.Sleep(1);
                 }
 
-                iStatus_OneFrame_MSGs = 2;                              // 2 - 正在把消息打包写到内存共享文件
                 try
                 {
                     if (_OneFrame_MSGs.Count == 0)                          // 如果没有，直接退出
-                    {
-                        iStatus_OneFrame_MSGs = 0;
                         return;
-                    }
 
                     foreach (CS_MSG c in _OneFrame_MSGs)                    // 把新添加的消息赋值
                     {
