@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 internal unsafe partial class Module1
 {
-	internal static unsafe string anp(AI_Fun* b, int GameID, List<SM_Node> Nodes)
+	internal static unsafe string GenerateGameFunction(AI_Fun* b, int GameID, List<SM_Node> Nodes)
 	{
 		string c;
 		string[] d = new string[9];
@@ -409,7 +409,7 @@ internal unsafe partial class Module1
 
 	internal static unsafe bool anr(AI_Fun* b, ref string error_info)
 	{
-		string s = anm(b, translation_mode: true, "", null, "123456");
+		string s = GenerateSimulatorCode(b, bTest: true, "", null, "123456");
 		return aoh(b, s, ref error_info, 1);
 	}
 

@@ -152,7 +152,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool any(AI_Fun* b, ref string code, List<VariableDesp> vars, int deep, string bs)
+    internal static unsafe bool AppendVariableDeclarations(AI_Fun* b, ref string code, List<VariableDesp> vars, int deep, string bs)
     {
         if (vars == null)
         {
@@ -185,7 +185,7 @@ internal partial class Module1
             // The fixed test files under the run-log path are overwritten on every build.
             string text2 = robot_RunLogPath + "test\\ait.c";
             string item = robot_RunLogPath + "test\\ait.dll";
-            anm(b, false, text2, tree, RobotID);
+            GenerateSimulatorCode(b, false, text2, tree, RobotID);
             // The compile uses paths relative to the run-log folder, which aoi receives as the
             // working directory.
             if (!aog(b, "test\\ait.c", "test\\ait.dll"))
@@ -204,7 +204,7 @@ internal partial class Module1
             }
             // Two characters are assumed for the extension, so "out.c" becomes "out_real.c".
             string path = CFile.Insert(CFile.Length - 2, "_real");
-            ann(b, path, tree, RobotID);
+            GenerateRobotCode(b, path, tree, RobotID);
             return true;
         }
         catch (Exception ex)

@@ -7,20 +7,11 @@ using System.Windows.Forms;
 using DRANEBEX.AI;
 
 /// <summary>
-/// Joins the readable generators (Module1.3.cs) and the scrambled ones (Module1.4.cs,
-/// Module1.5.cs, Module1.6.AI.cs): each half calls names that only the other half has. Only what
-/// has no counterpart is written here (anc, aoi, aok, CollectNodes).
+/// What the code generators (Module1.3.cs, Module1.4.cs, Module1.5.cs, Module1.6.AI.cs) call but
+/// none of them declares: anc, aoi, aok, CollectNodes and InitialValueString.
 /// </summary>
 internal unsafe partial class Module1
 {
-    internal static string anm(AI_Fun* b, bool translation_mode, string filename, TreeNode tree, string RobotID) => GenerateSimulatorCode(b, translation_mode, filename, tree, RobotID);
-
-    internal static string ann(AI_Fun* b, string filename, TreeNode tree, string RobotID) => GenerateRobotCode(b, filename, tree, RobotID);
-
-    internal static string GenerateGameFunction(AI_Fun* b, int GameID, List<SM_Node> Nodes) => anp(b, GameID, Nodes);
-
-    internal static bool AppendVariableDeclarations(AI_Fun* b, ref string code, List<VariableDesp> vars, int deep, string bs) => any(b, ref code, vars, deep, bs);
-
     /// <summary>
     /// Rebuilds the statement list of the current game from the tree: depth first, top-level
     /// statements at level 1, as TraverseChildren walks it.
