@@ -20,7 +20,7 @@ internal unsafe partial class Module1
 		{
 			string @string = string.Empty;
 			TreeNode treeNode = new TreeNode();
-			anc(b, treeNode, Nodes);
+			CreateTree(b, treeNode, Nodes);
 			List<SM_Node> list = new List<SM_Node>();
 			@string = "";
 			c = @string;
@@ -45,12 +45,12 @@ internal unsafe partial class Module1
 					{
 						num2 = 1;
 						hasSuper = true;
-						@string = @string + anq(b, list, ref num, false, sM_Node, 1);
+						@string = @string + GenerateNodeBranch(b, list, ref num, false, sM_Node, 1);
 					}
 					else
 					{
 						num2 = 2;
-						text = text + anq(b, list, ref num, false, sM_Node, 1);
+						text = text + GenerateNodeBranch(b, list, ref num, false, sM_Node, 1);
 					}
 					int j = 0;
 					if (0 < treeNode2.Nodes.Count)
@@ -61,13 +61,13 @@ internal unsafe partial class Module1
 							SM_Node sM_Node2 = treeNode3.Tag as SM_Node;
 							if (j == 0)
 							{
-								@string = ((num2 != 1) ? (@string ?? "") : (@string + anq(b, list, ref num, true, sM_Node2, 2)));
-								text = ((num2 != 2) ? (text ?? "") : (text + anq(b, list, ref num, true, sM_Node2, 2)));
+								@string = ((num2 != 1) ? (@string ?? "") : (@string + GenerateNodeBranch(b, list, ref num, true, sM_Node2, 2)));
+								text = ((num2 != 2) ? (text ?? "") : (text + GenerateNodeBranch(b, list, ref num, true, sM_Node2, 2)));
 							}
 							else
 							{
-								@string = ((num2 != 1) ? (@string ?? "") : (@string + anq(b, list, ref num, false, sM_Node2, 2)));
-								text = ((num2 != 2) ? (text ?? "") : (text + anq(b, list, ref num, false, sM_Node2, 2)));
+								@string = ((num2 != 1) ? (@string ?? "") : (@string + GenerateNodeBranch(b, list, ref num, false, sM_Node2, 2)));
+								text = ((num2 != 2) ? (text ?? "") : (text + GenerateNodeBranch(b, list, ref num, false, sM_Node2, 2)));
 							}
 							int k = 0;
 							if (0 < treeNode3.Nodes.Count)
@@ -77,12 +77,12 @@ internal unsafe partial class Module1
 									SM_Node node = (SM_Node)treeNode3.Nodes[k].Tag;
 									if (num2 == 1)
 									{
-										@string = @string + anq(b, list, ref num, k == 0, node, 3);
+										@string = @string + GenerateNodeBranch(b, list, ref num, k == 0, node, 3);
 										@string = @string + d[3] + '}' + "\r\n";
 									}
 									else
 									{
-										text = text + anq(b, list, ref num, k == 0, node, 3);
+										text = text + GenerateNodeBranch(b, list, ref num, k == 0, node, 3);
 										text = text + d[3] + '}' + "\r\n";
 									}
 								}
@@ -291,7 +291,7 @@ internal unsafe partial class Module1
 		return string.Empty;
 	}
 
-	internal static unsafe string anq(AI_Fun* b, List<SM_Node> nodes, ref int index, bool first, SM_Node node, int level)
+	internal static unsafe string GenerateNodeBranch(AI_Fun* b, List<SM_Node> nodes, ref int index, bool first, SM_Node node, int level)
 	{
 		string text = "";
 		string text2 = text;
@@ -407,13 +407,13 @@ internal unsafe partial class Module1
 		return text;
 	}
 
-	internal static unsafe bool anr(AI_Fun* b, ref string error_info)
+	internal static unsafe bool CheckStatement(AI_Fun* b, ref string error_info)
 	{
 		string s = GenerateSimulatorCode(b, bTest: true, "", null, "123456");
-		return aoh(b, s, ref error_info, 1);
+		return CheckSourceCode(b, s, ref error_info, 1);
 	}
 
-	internal static unsafe string ans(AI_Fun* b, out List<VariableDesp> GVs)
+	internal static unsafe string BuildGlobalVariablesPy(AI_Fun* b, out List<VariableDesp> GVs)
 	{
 		string text = "";
 		GVs = new List<VariableDesp>();

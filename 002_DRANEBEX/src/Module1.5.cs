@@ -7,7 +7,7 @@ using DRANEBEX.AI;
 
 unsafe partial class Module1
 {
-	internal static unsafe string ant(AI_Fun* b, bool bTest, string filename, TreeNode tree)
+	internal static unsafe string GenerateSimulatorCodePy(AI_Fun* b, bool bTest, string filename, TreeNode tree)
 	{
 		SM_AI ai = AI_Manager.AI;
 		string empty2;
@@ -21,7 +21,7 @@ unsafe partial class Module1
 		new List<SM_Node>();
 		list2 = null;
 		string str6 = "\r\n";
-		string str7 = AI_Manager.GetAI_Head_Py() + str6 + ans(b, out list2) + AI_Manager.GetAI_Func_Py();
+		string str7 = AI_Manager.GetAI_Head_Py() + str6 + BuildGlobalVariablesPy(b, out list2) + AI_Manager.GetAI_Func_Py();
 		string str8 = "#Add your code here!\r\n";
 		str7 = str7 + "\r\ndef GameStart():\r\n" + str4 + str8 + str4;
 		if (ai.funcGameStart != null)
@@ -245,36 +245,36 @@ unsafe partial class Module1
 			str7 = str7 + "\r\n";
 			return str7 + AI_Manager.GetAI_AI_TestGame0();
 		}
-		str7 = str7 + anv(b, 0, ai.Nodes0);
+		str7 = str7 + GenerateGameFunctionPy(b, 0, ai.Nodes0);
 		str7 = str7 + "\r\n";
 		if (ai.Nodes1.Count > 0)
 		{
-			str7 = str7 + anv(b, 1, ai.Nodes1);
+			str7 = str7 + GenerateGameFunctionPy(b, 1, ai.Nodes1);
 			str7 = str7 + "\r\n";
 		}
 		if (ai.Nodes2.Count > 0)
 		{
-			str7 = str7 + anv(b, 2, ai.Nodes2);
+			str7 = str7 + GenerateGameFunctionPy(b, 2, ai.Nodes2);
 			str7 = str7 + "\r\n";
 		}
 		if (ai.Nodes3.Count > 0)
 		{
-			str7 = str7 + anv(b, 3, ai.Nodes3);
+			str7 = str7 + GenerateGameFunctionPy(b, 3, ai.Nodes3);
 			str7 = str7 + "\r\n";
 		}
 		if (ai.Nodes4.Count > 0)
 		{
-			str7 = str7 + anv(b, 4, ai.Nodes4);
+			str7 = str7 + GenerateGameFunctionPy(b, 4, ai.Nodes4);
 			str7 = str7 + "\r\n";
 		}
 		if (ai.Nodes5.Count > 0)
 		{
-			str7 = str7 + anv(b, 5, ai.Nodes5);
+			str7 = str7 + GenerateGameFunctionPy(b, 5, ai.Nodes5);
 			str7 = str7 + "\r\n";
 		}
 		if (ai.Nodes6.Count > 0)
 		{
-			str7 = str7 + anv(b, 6, ai.Nodes6);
+			str7 = str7 + GenerateGameFunctionPy(b, 6, ai.Nodes6);
 			str7 = str7 + "\r\n";
 		}
 		str7 = str7 + "\r\n";
@@ -344,13 +344,13 @@ unsafe partial class Module1
 		return str7;
 	}
 
-	internal static unsafe string anu(AI_Fun* b, string sp, int deg)
+	internal static unsafe string IndentedTurnToCode(AI_Fun* b, string sp, int deg)
 	{
 		string str = ");\r\n";
 		return sp + "TurnTo(Compass," + deg + str;
 	}
 
-	internal static unsafe string anv(AI_Fun* b, int GameID, List<SM_Node> Nodes)
+	internal static unsafe string GenerateGameFunctionPy(AI_Fun* b, int GameID, List<SM_Node> Nodes)
 	{
 		string str;
 		string empty;
@@ -372,7 +372,7 @@ unsafe partial class Module1
 			return string.Empty;
 		}
 		TreeNode treeNode = new TreeNode();
-		anc(b, treeNode, Nodes);
+		CreateTree(b, treeNode, Nodes);
 		List<SM_Node> list2 = new List<SM_Node>();
 		str2 = "";
 		str = str2;
@@ -457,12 +457,12 @@ unsafe partial class Module1
 				{
 					num18 = 1;
 					flag = true;
-					str2 = str2 + anw(b, list2, ref num3, false, tag, 1);
+					str2 = str2 + GenerateNodeBranchPy(b, list2, ref num3, false, tag, 1);
 				}
 				else
 				{
 					num18 = 2;
-					str15 = str15 + anw(b, list2, ref num3, false, tag, 1);
+					str15 = str15 + GenerateNodeBranchPy(b, list2, ref num3, false, tag, 1);
 				}
 				int num21 = 0;
 				if (0 < item.Nodes.Count)
@@ -475,20 +475,20 @@ unsafe partial class Module1
 						{
 							if (num18 == 1)
 							{
-								str2 = str2 + anw(b, list2, ref num3, true, node4, 2);
+								str2 = str2 + GenerateNodeBranchPy(b, list2, ref num3, true, node4, 2);
 							}
 							else
 							{
-								str15 = str15 + anw(b, list2, ref num3, true, node4, 2);
+								str15 = str15 + GenerateNodeBranchPy(b, list2, ref num3, true, node4, 2);
 							}
 						}
 						else if (num18 == 1)
 						{
-							str2 = str2 + anw(b, list2, ref num3, false, node4, 2);
+							str2 = str2 + GenerateNodeBranchPy(b, list2, ref num3, false, node4, 2);
 						}
 						else
 						{
-							str15 = str15 + anw(b, list2, ref num3, false, node4, 2);
+							str15 = str15 + GenerateNodeBranchPy(b, list2, ref num3, false, node4, 2);
 						}
 						num2 = 0;
 						if (0 < node2.Nodes.Count)
@@ -500,20 +500,20 @@ unsafe partial class Module1
 								{
 									if (num18 == 1)
 									{
-										str2 = str2 + anw(b, list2, ref num3, true, node5, 3);
+										str2 = str2 + GenerateNodeBranchPy(b, list2, ref num3, true, node5, 3);
 									}
 									else
 									{
-										str15 = str15 + anw(b, list2, ref num3, true, node5, 3);
+										str15 = str15 + GenerateNodeBranchPy(b, list2, ref num3, true, node5, 3);
 									}
 								}
 								else if (num18 == 1)
 								{
-									str2 = str2 + anw(b, list2, ref num3, false, node5, 3);
+									str2 = str2 + GenerateNodeBranchPy(b, list2, ref num3, false, node5, 3);
 								}
 								else
 								{
-									str15 = str15 + anw(b, list2, ref num3, false, node5, 3);
+									str15 = str15 + GenerateNodeBranchPy(b, list2, ref num3, false, node5, 3);
 								}
 								num2++;
 							}
@@ -650,25 +650,25 @@ unsafe partial class Module1
 						str = str + empty + "Duration = 0;   SuperDuration = 0;\r\n";
 						break;
 					case TribotKeyAction.TurnTo_0Deg:
-						str = str + anu(b, empty, 0);
+						str = str + IndentedTurnToCode(b, empty, 0);
 						break;
 					case TribotKeyAction.TurnTo_45Deg:
-						str = str + anu(b, empty, 0x2d);
+						str = str + IndentedTurnToCode(b, empty, 0x2d);
 						break;
 					case TribotKeyAction.TurnTo_90Deg:
-						str = str + anu(b, empty, 90);
+						str = str + IndentedTurnToCode(b, empty, 90);
 						break;
 					case TribotKeyAction.TurnTo_135Deg:
-						str = str + anu(b, empty, 0x87);
+						str = str + IndentedTurnToCode(b, empty, 0x87);
 						break;
 					case TribotKeyAction.TurnTo_180Deg:
-						str = str + anu(b, empty, 180);
+						str = str + IndentedTurnToCode(b, empty, 180);
 						break;
 					case TribotKeyAction.TurnTo_270Deg:
-						str = str + anu(b, empty, 270);
+						str = str + IndentedTurnToCode(b, empty, 270);
 						break;
 					case TribotKeyAction.TurnTo_315Deg:
-						str = str + anu(b, empty, 0x13b);
+						str = str + IndentedTurnToCode(b, empty, 0x13b);
 						break;
 					case TribotKeyAction.DeliveryB:
 						str8 = " < 16:\r\n";

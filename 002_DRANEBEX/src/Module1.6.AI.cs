@@ -13,7 +13,7 @@ internal partial class Module1
     /// with the generated CurAction values. level must be 0 to 5, because level + 1 indexes the
     /// 7-entry indent table.
     /// </summary>
-    internal static unsafe string anw(AI_Fun* b, List<SM_Node> nodes, ref int index, [MarshalAs(UnmanagedType.U1)] bool first, SM_Node node, int level)
+    internal static unsafe string GenerateNodeBranchPy(AI_Fun* b, List<SM_Node> nodes, ref int index, [MarshalAs(UnmanagedType.U1)] bool first, SM_Node node, int level)
     {
         string result;
         int indentLevel;
@@ -143,12 +143,12 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool anx(AI_Fun* b, ref string error_info)
+    internal static unsafe bool CheckStatementPy(AI_Fun* b, ref string error_info)
     {
         // The code is generated with the first flag set and no file or tree, then run as a Python
         // test together with the shared test code.
-        string code = ant(b, true, "", null);
-        return aoh(b, code + AI_Manager.GetPyTestCode(), ref error_info, 2);
+        string code = GenerateSimulatorCodePy(b, true, "", null);
+        return CheckSourceCode(b, code + AI_Manager.GetPyTestCode(), ref error_info, 2);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -166,7 +166,7 @@ internal partial class Module1
         }
         foreach (VariableDesp item in vars)
         {
-            string text = array[deep] + bs + aok(b, item);
+            string text = array[deep] + bs + VariableDeclaration(b, item);
             if (text == null)
             {
                 return false;
@@ -176,7 +176,7 @@ internal partial class Module1
         return true;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool aob(AI_Fun* b, string CFile, string DLLFile, TreeNode tree, string RobotID, string AI_Head, string AI_Func)
+    internal static unsafe bool SaveAI_DRANEBEX(AI_Fun* b, string CFile, string DLLFile, TreeNode tree, string RobotID, string AI_Head, string AI_Func)
     {
         bool flag = default(bool);
         try
@@ -186,9 +186,9 @@ internal partial class Module1
             string text2 = robot_RunLogPath + "test\\ait.c";
             string item = robot_RunLogPath + "test\\ait.dll";
             GenerateSimulatorCode(b, false, text2, tree, RobotID);
-            // The compile uses paths relative to the run-log folder, which aoi receives as the
+            // The compile uses paths relative to the run-log folder, which RunProcess receives as the
             // working directory.
-            if (!aog(b, "test\\ait.c", "test\\ait.dll"))
+            if (!CompileC(b, "test\\ait.c", "test\\ait.dll"))
             {
                 return false;
             }
@@ -217,16 +217,16 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool aoc(AI_Fun* b, string PyFile, TreeNode tree, string AI_Head, string AI_Func)
+    internal static unsafe bool SaveAI_DRANEBEXPy(AI_Fun* b, string PyFile, TreeNode tree, string AI_Head, string AI_Func)
     {
         bool result = default(bool);
         try
         {
-            // The error text is dropped here. On a Python failure aoh has already shown it in a
+            // The error text is dropped here. On a Python failure CheckSourceCode has already shown it in a
             // message box.
-            string code = ant(b, false, PyFile, tree);
+            string code = GenerateSimulatorCodePy(b, false, PyFile, tree);
             string error_info = "";
-            if (!aoh(b, code + AI_Manager.GetPyTestCode(), ref error_info, 2))
+            if (!CheckSourceCode(b, code + AI_Manager.GetPyTestCode(), ref error_info, 2))
             {
                 return false;
             }
@@ -242,7 +242,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool aod(AI_Fun* b, string PyFile, int GameID, string AI_Head, string AI_Func)
+    internal static unsafe bool SaveAI_C6_Task(AI_Fun* b, string PyFile, int GameID, string AI_Head, string AI_Func)
     {
         bool result = default(bool);
         try
@@ -255,37 +255,37 @@ internal partial class Module1
                 List<SM_Node> nodes = AI_Manager.AI.Nodes0;
                 // Order of the script: header, then variable declarations, then the state branches
                 // from level 0, then a blank line, then the function text.
-                text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+                text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             }
             else if (GameID == 1)
             {
                 List<SM_Node> nodes = AI_Manager.AI.Nodes1;
-                text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+                text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             }
             else if (GameID == 2)
             {
                 List<SM_Node> nodes = AI_Manager.AI.Nodes2;
-                text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+                text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             }
             else if (GameID == 3)
             {
                 List<SM_Node> nodes = AI_Manager.AI.Nodes3;
-                text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+                text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             }
             else if (GameID == 4)
             {
                 List<SM_Node> nodes = AI_Manager.AI.Nodes4;
-                text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+                text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             }
             else if (GameID == 5)
             {
                 List<SM_Node> nodes = AI_Manager.AI.Nodes5;
-                text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+                text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             }
             else if (GameID == 6)
             {
                 List<SM_Node> nodes = AI_Manager.AI.Nodes6;
-                text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+                text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             }
             StreamWriter streamWriter = null;
             streamWriter = File.CreateText(PyFile);
@@ -303,14 +303,14 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool aoe(AI_Fun* b, string PyFile, string AI_Head, string AI_Func)
+    internal static unsafe bool SaveAI_C6(AI_Fun* b, string PyFile, string AI_Head, string AI_Func)
     {
         bool result = default(bool);
         try
         {
             List<VariableDesp> vars2 = null;
             List<SM_Node> nodes = AI_Manager.AI.Nodes0;
-            string text = AI_Head + ans(b, out vars2) + anv(b, 0, nodes) + "\r\n" + AI_Func;
+            string text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             StreamWriter streamWriter = null;
             streamWriter = File.CreateText(PyFile);
             streamWriter.Write(text);
@@ -327,7 +327,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool aog(AI_Fun* b, string code_file, string dll_file)
+    internal static unsafe bool CompileC(AI_Fun* b, string code_file, string dll_file)
     {
         bool result = default(bool);
         try
@@ -335,7 +335,7 @@ internal partial class Module1
             string robot_RunLogPath = AI_Fun.GetRunPath(b);
             // Any compiler output longer than one character counts as failure and is shown to the
             // user.
-            string text = aoi(b, robot_RunLogPath + "tcc.exe", " -shared \"" + code_file + "\" -o \"" + dll_file + "\"", robot_RunLogPath);
+            string text = RunProcess(b, robot_RunLogPath + "tcc.exe", " -shared \"" + code_file + "\" -o \"" + dll_file + "\"", robot_RunLogPath);
             if (text.Length <= 1)
             {
                 return true;
@@ -352,13 +352,13 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool aog(AI_Fun* b, string code_file, string dll_file, ref string error_info)
+    internal static unsafe bool CompileC(AI_Fun* b, string code_file, string dll_file, ref string error_info)
     {
         bool result = default(bool);
         try
         {
             string robot_RunLogPath = AI_Fun.GetRunPath(b);
-            string text = aoi(b, robot_RunLogPath + "tcc.exe", " -shared \"" + code_file + "\" -o \"" + dll_file + "\"", robot_RunLogPath);
+            string text = RunProcess(b, robot_RunLogPath + "tcc.exe", " -shared \"" + code_file + "\" -o \"" + dll_file + "\"", robot_RunLogPath);
             // The output is returned even on success, so the caller can see warnings.
             error_info = text;
             if (text.Length <= 1)
@@ -376,7 +376,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool aoh(AI_Fun* b, string source_code, ref string error_info, int CodeLanID)
+    internal static unsafe bool CheckSourceCode(AI_Fun* b, string source_code, ref string error_info, int CodeLanID)
     {
         string robot_RunLogPath = AI_Fun.GetRunPath(b);
         // 1 compiles C. Any other value runs the source as Python in the folder taken from the
@@ -384,7 +384,7 @@ internal partial class Module1
         if (CodeLanID == 1)
         {
             File.WriteAllText(robot_RunLogPath + "test\\ait.c", source_code);
-            string text = aoi(b, robot_RunLogPath + "tcc.exe", " -shared test\\ait.c -o test\\ait.dll", robot_RunLogPath);
+            string text = RunProcess(b, robot_RunLogPath + "tcc.exe", " -shared test\\ait.c -o test\\ait.dll", robot_RunLogPath);
             if (text.Length > 1)
             {
                 error_info = text;
@@ -394,7 +394,7 @@ internal partial class Module1
         }
         string robot_RunLogPath2 = AI_Fun.GetPyPath(b);
         File.WriteAllText(robot_RunLogPath2 + "BRASAREL_PyTest.py", source_code);
-        string text2 = aoi(b, robot_RunLogPath2 + "pythonw.exe", " BRASAREL_PyTest.py", robot_RunLogPath2);
+        string text2 = RunProcess(b, robot_RunLogPath2 + "pythonw.exe", " BRASAREL_PyTest.py", robot_RunLogPath2);
         if (text2.Length > 1)
         {
             error_info = text2;
@@ -408,7 +408,7 @@ internal partial class Module1
     /// <summary>
     /// Maps a type code to a C type name with its trailing space. Unknown codes return null.
     /// </summary>
-    internal static unsafe string aol(AI_Fun* b, int type)
+    internal static unsafe string CTypeName(AI_Fun* b, int type)
     {
         switch (type)
         {
@@ -433,7 +433,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe string aon(AI_Fun* b, [MarshalAs(UnmanagedType.U1)] bool bDance)
+    internal static unsafe string GetAIFileName(AI_Fun* b, [MarshalAs(UnmanagedType.U1)] bool bDance)
     {
         OpenFileDialog openFileDialog = new OpenFileDialog();
         string robot_RunLogPath = AI_Fun.GetAIPath(b);

@@ -8,7 +8,7 @@ using DRANEBEX.AI;
 
 /// <summary>
 /// What the code generators (Module1.3.cs, Module1.4.cs, Module1.5.cs, Module1.6.AI.cs) call but
-/// none of them declares: anc, aoi, aok, CollectNodes and InitialValueString.
+/// none of them declares: CreateTree, RunProcess, VariableDeclaration, CollectNodes and InitialValueString.
 /// </summary>
 internal unsafe partial class Module1
 {
@@ -26,7 +26,7 @@ internal unsafe partial class Module1
     /// The reverse of CollectNodes: hangs the nodes of a depth-first list under parent, each one
     /// below the last node of the level above it. Each tree node carries its SM_Node as Tag.
     /// </summary>
-    internal static bool anc(AI_Fun* b, TreeNode parent, List<SM_Node> Nodes)
+    internal static bool CreateTree(AI_Fun* b, TreeNode parent, List<SM_Node> Nodes)
     {
         if (parent == null || Nodes == null)
         {
@@ -51,9 +51,9 @@ internal unsafe partial class Module1
     /// One C declaration for a variable, e.g. "int Duration = 0;". Null for a type that has no C
     /// name.
     /// </summary>
-    internal static string aok(AI_Fun* b, VariableDesp v)
+    internal static string VariableDeclaration(AI_Fun* b, VariableDesp v)
     {
-        string type = aol(b, (int)v.VarType);
+        string type = CTypeName(b, (int)v.VarType);
         if (type == null)
         {
             return null;
@@ -102,7 +102,7 @@ internal unsafe partial class Module1
     /// nothing. Where the named Windows tool is not there (tcc.exe, pythonw.exe), the system's own
     /// (tcc, python3) runs, and backslashes in paths and arguments become the system's separator.
     /// </summary>
-    internal static string aoi(AI_Fun* b, string exe, string args, string workDir)
+    internal static string RunProcess(AI_Fun* b, string exe, string args, string workDir)
     {
         bool unix = Path.DirectorySeparatorChar == '/';
         if (unix)

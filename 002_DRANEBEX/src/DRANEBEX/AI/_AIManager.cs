@@ -28,11 +28,11 @@ namespace DRANEBEX.AI
             }
         }
 
-        internal static string _Native_GetAIFileName(AI_Fun* b, bool bDance) => Module1.aon(b, bDance);
+        internal static string _Native_GetAIFileName(AI_Fun* b, bool bDance) => Module1.GetAIFileName(b, bDance);
 
-        internal static bool _Native_CreateTree(AI_Fun* b, TreeNode parent, List<SM_Node> Nodes) => Module1.anc(b, parent, Nodes);
+        internal static bool _Native_CreateTree(AI_Fun* b, TreeNode parent, List<SM_Node> Nodes) => Module1.CreateTree(b, parent, Nodes);
 
-        internal static bool _Native_CreateTree(AI_Fun* b, TreeNode parent) => Module1.anc(b, parent, AI_Manager.AI.Nodes);
+        internal static bool _Native_CreateTree(AI_Fun* b, TreeNode parent) => Module1.CreateTree(b, parent, AI_Manager.AI.Nodes);
 
         /// <summary>Same count, and pin by pin the same name, type, direction and range.</summary>
         internal static bool _Native_IsSameInterface(AI_Fun* b, List<ParameterDesp> pds1, List<ParameterDesp> pds2)
@@ -88,19 +88,19 @@ namespace DRANEBEX.AI
 
         internal static bool _Native_SaveAIGUI(AI_Fun* b, TreeNode tree, string filename) => Module1.SaveStateMachine(b, tree, filename);
 
-        internal static bool _Native_SaveAI_DRANEBEX(AI_Fun* b, string CFile, string DLLFile, TreeNode tree, string RobotID, string AI_Head, string AI_Func) => Module1.aob(b, CFile, DLLFile, tree, RobotID, AI_Head, AI_Func);
+        internal static bool _Native_SaveAI_DRANEBEX(AI_Fun* b, string CFile, string DLLFile, TreeNode tree, string RobotID, string AI_Head, string AI_Func) => Module1.SaveAI_DRANEBEX(b, CFile, DLLFile, tree, RobotID, AI_Head, AI_Func);
 
-        internal static bool _Native_SaveAI_DRANEBEXPy(AI_Fun* b, string PyFile, TreeNode tree, string AI_Head, string AI_Func) => Module1.aoc(b, PyFile, tree, AI_Head, AI_Func);
+        internal static bool _Native_SaveAI_DRANEBEXPy(AI_Fun* b, string PyFile, TreeNode tree, string AI_Head, string AI_Func) => Module1.SaveAI_DRANEBEXPy(b, PyFile, tree, AI_Head, AI_Func);
 
-        internal static bool _Native_SaveAI_C6(AI_Fun* b, string AIFile, string AI_Head, string AI_Func) => Module1.aoe(b, AIFile, AI_Head, AI_Func);
+        internal static bool _Native_SaveAI_C6(AI_Fun* b, string AIFile, string AI_Head, string AI_Func) => Module1.SaveAI_C6(b, AIFile, AI_Head, AI_Func);
 
-        internal static bool _Native_SaveAI_C6_Task(AI_Fun* b, string AIFile, int GameID, string AI_Head, string AI_Func) => Module1.aod(b, AIFile, GameID, AI_Head, AI_Func);
+        internal static bool _Native_SaveAI_C6_Task(AI_Fun* b, string AIFile, int GameID, string AI_Head, string AI_Func) => Module1.SaveAI_C6_Task(b, AIFile, GameID, AI_Head, AI_Func);
 
-        internal static bool _Native_C_CompileAI(AI_Fun* b, string CFile, string DLLFile, ref string error_info) => Module1.aog(b, CFile, DLLFile, ref error_info);
+        internal static bool _Native_C_CompileAI(AI_Fun* b, string CFile, string DLLFile, ref string error_info) => Module1.CompileC(b, CFile, DLLFile, ref error_info);
 
-        internal static bool _Native_CheckStatement(AI_Fun* b, ref string error_info) => Module1.anr(b, ref error_info);
+        internal static bool _Native_CheckStatement(AI_Fun* b, ref string error_info) => Module1.CheckStatement(b, ref error_info);
 
-        internal static bool _Native_CheckStatement_Py(AI_Fun* b, ref string error_info) => Module1.anx(b, ref error_info);
+        internal static bool _Native_CheckStatement_Py(AI_Fun* b, ref string error_info) => Module1.CheckStatementPy(b, ref error_info);
 
         internal static string _Native_GetInitialValueString(AI_Fun* b, string str, int vt, int len) => Module1.InitialValueString(b, str, vt, len);
     }
