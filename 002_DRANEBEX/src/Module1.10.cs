@@ -15,7 +15,7 @@ internal unsafe partial class Module1
     private static readonly List<string> RegisteredCIDs = new List<string>();
 
     /// <summary>Init: no device open, none registered.</summary>
-    internal static void amm()
+    internal static void InitDevices()
     {
         lock (CsDevManager.DMComPorts)
         {
@@ -34,13 +34,13 @@ internal unsafe partial class Module1
 
     /// <summary>Opens the port; what the device sends goes to packet_paser as characters.</summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool ams(ComPara port_para, string RobotID, ParsePacket packet_paser)
+    internal static bool OpenPort(ComPara port_para, string RobotID, ParsePacket packet_paser)
     {
         try
         {
             if (FindPort(port_para) != null)
             {
-                amx(port_para, RobotID);
+                ClosePort(port_para, RobotID);
             }
             ComPort comPort = new ComPort { Para = port_para, RobotID = RobotID, Parser = packet_paser };
             if (DevicePorts.IsWindows)
@@ -112,7 +112,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Closes the port: 1 when it was open, -1 otherwise.</summary>
-    internal static int amx(ComPara port_para, string RobotID)
+    internal static int ClosePort(ComPara port_para, string RobotID)
     {
         ComPort comPort = FindPort(port_para);
         if (comPort == null)
@@ -136,7 +136,7 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    internal static void amy(ComPara port_para, byte[] data, int len)
+    internal static void SendToPort(ComPara port_para, byte[] data, int len)
     {
         ComPort comPort = FindPort(port_para);
         try
@@ -153,7 +153,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void amy(ComPara port_para, char[] data)
+    internal static void SendToPort(ComPara port_para, char[] data)
     {
         ComPort comPort = FindPort(port_para);
         try
@@ -179,7 +179,7 @@ internal unsafe partial class Module1
     /// Closes the first open device whose port has gone and returns its COM number (the digits
     /// of its port name), or 0 when every device is still there.
     /// </summary>
-    internal static int amz()
+    internal static int DetectUnplug()
     {
         List<string> names = new List<string>(DevicePorts.Names());
         ComPort gone = null;
@@ -191,7 +191,7 @@ internal unsafe partial class Module1
         {
             return 0;
         }
-        amx(gone.Para, gone.RobotID);
+        ClosePort(gone.Para, gone.RobotID);
         return GetCOMNumber(gone.Para.PortName);
     }
 

@@ -25,7 +25,7 @@ namespace CS.Device
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool Open(ComPara port_para, string RobotID, ParsePacket packet_paser)
 		{
-			return Module1.ams(port_para, RobotID, packet_paser);
+			return Module1.OpenPort(port_para, RobotID, packet_paser);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -36,22 +36,22 @@ namespace CS.Device
 
 		public static int Close(ComPara port_para, string RobotID)
 		{
-			return Module1.amx(port_para, RobotID);
+			return Module1.ClosePort(port_para, RobotID);
 		}
 
 		public static void Send(ComPara port_para, byte[] data, int len)
 		{
-			Module1.amy(port_para, data, len);
+			Module1.SendToPort(port_para, data, len);
 		}
 
 		public static void Send(ComPara port_para, char[] data)
 		{
-			Module1.amy(port_para, data);
+			Module1.SendToPort(port_para, data);
 		}
 
 		public static int DetectUnplug()
 		{
-			return Module1.amz();
+			return Module1.DetectUnplug();
 		}
 
 		/// <summary>
@@ -68,7 +68,7 @@ namespace CS.Device
 			// The pointer is stored first because later calls such as RegisterCsDevice read it.
 			CsDevManager.dranebex_system = dranebex_sys;
 			CsDevManager.work_dir = Module1.age(dranebex_sys, ZalleRaFolder.Work);
-			Module1.amm();
+			Module1.InitDevices();
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
