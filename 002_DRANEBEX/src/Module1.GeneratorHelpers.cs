@@ -7,8 +7,9 @@ using System.Windows.Forms;
 using DRANEBEX.AI;
 
 /// <summary>
-/// What the code generators (Module1.3.cs, Module1.4.cs, Module1.5.cs, Module1.6.AI.cs) call but
-/// none of them declares: CreateTree, RunProcess, VariableDeclaration, CollectNodes and InitialValueString.
+/// What the code generators (Module1.TreeSaveAndCCode.cs, Module1.GameFunctionC.cs,
+/// Module1.PythonCode.cs, Module1.SaveAndCompile.cs) call but none of them declares: CreateTree,
+/// RunProcess, VariableDeclaration, CollectNodes and InitialValueString.
 /// </summary>
 internal unsafe partial class Module1
 {
