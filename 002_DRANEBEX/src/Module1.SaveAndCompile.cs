@@ -181,12 +181,12 @@ internal partial class Module1
         bool flag = default(bool);
         try
         {
-            string robot_RunLogPath = AI_Fun.GetRunPath(b);
-            // The fixed test files under the run-log path are overwritten on every build.
-            string text2 = robot_RunLogPath + "test\\ait.c";
-            string item = robot_RunLogPath + "test\\ait.dll";
-            GenerateSimulatorCode(b, false, text2, tree, RobotID);
-            // The compile uses paths relative to the run-log folder, which RunProcess receives as the
+            string runPath = AI_Fun.GetRunPath(b);
+            // The fixed test files under the run path are overwritten on every build.
+            string testCFile = runPath + "test\\ait.c";
+            string testDLLFile = runPath + "test\\ait.dll";
+            GenerateSimulatorCode(b, false, testCFile, tree, RobotID);
+            // The compile uses paths relative to the run folder, which RunProcess receives as the
             // working directory.
             if (!CompileC(b, "test\\ait.c", "test\\ait.dll"))
             {
@@ -194,13 +194,13 @@ internal partial class Module1
             }
             // Copying is skipped when the target is literally the same string. A different
             // spelling of the same path is still copied.
-            if (!CFile.Equals(text2))
+            if (!CFile.Equals(testCFile))
             {
-                File.Copy(text2, CFile, overwrite: true);
+                File.Copy(testCFile, CFile, overwrite: true);
             }
-            if (!DLLFile.Equals(item))
+            if (!DLLFile.Equals(testDLLFile))
             {
-                File.Copy(item, DLLFile, overwrite: true);
+                File.Copy(testDLLFile, DLLFile, overwrite: true);
             }
             // Two characters are assumed for the extension, so "out.c" becomes "out_real.c".
             string path = CFile.Insert(CFile.Length - 2, "_real");
@@ -287,8 +287,7 @@ internal partial class Module1
                 List<SM_Node> nodes = AI_Manager.AI.Nodes6;
                 text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             }
-            StreamWriter streamWriter = null;
-            streamWriter = File.CreateText(PyFile);
+            StreamWriter streamWriter = File.CreateText(PyFile);
             streamWriter.Write(text);
             streamWriter.Close();
             return true;
@@ -311,8 +310,7 @@ internal partial class Module1
             List<VariableDesp> vars2 = null;
             List<SM_Node> nodes = AI_Manager.AI.Nodes0;
             string text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
-            StreamWriter streamWriter = null;
-            streamWriter = File.CreateText(PyFile);
+            StreamWriter streamWriter = File.CreateText(PyFile);
             streamWriter.Write(text);
             streamWriter.Close();
             return true;
@@ -332,10 +330,10 @@ internal partial class Module1
         bool result = default(bool);
         try
         {
-            string robot_RunLogPath = AI_Fun.GetRunPath(b);
+            string runPath = AI_Fun.GetRunPath(b);
             // Any compiler output longer than one character counts as failure and is shown to the
             // user.
-            string text = RunProcess(b, robot_RunLogPath + "tcc.exe", " -shared \"" + code_file + "\" -o \"" + dll_file + "\"", robot_RunLogPath);
+            string text = RunProcess(b, runPath + "tcc.exe", " -shared \"" + code_file + "\" -o \"" + dll_file + "\"", runPath);
             if (text.Length <= 1)
             {
                 return true;
@@ -357,8 +355,8 @@ internal partial class Module1
         bool result = default(bool);
         try
         {
-            string robot_RunLogPath = AI_Fun.GetRunPath(b);
-            string text = RunProcess(b, robot_RunLogPath + "tcc.exe", " -shared \"" + code_file + "\" -o \"" + dll_file + "\"", robot_RunLogPath);
+            string runPath = AI_Fun.GetRunPath(b);
+            string text = RunProcess(b, runPath + "tcc.exe", " -shared \"" + code_file + "\" -o \"" + dll_file + "\"", runPath);
             // The output is returned even on success, so the caller can see warnings.
             error_info = text;
             if (text.Length <= 1)
@@ -378,13 +376,13 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CheckSourceCode(AI_Fun* b, string source_code, ref string error_info, int CodeLanID)
     {
-        string robot_RunLogPath = AI_Fun.GetRunPath(b);
+        string runPath = AI_Fun.GetRunPath(b);
         // 1 compiles C. Any other value runs the source as Python in the folder taken from the
         // second path field, writing to BRASAREL_PyTest.py there.
         if (CodeLanID == 1)
         {
-            File.WriteAllText(robot_RunLogPath + "test\\ait.c", source_code);
-            string text = RunProcess(b, robot_RunLogPath + "tcc.exe", " -shared test\\ait.c -o test\\ait.dll", robot_RunLogPath);
+            File.WriteAllText(runPath + "test\\ait.c", source_code);
+            string text = RunProcess(b, runPath + "tcc.exe", " -shared test\\ait.c -o test\\ait.dll", runPath);
             if (text.Length > 1)
             {
                 error_info = text;
@@ -392,9 +390,9 @@ internal partial class Module1
             }
             return true;
         }
-        string robot_RunLogPath2 = AI_Fun.GetPyPath(b);
-        File.WriteAllText(robot_RunLogPath2 + "BRASAREL_PyTest.py", source_code);
-        string text2 = RunProcess(b, robot_RunLogPath2 + "pythonw.exe", " BRASAREL_PyTest.py", robot_RunLogPath2);
+        string pyPath = AI_Fun.GetPyPath(b);
+        File.WriteAllText(pyPath + "BRASAREL_PyTest.py", source_code);
+        string text2 = RunProcess(b, pyPath + "pythonw.exe", " BRASAREL_PyTest.py", pyPath);
         if (text2.Length > 1)
         {
             error_info = text2;
@@ -436,13 +434,11 @@ internal partial class Module1
     internal static unsafe string GetAIFileName(AI_Fun* b, [MarshalAs(UnmanagedType.U1)] bool bDance)
     {
         OpenFileDialog openFileDialog = new OpenFileDialog();
-        string robot_RunLogPath = AI_Fun.GetAIPath(b);
-        openFileDialog.InitialDirectory = robot_RunLogPath;
+        openFileDialog.InitialDirectory = AI_Fun.GetAIPath(b);
         // bDance starts the dialog in the SMP folder instead of the AI folder.
         if (bDance)
         {
-            string robot_RunLogPath2 = AI_Fun.GetSMPPath(b);
-            openFileDialog.InitialDirectory = robot_RunLogPath2;
+            openFileDialog.InitialDirectory = AI_Fun.GetSMPPath(b);
         }
         // Puts the process's current directory back after the dialog closes.
         openFileDialog.RestoreDirectory = true;
