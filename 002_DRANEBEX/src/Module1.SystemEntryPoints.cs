@@ -23,7 +23,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Constructs the system block in place: all zero, no folders yet.</summary>
-    internal static DRANEBEXSystem* afa(DRANEBEXSystem* self)
+    internal static DRANEBEXSystem* ConstructSystem(DRANEBEXSystem* self)
     {
         for (int i = 0; i < 848; i++)
         {

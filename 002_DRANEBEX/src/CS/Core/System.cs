@@ -12,8 +12,8 @@ namespace CS.Core
 		private unsafe static DRANEBEXSystem* m_DRANEBEXSystem;
 
 		/// <summary>
-		/// Allocates 848 bytes and constructs in place with afa. If afa throws, finally frees the
-		/// block and m_DRANEBEXSystem stays null. A null allocation also leaves it null, so the next
+		/// Allocates 848 bytes and constructs in place with ConstructSystem. If ConstructSystem
+		/// throws, finally frees the block and m_DRANEBEXSystem stays null. A null allocation also leaves it null, so the next
 		/// call tries again.
 		/// </summary>
 		private unsafe static void CreateSystem()
@@ -27,7 +27,7 @@ namespace CS.Core
 				{
 					if (memory != null)
 					{
-						created = Module1.afa(memory);
+						created = Module1.ConstructSystem(memory);
 					}
 					constructed = true;
 				}
