@@ -13,8 +13,8 @@ namespace CS.Core
 
 		/// <summary>
 		/// Allocates 848 bytes and constructs in place with ConstructSystem. If ConstructSystem
-		/// throws, finally frees the block and m_DRANEBEXSystem stays null. A null allocation also leaves it null, so the next
-		/// call tries again.
+		/// throws, finally frees the block and m_DRANEBEXSystem stays null. A null allocation also
+		/// leaves it null, so the next call tries again.
 		/// </summary>
 		private unsafe static void CreateSystem()
 		{
