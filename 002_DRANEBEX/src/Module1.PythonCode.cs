@@ -653,13 +653,13 @@ unsafe partial class Module1
 						str = str + IndentedTurnToCode(b, empty, 0);
 						break;
 					case TribotKeyAction.TurnTo_45Deg:
-						str = str + IndentedTurnToCode(b, empty, 0x2d);
+						str = str + IndentedTurnToCode(b, empty, 45);
 						break;
 					case TribotKeyAction.TurnTo_90Deg:
 						str = str + IndentedTurnToCode(b, empty, 90);
 						break;
 					case TribotKeyAction.TurnTo_135Deg:
-						str = str + IndentedTurnToCode(b, empty, 0x87);
+						str = str + IndentedTurnToCode(b, empty, 135);
 						break;
 					case TribotKeyAction.TurnTo_180Deg:
 						str = str + IndentedTurnToCode(b, empty, 180);
@@ -668,7 +668,7 @@ unsafe partial class Module1
 						str = str + IndentedTurnToCode(b, empty, 270);
 						break;
 					case TribotKeyAction.TurnTo_315Deg:
-						str = str + IndentedTurnToCode(b, empty, 0x13b);
+						str = str + IndentedTurnToCode(b, empty, 315);
 						break;
 					case TribotKeyAction.DeliveryB:
 						str8 = " < 16:\r\n";
