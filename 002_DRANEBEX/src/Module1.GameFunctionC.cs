@@ -18,21 +18,21 @@ internal unsafe partial class Module1
 		d[6] = "                        ";
 		if ((uint)GameID <= 8u)
 		{
-			string @string = string.Empty;
+			string superBranches = string.Empty;
 			TreeNode treeNode = new TreeNode();
 			CreateTree(b, treeNode, Nodes);
-			List<SM_Node> list = new List<SM_Node>();
-			@string = "";
-			c = @string;
-			string text = @string;
+			List<SM_Node> actionNodes = new List<SM_Node>();
+			superBranches = "";
+			c = superBranches;
+			string branches = superBranches;
 			bool hasSuper = false;
-			int num = 1;
+			int actionIndex = 1;
 			c = c + d[0] + "void Game" + GameID + "()" + "\r\n" + '{' + "\r\n";
 			c += "\r\n";
-			@string = @string + d[1] + "if(SuperDuration>0)" + "\r\n";
-			@string = @string + d[1] + '{' + "\r\n";
-			@string = @string + d[2] + "SuperDuration--;" + "\r\n";
-			@string = @string + d[1] + '}' + "\r\n";
+			superBranches = superBranches + d[1] + "if(SuperDuration>0)" + "\r\n";
+			superBranches = superBranches + d[1] + '{' + "\r\n";
+			superBranches = superBranches + d[2] + "SuperDuration--;" + "\r\n";
+			superBranches = superBranches + d[1] + '}' + "\r\n";
 			int i = 0;
 			if (0 < treeNode.Nodes.Count)
 			{
@@ -40,17 +40,17 @@ internal unsafe partial class Module1
 				{
 					TreeNode treeNode2 = treeNode.Nodes[i];
 					SM_Node sM_Node = treeNode2.Tag as SM_Node;
-					int num2;
+					int branchGroup;
 					if (sM_Node.Action.type == ACTION_TYPE.Super)
 					{
-						num2 = 1;
+						branchGroup = 1;
 						hasSuper = true;
-						@string = @string + GenerateNodeBranch(b, list, ref num, false, sM_Node, 1);
+						superBranches = superBranches + GenerateNodeBranch(b, actionNodes, ref actionIndex, false, sM_Node, 1);
 					}
 					else
 					{
-						num2 = 2;
-						text = text + GenerateNodeBranch(b, list, ref num, false, sM_Node, 1);
+						branchGroup = 2;
+						branches = branches + GenerateNodeBranch(b, actionNodes, ref actionIndex, false, sM_Node, 1);
 					}
 					int j = 0;
 					if (0 < treeNode2.Nodes.Count)
@@ -61,13 +61,13 @@ internal unsafe partial class Module1
 							SM_Node sM_Node2 = treeNode3.Tag as SM_Node;
 							if (j == 0)
 							{
-								@string = ((num2 != 1) ? (@string ?? "") : (@string + GenerateNodeBranch(b, list, ref num, true, sM_Node2, 2)));
-								text = ((num2 != 2) ? (text ?? "") : (text + GenerateNodeBranch(b, list, ref num, true, sM_Node2, 2)));
+								superBranches = ((branchGroup != 1) ? (superBranches ?? "") : (superBranches + GenerateNodeBranch(b, actionNodes, ref actionIndex, true, sM_Node2, 2)));
+								branches = ((branchGroup != 2) ? (branches ?? "") : (branches + GenerateNodeBranch(b, actionNodes, ref actionIndex, true, sM_Node2, 2)));
 							}
 							else
 							{
-								@string = ((num2 != 1) ? (@string ?? "") : (@string + GenerateNodeBranch(b, list, ref num, false, sM_Node2, 2)));
-								text = ((num2 != 2) ? (text ?? "") : (text + GenerateNodeBranch(b, list, ref num, false, sM_Node2, 2)));
+								superBranches = ((branchGroup != 1) ? (superBranches ?? "") : (superBranches + GenerateNodeBranch(b, actionNodes, ref actionIndex, false, sM_Node2, 2)));
+								branches = ((branchGroup != 2) ? (branches ?? "") : (branches + GenerateNodeBranch(b, actionNodes, ref actionIndex, false, sM_Node2, 2)));
 							}
 							int k = 0;
 							if (0 < treeNode3.Nodes.Count)
@@ -75,31 +75,31 @@ internal unsafe partial class Module1
 								do
 								{
 									SM_Node node = (SM_Node)treeNode3.Nodes[k].Tag;
-									if (num2 == 1)
+									if (branchGroup == 1)
 									{
-										@string = @string + GenerateNodeBranch(b, list, ref num, k == 0, node, 3);
-										@string = @string + d[3] + '}' + "\r\n";
+										superBranches = superBranches + GenerateNodeBranch(b, actionNodes, ref actionIndex, k == 0, node, 3);
+										superBranches = superBranches + d[3] + '}' + "\r\n";
 									}
 									else
 									{
-										text = text + GenerateNodeBranch(b, list, ref num, k == 0, node, 3);
-										text = text + d[3] + '}' + "\r\n";
+										branches = branches + GenerateNodeBranch(b, actionNodes, ref actionIndex, k == 0, node, 3);
+										branches = branches + d[3] + '}' + "\r\n";
 									}
 								}
 								while (++k < treeNode3.Nodes.Count);
 							}
-							@string = ((num2 != 1) ? (@string ?? "") : (@string + d[2] + '}' + "\r\n"));
-							text = ((num2 != 2) ? (text ?? "") : (text + d[2] + '}' + "\r\n"));
+							superBranches = ((branchGroup != 1) ? (superBranches ?? "") : (superBranches + d[2] + '}' + "\r\n"));
+							branches = ((branchGroup != 2) ? (branches ?? "") : (branches + d[2] + '}' + "\r\n"));
 						}
 						while (++j < treeNode2.Nodes.Count);
 					}
-					@string = ((num2 != 1) ? (@string ?? "") : (@string + d[1] + '}' + "\r\n"));
-					text = ((num2 != 2) ? (text ?? "") : (text + d[1] + '}' + "\r\n"));
+					superBranches = ((branchGroup != 1) ? (superBranches ?? "") : (superBranches + d[1] + '}' + "\r\n"));
+					branches = ((branchGroup != 2) ? (branches ?? "") : (branches + d[1] + '}' + "\r\n"));
 				}
 				while (++i < treeNode.Nodes.Count);
 				if (hasSuper)
 				{
-					c = c + @string;
+					c = c + superBranches;
 					c = c + d[1] + "else if(Duration>0)" + "\r\n";
 				}
 				else
@@ -114,10 +114,10 @@ internal unsafe partial class Module1
 			c = c + d[1] + '{' + "\r\n";
 			c = c + d[2] + "Duration--;" + "\r\n";
 			c = c + d[1] + '}' + "\r\n";
-			c = c + text;
+			c = c + branches;
 			c = c + d[1] + "switch(CurAction)" + "\r\n";
 			c = c + d[1] + '{' + "\r\n";
-			foreach (SM_Node item in list)
+			foreach (SM_Node item in actionNodes)
 			{
 				c = c + d[2] + "case " + item.Index + ':' + "\r\n";
 				foreach (SM_Acuator actuator in item.Action.actuators)
@@ -156,11 +156,11 @@ internal unsafe partial class Module1
 						c = c + d[3] + name + " = true;" + "\r\n";
 					}
 				}
-				string text2 = "Duration";
+				string durationName = "Duration";
 				SM_Action action = item.Action;
 				if (action.type == ACTION_TYPE.Super)
 				{
-					text2 = "SuperDuration";
+					durationName = "SuperDuration";
 				}
 				if (action.type == ACTION_TYPE.Non_Interrupt)
 				{
@@ -179,29 +179,29 @@ internal unsafe partial class Module1
 						c = c + d[3] + '}' + "\r\n";
 						break;
 					case TribotKeyAction.FindObject:
-						c = c + d[3] + "if(" + text2 + " == 1) " + "LoadedObjects++;" + "\r\n";
-						c = c + d[3] + "if(" + text2 + " < 6)" + "\r\n";
+						c = c + d[3] + "if(" + durationName + " == 1) " + "LoadedObjects++;" + "\r\n";
+						c = c + d[3] + "if(" + durationName + " < 6)" + "\r\n";
 						c = c + d[3] + '{' + "\r\n";
 						c = c + d[4] + "WheelLeft = 40;" + "\r\n";
 						c = c + d[4] + "WheelRight = 40;" + "\r\n";
 						c = c + d[3] + '}' + "\r\n";
 						break;
 					case TribotKeyAction.Deposit:
-						c = c + d[3] + "if(" + text2 + " == 1) " + "{LoadedObjects = 0;} " + "\r\n";
-						c = c + d[3] + "if(" + text2 + " < 16)" + "\r\n";
+						c = c + d[3] + "if(" + durationName + " == 1) " + "{LoadedObjects = 0;} " + "\r\n";
+						c = c + d[3] + "if(" + durationName + " < 16)" + "\r\n";
 						c = c + d[3] + '{' + "\r\n";
 						c = c + d[4] + "WheelLeft = -50;" + "\r\n";
 						c = c + d[4] + "WheelRight = -50;" + "\r\n";
 						c = c + d[3] + '}' + "\r\n";
-						c = c + d[3] + "if(" + text2 + " < 8)" + "\r\n";
+						c = c + d[3] + "if(" + durationName + " < 8)" + "\r\n";
 						c = c + d[3] + '{' + "\r\n";
 						c = c + d[4] + "WheelLeft = -50;" + "\r\n";
 						c = c + d[4] + "WheelRight = +50;" + "\r\n";
 						c = c + d[3] + '}' + "\r\n";
 						break;
 					case TribotKeyAction.Deposit2:
-						c = c + d[3] + "if(" + text2 + " == 1) " + "{LoadedObjects = 0;} " + "\r\n";
-						c = c + d[3] + "if(" + text2 + " < 12)" + "\r\n";
+						c = c + d[3] + "if(" + durationName + " == 1) " + "{LoadedObjects = 0;} " + "\r\n";
+						c = c + d[3] + "if(" + durationName + " < 12)" + "\r\n";
 						c = c + d[3] + '{' + "\r\n";
 						c = c + d[4] + "WheelLeft = 60;" + "\r\n";
 						c = c + d[4] + "WheelRight = 60;" + "\r\n";
@@ -211,8 +211,8 @@ internal unsafe partial class Module1
 					case TribotKeyAction.Teleport2:
 					case TribotKeyAction.Teleport3:
 					{
-						int num3 = (int)action.KeyAction - 3;
-						c = c + d[3] + " Teleport =" + num3 + ";  " + "\r\n";
+						int teleport = (int)action.KeyAction - 3;
+						c = c + d[3] + " Teleport =" + teleport + ";  " + "\r\n";
 						c = c + d[3] + "LoadedObjects = 0;" + "\r\n";
 						c = c + d[3] + "WheelLeft = 0;  WheelRight = 0;  LED_1=0;" + "\r\n";
 						c = c + d[3] + "Duration = 0;   SuperDuration = 0;" + "\r\n";
@@ -240,24 +240,24 @@ internal unsafe partial class Module1
 						c = c + "            TurnTo(Compass," + 315 + ");" + "\r\n";
 						break;
 					case TribotKeyAction.DeliveryB:
-						c = c + d[3] + "if(" + text2 + " < 16)" + "\r\n";
+						c = c + d[3] + "if(" + durationName + " < 16)" + "\r\n";
 						c = c + d[3] + '{' + "\r\n";
 						c = c + d[4] + "WheelLeft = +60;" + "\r\n";
 						c = c + d[4] + "WheelRight = +60;" + "\r\n";
 						c = c + d[3] + '}' + "\r\n";
 						break;
 					case TribotKeyAction.DeliveryA:
-						c = c + d[3] + "if(" + text2 + " < 52)" + "\r\n";
+						c = c + d[3] + "if(" + durationName + " < 52)" + "\r\n";
 						c = c + d[3] + '{' + "\r\n";
 						c = c + d[4] + "WheelLeft = -20;" + "\r\n";
 						c = c + d[4] + "WheelRight = -20;" + "\r\n";
 						c = c + d[3] + '}' + "\r\n";
-						c = c + d[3] + "if(" + text2 + " < 46)" + "\r\n";
+						c = c + d[3] + "if(" + durationName + " < 46)" + "\r\n";
 						c = c + d[3] + '{' + "\r\n";
 						c = c + d[4] + "WheelLeft = -50;" + "\r\n";
 						c = c + d[4] + "WheelRight = +50;" + "\r\n";
 						c = c + d[3] + '}' + "\r\n";
-						c = c + d[3] + "if(" + text2 + " < 6)" + "\r\n";
+						c = c + d[3] + "if(" + durationName + " < 6)" + "\r\n";
 						c = c + d[3] + '{' + "\r\n";
 						c = c + d[4] + "WheelLeft = -20;" + "\r\n";
 						c = c + d[4] + "WheelRight = +20;" + "\r\n";
@@ -267,18 +267,18 @@ internal unsafe partial class Module1
 				}
 				if (item.Action.State_Action != null)
 				{
-					string text3 = item.Action.State_Action;
-					if (text3.Length > 2)
+					string stateAction = item.Action.State_Action;
+					if (stateAction.Length > 2)
 					{
-						text3 = text3.Replace(";", ";" + "\r\n" + d[5]);
-						c = c + d[3] + text3 + "\r\n";
+						stateAction = stateAction.Replace(";", ";" + "\r\n" + d[5]);
+						c = c + d[3] + stateAction + "\r\n";
 					}
 				}
 				if (item.Action.Adv_Action != null && item.Action.Adv_Action.Length > 2)
 				{
 					string oldValue = "\n";
-					string text4 = item.Action.Adv_Action.Replace(oldValue, "\n" + d[3]);
-					c = c + d[3] + text4 + "\r\n";
+					string advAction = item.Action.Adv_Action.Replace(oldValue, "\n" + d[3]);
+					c = c + d[3] + advAction + "\r\n";
 				}
 				c = c + d[3] + "break;" + "\r\n";
 			}
