@@ -410,21 +410,21 @@ internal partial class Module1
     {
         switch (type)
         {
-            case 3:
+            case (int)VariableType.Bool:
                 return "int ";
-            case 2:
+            case (int)VariableType.Int16:
                 return "int ";
-            case 1:
+            case (int)VariableType.Byte:
                 return "unsigned char ";
-            case 5:
+            case (int)VariableType.String:
                 return "char ";
-            case 4:
+            case (int)VariableType.Float:
                 return "float ";
-            case 0:
+            case (int)VariableType.Void:
                 return "void ";
-            case 7:
+            case (int)VariableType.Int16Array:
                 return "int ";
-            case 6:
+            case (int)VariableType.ByteArray:
                 return "unsigned char ";
             default:
                 return null;
