@@ -47,7 +47,7 @@ namespace BRASAREL
 		}
 
 		/// <summary>Callers write Windows paths; on other systems the separators are turned.</summary>
-		private static string P(string path)
+		private static string NativePath(string path)
 		{
 			if (path == null || Path.DirectorySeparatorChar == '\\')
 			{
@@ -56,7 +56,7 @@ namespace BRASAREL
 			return path.Replace('\\', Path.DirectorySeparatorChar);
 		}
 
-		private static string Pw(string password)
+		private static string PasswordOrNull(string password)
 		{
 			return string.IsNullOrEmpty(password) ? null : password;
 		}
@@ -66,14 +66,14 @@ namespace BRASAREL
 		{
 			try
 			{
-				string dir = Path.GetFullPath(P(PathName));
+				string dir = Path.GetFullPath(NativePath(PathName));
 				if (!Directory.Exists(dir))
 				{
 					return false;
 				}
-				string zip = Path.GetFullPath(P(zipFile));
+				string zip = Path.GetFullPath(NativePath(zipFile));
 				FastZip fz = new FastZip();
-				fz.Password = Pw(inPassword);
+				fz.Password = PasswordOrNull(inPassword);
 				fz.CreateEmptyDirectories = true;
 				string tmp = zip + ".tmp";
 				fz.CreateZip(tmp, dir, true, null);
@@ -95,15 +95,15 @@ namespace BRASAREL
 		{
 			try
 			{
-				string file = P(fileName);
+				string file = NativePath(fileName);
 				if (!File.Exists(file))
 				{
 					return false;
 				}
-				using (FileStream fs = File.Create(P(zipFile)))
+				using (FileStream fs = File.Create(NativePath(zipFile)))
 				using (ZipOutputStream zs = new ZipOutputStream(fs))
 				{
-					zs.Password = Pw(inPassword);
+					zs.Password = PasswordOrNull(inPassword);
 					ZipEntry entry = new ZipEntry(ZipEntry.CleanName(Path.GetFileName(file)));
 					entry.DateTime = File.GetLastWriteTime(file);
 					zs.PutNextEntry(entry);
@@ -126,12 +126,12 @@ namespace BRASAREL
 		{
 			try
 			{
-				string zip = P(zipFile);
+				string zip = NativePath(zipFile);
 				if (!File.Exists(zip))
 				{
 					return false;
 				}
-				string dir = P(folderName);
+				string dir = NativePath(folderName);
 				if (string.IsNullOrEmpty(dir))
 				{
 					dir = Path.GetDirectoryName(Path.GetFullPath(zip));
@@ -139,7 +139,7 @@ namespace BRASAREL
 				Directory.CreateDirectory(dir);
 				using (ZipFile zf = new ZipFile(zip))
 				{
-					zf.Password = Pw(inPassword);
+					zf.Password = PasswordOrNull(inPassword);
 					foreach (ZipEntry entry in zf)
 					{
 						string target = Path.GetFullPath(Path.Combine(dir, entry.Name.Replace('/', Path.DirectorySeparatorChar)));
@@ -174,7 +174,7 @@ namespace BRASAREL
 		/// <summary>Unzips into the folder that holds the zip file.</summary>
 		internal static bool UnMakeSFXZipFile(SL* self, string zipFile, string inPassword)
 		{
-			string zip = P(zipFile);
+			string zip = NativePath(zipFile);
 			if (string.IsNullOrEmpty(zip))
 			{
 				return false;
@@ -203,14 +203,14 @@ namespace BRASAREL
 		{
 			try
 			{
-				string file = P(CyrptFile);
+				string file = NativePath(CyrptFile);
 				if (!File.Exists(file))
 				{
 					return null;
 				}
 				using (ZipFile zf = new ZipFile(file))
 				{
-					zf.Password = Pw(inPassword);
+					zf.Password = PasswordOrNull(inPassword);
 					ZipEntry entry = zf.GetEntry(ObjEntry);
 					if (entry == null)
 					{
@@ -250,10 +250,10 @@ namespace BRASAREL
 					new XmlSerializer(type).Serialize(ms, serializableObject);
 					xml = ms.ToArray();
 				}
-				using (FileStream fs = File.Create(P(CyrptFile)))
+				using (FileStream fs = File.Create(NativePath(CyrptFile)))
 				using (ZipOutputStream zs = new ZipOutputStream(fs))
 				{
-					zs.Password = Pw(inPassword);
+					zs.Password = PasswordOrNull(inPassword);
 					ZipEntry entry = new ZipEntry(ObjEntry);
 					entry.DateTime = DateTime.Now;
 					zs.PutNextEntry(entry);
@@ -272,7 +272,7 @@ namespace BRASAREL
 		{
 			try
 			{
-				string file = P(CyrptFile);
+				string file = NativePath(CyrptFile);
 				if (!File.Exists(file))
 				{
 					return null;
@@ -292,7 +292,7 @@ namespace BRASAREL
 		{
 			try
 			{
-				using (FileStream fs = File.Create(P(CyrptFile)))
+				using (FileStream fs = File.Create(NativePath(CyrptFile)))
 				{
 					new XmlSerializer(type).Serialize(fs, serializableObject);
 				}
