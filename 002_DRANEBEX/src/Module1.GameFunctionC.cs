@@ -293,68 +293,67 @@ internal unsafe partial class Module1
 
 	internal static unsafe string GenerateNodeBranch(AI_Fun* b, List<SM_Node> nodes, ref int index, bool first, SM_Node node, int level)
 	{
-		string text = "";
-		string text2 = text;
-		string[] array = new string[9];
-		array[0] = text;
-		array[1] = "    ";
-		array[2] = "        ";
-		array[3] = "            ";
-		array[4] = "                ";
-		array[5] = "                    ";
-		array[6] = "                        ";
-		array[7] = "                            ";
-		array[8] = "                                ";
-		text = ((!first) ? (text2 + array[level] + "else if") : (text2 + array[level] + "if"));
-		text = text + node.State.GenerateStateString(false) + "\r\n";
-		text = text + array[level] + "{" + "\r\n";
+		string branch = "";
+		string[] indents = new string[9];
+		indents[0] = branch;
+		indents[1] = "    ";
+		indents[2] = "        ";
+		indents[3] = "            ";
+		indents[4] = "                ";
+		indents[5] = "                    ";
+		indents[6] = "                        ";
+		indents[7] = "                            ";
+		indents[8] = "                                ";
+		branch = ((!first) ? (indents[level] + "else if") : (indents[level] + "if"));
+		branch = branch + node.State.GenerateStateString(false) + "\r\n";
+		branch = branch + indents[level] + "{" + "\r\n";
 		SM_Action action = node.Action;
 		switch (action.type)
 		{
 		case ACTION_TYPE.Non_Interrupt:
-			text = text + array[level + 1] + "Duration = 128;" + "\r\n";
+			branch = branch + indents[level + 1] + "Duration = 128;" + "\r\n";
 			break;
 		case ACTION_TYPE.Super:
 			switch (action.KeyAction)
 			{
 			case TribotKeyAction.FindObject:
 			{
-				int num = action.Duration + 5;
-				text = text + array[level + 1] + "SuperDuration = " + num + ";" + "\r\n";
+				int duration = action.Duration + 5;
+				branch = branch + indents[level + 1] + "SuperDuration = " + duration + ";" + "\r\n";
 				break;
 			}
 			case TribotKeyAction.Deposit:
 			{
-				int num = action.Duration + 15;
-				text = text + array[level + 1] + "SuperDuration = " + num + ";" + "\r\n";
+				int duration = action.Duration + 15;
+				branch = branch + indents[level + 1] + "SuperDuration = " + duration + ";" + "\r\n";
 				break;
 			}
 			case TribotKeyAction.Deposit2:
 			{
-				int num = action.Duration + 11;
-				text = text + array[level + 1] + "SuperDuration = " + num + ";" + "\r\n";
+				int duration = action.Duration + 11;
+				branch = branch + indents[level + 1] + "SuperDuration = " + duration + ";" + "\r\n";
 				break;
 			}
 			case TribotKeyAction.DeliveryA:
 			{
-				int num = action.Duration + 51;
-				text = text + array[level + 1] + "SuperDuration = " + num + ";" + "\r\n";
+				int duration = action.Duration + 51;
+				branch = branch + indents[level + 1] + "SuperDuration = " + duration + ";" + "\r\n";
 				break;
 			}
 			case TribotKeyAction.DeliveryB:
 			{
-				int num = action.Duration + 15;
-				text = text + array[level + 1] + "SuperDuration = " + num + ";" + "\r\n";
+				int duration = action.Duration + 15;
+				branch = branch + indents[level + 1] + "SuperDuration = " + duration + ";" + "\r\n";
 				break;
 			}
 			default:
 			{
-				int num = action.Duration - 1;
-				text = text + array[level + 1] + "SuperDuration = " + num + ";" + "\r\n";
+				int duration = action.Duration - 1;
+				branch = branch + indents[level + 1] + "SuperDuration = " + duration + ";" + "\r\n";
 				break;
 			}
 			}
-			text = text + array[level + 1] + "Duration = 0;" + "\r\n";
+			branch = branch + indents[level + 1] + "Duration = 0;" + "\r\n";
 			break;
 		default:
 		{
@@ -362,49 +361,49 @@ internal unsafe partial class Module1
 			{
 			case TribotKeyAction.FindObject:
 			{
-				int num = action.Duration + 5;
-				text = text + array[level + 1] + "Duration = " + num + ";" + "\r\n";
+				int duration = action.Duration + 5;
+				branch = branch + indents[level + 1] + "Duration = " + duration + ";" + "\r\n";
 				break;
 			}
 			case TribotKeyAction.Deposit:
 			{
-				int num = action.Duration + 15;
-				text = text + array[level + 1] + "Duration = " + num + ";" + "\r\n";
+				int duration = action.Duration + 15;
+				branch = branch + indents[level + 1] + "Duration = " + duration + ";" + "\r\n";
 				break;
 			}
 			case TribotKeyAction.Deposit2:
 			{
-				int num = action.Duration + 11;
-				text = text + array[level + 1] + "Duration = " + num + ";" + "\r\n";
+				int duration = action.Duration + 11;
+				branch = branch + indents[level + 1] + "Duration = " + duration + ";" + "\r\n";
 				break;
 			}
 			case TribotKeyAction.DeliveryA:
 			{
-				int num = action.Duration + 51;
-				text = text + array[level + 1] + "Duration = " + num + ";" + "\r\n";
+				int duration = action.Duration + 51;
+				branch = branch + indents[level + 1] + "Duration = " + duration + ";" + "\r\n";
 				break;
 			}
 			case TribotKeyAction.DeliveryB:
 			{
-				int num = action.Duration + 15;
-				text = text + array[level + 1] + "Duration = " + num + ";" + "\r\n";
+				int duration = action.Duration + 15;
+				branch = branch + indents[level + 1] + "Duration = " + duration + ";" + "\r\n";
 				break;
 			}
 			default:
 			{
-				int num = action.Duration - 1;
-				text = text + array[level + 1] + "Duration = " + num + ";" + "\r\n";
+				int duration = action.Duration - 1;
+				branch = branch + indents[level + 1] + "Duration = " + duration + ";" + "\r\n";
 				break;
 			}
 			}
 			break;
 		}
 		}
-		text = text + array[level + 1] + "CurAction =" + index + ';' + "\r\n";
+		branch = branch + indents[level + 1] + "CurAction =" + index + ';' + "\r\n";
 		node.Index = index;
 		index++;
 		nodes.Add(node);
-		return text;
+		return branch;
 	}
 
 	internal static unsafe bool CheckStatement(AI_Fun* b, ref string error_info)
