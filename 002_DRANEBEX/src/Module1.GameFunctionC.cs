@@ -424,8 +424,7 @@ internal unsafe partial class Module1
 			variableDesp.Name = item.Name;
 			variableDesp.ArraryLength = 0;
 			variableDesp.VarType = item.VarType;
-			VariableDesp item2 = variableDesp;
-			GVs.Add(item2);
+			GVs.Add(variableDesp);
 		}
 		foreach (ParameterDesp outputPin in AI_Manager.AI.MB_Interface.OutputPins)
 		{
@@ -435,8 +434,7 @@ internal unsafe partial class Module1
 				variableDesp2.Name = outputPin.Name;
 				variableDesp2.ArraryLength = 0;
 				variableDesp2.VarType = outputPin.VarType;
-				VariableDesp item3 = variableDesp2;
-				GVs.Add(item3);
+				GVs.Add(variableDesp2);
 			}
 		}
 		foreach (ParameterDesp inOutPin in AI_Manager.AI.MB_Interface.InOutPins)
@@ -445,25 +443,24 @@ internal unsafe partial class Module1
 			variableDesp3.Name = inOutPin.Name;
 			variableDesp3.ArraryLength = 0;
 			variableDesp3.VarType = inOutPin.VarType;
-			VariableDesp item4 = variableDesp3;
-			GVs.Add(item4);
+			GVs.Add(variableDesp3);
 		}
 		foreach (VariableDesp GV in GVs)
 		{
-			string text2 = GV.InitialValue;
-			if (text2 == null)
+			string initialValue = GV.InitialValue;
+			if (initialValue == null)
 			{
-				text2 = "0";
+				initialValue = "0";
 			}
-			else if (text2.Equals("false", StringComparison.InvariantCultureIgnoreCase))
+			else if (initialValue.Equals("false", StringComparison.InvariantCultureIgnoreCase))
 			{
-				text2 = "0";
+				initialValue = "0";
 			}
-			else if (text2.Equals("true", StringComparison.InvariantCultureIgnoreCase))
+			else if (initialValue.Equals("true", StringComparison.InvariantCultureIgnoreCase))
 			{
-				text2 = "1";
+				initialValue = "1";
 			}
-			text = text + GV.Name + " = int(" + text2 + ")" + "\r\n";
+			text = text + GV.Name + " = int(" + initialValue + ")" + "\r\n";
 		}
 		text = text + "AI_TeamID = int(1) #Robot Team ID.    1:Blue Ream;    2:Red Team." + "\r\n";
 		return text + "AI_SensorNum = int(" + (AI_Manager.AI.MB_Interface.InputPins.Count - 1) + ")" + "\r\n\r\n";
