@@ -80,7 +80,7 @@ namespace CS.Base.Doc
             int Idx = 0;
             byte[] Buffer = new byte[8];
             AddToBuffer(ref Idx, Buffer, Lan );
-            MSG_Manager.AddMSG(168, 150, Buffer, Idx, true);
+            MSG_Manager.AddMSG((int)MSG_EntityID.GOManager, (int)MSG_CmdID.SetLanguage_InSim, Buffer, Idx, true);
 
         }
         public static void Set_Physics(bool bOn )
@@ -91,7 +91,7 @@ namespace CS.Base.Doc
             int Idx = 0;
             byte[] Buffer = new byte[8];
             AddToBuffer(ref Idx, Buffer, bOn );
-            MSG_Manager.AddMSG(168, 161, Buffer, Idx, true);
+            MSG_Manager.AddMSG((int)MSG_EntityID.GOManager, (int)MSG_CmdID.SetPhysics, Buffer, Idx, true);
         }
 
         private const int MAX_BUFFER_SZIE = 524288;

@@ -372,7 +372,7 @@ namespace CS.Base.Doc
             ZALDEREN_SYS.DfSysInfo.LastMap_LanID = LanguageID.English;
             ZALDEREN_SYS.DfSysInfo.AppID = AppID;
             LanHelp.iLanShow = LanguageID.English;
-            MSG_Manager.Set_LanguagID(0);
+            MSG_Manager.Set_LanguagID((int)LanguageID.English);
         }
 
         private static void Update_Cat_Lan(ZALDEREN_SYS.ZALDEREN_AppID appID)
