@@ -546,7 +546,7 @@ namespace CS.Base.Doc
 
         public static DialogResult Show(string EnStr, string CnString, string caption, System.Windows.Forms.MessageBoxButtons bt)
         {
-            return (DialogResult)LanHelp.Show(EnStr, CnString, caption, bt);
+            return LanHelp.Show(EnStr, CnString, caption, bt);
         }
 
         public static void Update_Cat_Lan_ForEXP(GP_Cat cat, GP_AppID appID)
@@ -647,7 +647,7 @@ namespace CS.Base.Doc
         {
             if (DfSysInfo == null)
                 return GP_AppID.None;
-            return (GP_AppID)DfSysInfo.AppID;
+            return DfSysInfo.AppID;
         }
 
         public static string GetDeafault_MapID(GP_AppID appID)
