@@ -33,26 +33,26 @@ namespace CS.Base.Doc
         {
             if (FileName == null || FileName.Length < 4) { return FileName; }
             string[] seps = { @"\" };
-            string[] it = FileName.Split(seps, StringSplitOptions.RemoveEmptyEntries);
+            string[] parts = FileName.Split(seps, StringSplitOptions.RemoveEmptyEntries);
 
-            bool bb = false;
-            string tt = string.Empty;
-            for (int i = 0; i < it.Length; i++)
+            bool bFound = false;
+            string rest = string.Empty;
+            for (int i = 0; i < parts.Length; i++)
             {
-                if (bb) // We have found it.
+                if (bFound) // We have found it.
                 {
-                    tt += it[i];
-                    if (i < it.Length - 1) { tt += "\\"; } 
+                    rest += parts[i];
+                    if (i < parts.Length - 1) { rest += "\\"; } 
                 }
-                if (it[i].Equals(DRANEBEX_NAME, StringComparison.CurrentCultureIgnoreCase))
+                if (parts[i].Equals(DRANEBEX_NAME, StringComparison.CurrentCultureIgnoreCase))
                 {
-                    bb = true;
-                    tt = string.Empty;
+                    bFound = true;
+                    rest = string.Empty;
                 }
             }
-            if (bb)
+            if (bFound)
             {
-                return tt;
+                return rest;
             }
             return FileName;
         }
@@ -212,17 +212,17 @@ namespace CS.Base.Doc
             }
             FileName = GetShortFile_CSRS(FileName);
 
-            string f = Get(fd);
-            string s = GetShortFile_CSRS(f);
+            string folder = Get(fd);
+            string shortFolder = GetShortFile_CSRS(folder);
 
            
-            if (s.Length > 0 && FileName.Contains(s))
+            if (shortFolder.Length > 0 && FileName.Contains(shortFolder))
             {
-                FileName = FileName.Replace(s, @"\");
+                FileName = FileName.Replace(shortFolder, @"\");
             }
             FileName = FileName.Replace(@"\\", @"\"); //修改自己
      
-            return f + FileName; //之前是以\开头的，自己也修改下
+            return folder + FileName; //之前是以\开头的，自己也修改下
         }
 
         public static string GetShortFile(string FileName, CSFolder fd)
@@ -231,13 +231,11 @@ namespace CS.Base.Doc
 
             if (FileName == null || FileName.Length < 4) { return FileName; }
 
-            string fd1 = Get(fd);
-            string s = GetShortFile_CSRS(GetShortFile_CSRS(fd1));
-            string f = "";
+            string shortFolder = GetShortFile_CSRS(GetShortFile_CSRS(Get(fd)));
 
-            if (s.Length > 1 && FileName.Contains(s))
+            if (shortFolder.Length > 1 && FileName.Contains(shortFolder))
             {
-                FileName = FileName.Replace(s + @"\", "");
+                FileName = FileName.Replace(shortFolder + @"\", "");
             }
             FileName = FileName.Replace(@"\\", @"\"); //修改自己
 
