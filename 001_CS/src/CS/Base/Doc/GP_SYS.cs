@@ -199,12 +199,12 @@ namespace CS.Base.Doc
 
         private static void InitSysInfo_OnePlatform(GP_AppID AppID, string NameCN, string Name, string[] MapIDs)
         {
-            GP_Platform plf_FS = new GP_Platform();
-            plf_FS.AppID = AppID;
-            plf_FS.NameCN = NameCN;
-            plf_FS.Name = Name;
-            plf_FS.Days = 0;
-            plf_FS.Status = GP_Status.NotAdded;
+            GP_Platform platform = new GP_Platform();
+            platform.AppID = AppID;
+            platform.NameCN = NameCN;
+            platform.Name = Name;
+            platform.Days = 0;
+            platform.Status = GP_Status.NotAdded;
             for (int i = 0; i < MapIDs.Length; i++)
             {
                 if (File.Exists(GP_GuiMap_Fld + MapIDs[i] + "\\DEF.CFL") == true)
@@ -219,47 +219,47 @@ namespace CS.Base.Doc
                     newMap.NameCN = MapIDs[i];
                     newMap.Status = GP_Status.UnRegistered;
 
-                    plf_FS.Maps.Add(newMap);
+                    platform.Maps.Add(newMap);
                 }
             }
 
-            _SysInfo.platforms[(int)AppID] = plf_FS;
+            _SysInfo.platforms[(int)AppID] = platform;
         }
 
         static void InitSysInfo()
         {
             _SysInfo = new SysInfo();
 
-            string strName1 = "I - 初级";
-            string strName2 = "Auto-Driving - I";
-            InitSysInfo_OnePlatform(GP_AppID.KS2, strName1, strName2, MapIDs_FS);
+            string NameCN = "I - 初级";
+            string Name = "Auto-Driving - I";
+            InitSysInfo_OnePlatform(GP_AppID.KS2, NameCN, Name, MapIDs_FS);
 
             
-            strName1 = "II - 中级";
-            strName2 = "Auto-Driving - II";
-            InitSysInfo_OnePlatform(GP_AppID.KSP, strName1, strName2, MapIDs_U12);
+            NameCN = "II - 中级";
+            Name = "Auto-Driving - II";
+            InitSysInfo_OnePlatform(GP_AppID.KSP, NameCN, Name, MapIDs_U12);
 
             
-            strName1 = "III - 高级";
-            strName2 = "Auto-Driving - III";
-            InitSysInfo_OnePlatform(GP_AppID.KSS, strName1, strName2, MapIDs_U19);
+            NameCN = "III - 高级";
+            Name = "Auto-Driving - III";
+            InitSysInfo_OnePlatform(GP_AppID.KSS, NameCN, Name, MapIDs_U19);
 
 
             
-            strName1 = "First Step";
-            strName2 = "First Step";
-            string[] FS_2_MapID = { "KC2" };
-            InitSysInfo_OnePlatform(GP_AppID.KC2, strName1, strName2, FS_2_MapID);
+            NameCN = "First Step";
+            Name = "First Step";
+            string[] CompetitionMapIDs_FS = { "KC2" };
+            InitSysInfo_OnePlatform(GP_AppID.KC2, NameCN, Name, CompetitionMapIDs_FS);
 
-            strName1 = "U12";
-            strName2 = "U12";
-            string[] FS_P_MapID = { "KCP" };
-            InitSysInfo_OnePlatform(GP_AppID.KCP, strName1, strName2, FS_P_MapID);
+            NameCN = "U12";
+            Name = "U12";
+            string[] CompetitionMapIDs_U12 = { "KCP" };
+            InitSysInfo_OnePlatform(GP_AppID.KCP, NameCN, Name, CompetitionMapIDs_U12);
 
-            strName1 = "U19";
-            strName2 = "U19";
-            string[] FS_S_MapID = { "KCS" };
-            InitSysInfo_OnePlatform(GP_AppID.KCS, strName1, strName2, FS_S_MapID);
+            NameCN = "U19";
+            Name = "U19";
+            string[] CompetitionMapIDs_U19 = { "KCS" };
+            InitSysInfo_OnePlatform(GP_AppID.KCS, NameCN, Name, CompetitionMapIDs_U19);
         }
 
         private static bool IsFreePack(string ID)
