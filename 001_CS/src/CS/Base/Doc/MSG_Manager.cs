@@ -43,7 +43,7 @@ namespace CS.Base.Doc
                 offset += content_len;
                 AddToBuffer(ref offset, Data, 0xFFD9FFD9u);
             }
-            public void CS_MSG_Data(int entiyID, int cmdID, byte[] msgData, int content_len, bool bDiscard)
+            public void SetData(int entiyID, int cmdID, byte[] msgData, int content_len, bool bDiscard)
             {
                 this.EntiyID = entiyID;
                 this.CmdID = cmdID;
@@ -99,7 +99,7 @@ namespace CS.Base.Doc
         {
             lock (_MSGLock)        // 把 添加信息的  操作锁住
             {
-                _MSGLock_Int.Add(1);
+                _MSGLock_Steps.Add(1);
                 all_MsgHandlers.Add(mh);        // 把要执行的操作函数存储到 回调列表里，这样在发送消息之后，第一个就会接收到
 
             }
@@ -109,7 +109,7 @@ namespace CS.Base.Doc
         {
             lock (_MSGLock)
             {
-                _MSGLock_Int.Add(2);
+                _MSGLock_Steps.Add(2);
                 if (Environment.OSVersion.Platform == PlatformID.Win32NT)
                     _MM_file = MemoryMappedFile.CreateOrOpen("BRASAREL_DRANEBEX_MSF", MAX_BUFFER_SZIE * 2L);           // SendBuffer + ReceiveBuffer
                 else    // a named map without a file is private to one process here: back it with a shared file
@@ -156,10 +156,10 @@ namespace CS.Base.Doc
         {
             lock (_MSGLock)
             {
-                if (_MSGLock_Int.Count > 200) {
-                    _MSGLock_Int.RemoveRange(0, 100);
+                if (_MSGLock_Steps.Count > 200) {
+                    _MSGLock_Steps.RemoveRange(0, 100);
                 }
-                _MSGLock_Int.Add(3);
+                _MSGLock_Steps.Add(3);
 
                 // 首先把消息的头部和头部持续时间 写到_SendBuffer
                 // SendPktID(MySendPktID) + Receive_Client(已接收Client发过来的消息) + 消息内容长度 + 各个消息包
@@ -205,7 +205,7 @@ namespace CS.Base.Doc
         {
             lock (_MSGLock)
             {
-                _MSGLock_Int.Add(4);
+                _MSGLock_Steps.Add(4);
 
                 _MMV_Rd.Seek(0, SeekOrigin.Begin);
                 int ClientSendPktID = ReadIntMMF();        // 这里接收到的是Client发送出来的序号，如果小于0 说明还没开始
@@ -251,8 +251,8 @@ namespace CS.Base.Doc
                             for (int j = idx; j < tail; j++)                                                                                            // 把消息全部读取出来
                                 msg[j - idx] = _ReceivBuffer[j];
 
-                            foreach (ProcessMsgHandler hl in all_MsgHandlers)
-                                hl(msg);                                                                                                                // 执行以前传进来的所有被注册了的函数
+                            foreach (ProcessMsgHandler handler in all_MsgHandlers)
+                                handler(msg);                                                                                                                // 执行以前传进来的所有被注册了的函数
                         }
                     }
                 }
@@ -289,7 +289,7 @@ namespace CS.Base.Doc
         {
             bStopMSG_Thread = true;
         }
-        static List<int> _MSGLock_Int = new List<int>();
+        static List<int> _MSGLock_Steps = new List<int>();
         static bool bStopMSG_Thread = false;
 
 
@@ -348,7 +348,7 @@ namespace CS.Base.Doc
             }
 
             CS_MSG cmsg = new CS_MSG();
-            cmsg.CS_MSG_Data(entity_id, MSG_CmdID, msg, msg_len, bdiscardbable);      // 构造一个消息，把 消息的实体 ，CmdID, 已经消息体 和消息长度 传递进去
+            cmsg.SetData(entity_id, MSG_CmdID, msg, msg_len, bdiscardbable);      // 构造一个消息，把 消息的实体 ，CmdID, 已经消息体 和消息长度 传递进去
 
             _OneFrame_MSGs.Add(cmsg);                               // 添加需要解析的消息
             iStatus_OneFrame_MSGs = 0;
@@ -388,7 +388,7 @@ namespace CS.Base.Doc
             if (msg == null)
                 return;
             
-            _MSGLock_Int.Add(5);
+            _MSGLock_Steps.Add(5);
             if (bdiscardbable)                                      // True - 可以丢弃，如果有1样的就把前一个丢弃
             {
                 CS_MSG  MSG_Old = null;
