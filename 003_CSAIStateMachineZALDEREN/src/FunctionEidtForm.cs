@@ -179,10 +179,10 @@ namespace CS.AI.StateMachine.ZALDEREN
             string sWord = "";
 
             int cur_pos = this.rb_SourceCode.SelectionStart;
-            int right_pos;
-            for(right_pos=cur_pos-1; right_pos>=0; right_pos--)
+            int left_pos;
+            for(left_pos=cur_pos-1; left_pos>=0; left_pos--)
             {
-                char c = rb_SourceCode.Text[right_pos];
+                char c = rb_SourceCode.Text[left_pos];
                 if(!((c >= 'a' && c <= 'z')
                     || (c >= 'A' && c <= 'Z')
                     || (c >= '0' && c <= '9')
@@ -194,9 +194,9 @@ namespace CS.AI.StateMachine.ZALDEREN
             // The loop stops one before the word start, or at -1, so step back onto the first word
             // character. Example: in "if tas" with the caret at 6, the start is 3 and the word so
             // far is "tas".
-            right_pos++;
-            sWord += rb_SourceCode.Text.Substring(right_pos, cur_pos - right_pos);
-            this.sel_StartIdx = right_pos;
+            left_pos++;
+            sWord += rb_SourceCode.Text.Substring(left_pos, cur_pos - left_pos);
+            this.sel_StartIdx = left_pos;
             switch (cur_ch)
             {
                 case '%':
@@ -208,12 +208,12 @@ namespace CS.AI.StateMachine.ZALDEREN
                     break;
             }
 
-            int left_pos;
+            int right_pos;
             // Also takes the part of the word to the right of the caret, for typing in the middle
             // of a word.
-            for (left_pos = cur_pos; left_pos < rb_SourceCode.Text.Length; left_pos++)
+            for (right_pos = cur_pos; right_pos < rb_SourceCode.Text.Length; right_pos++)
             {
-                char c = rb_SourceCode.Text[left_pos];
+                char c = rb_SourceCode.Text[right_pos];
                 if (!((c >= 'a' && c <= 'z')
                     || (c >= 'A' && c <= 'Z')
                     || (c >= '0' && c <= '9')
@@ -224,7 +224,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             }
             if (cur_pos < rb_SourceCode.Text.Length)
             {
-                sWord += rb_SourceCode.Text.Substring(cur_pos,left_pos-cur_pos);
+                sWord += rb_SourceCode.Text.Substring(cur_pos,right_pos-cur_pos);
             }
 
             // Linear scan that relies on the list being sorted. It stops at the first keyword the
@@ -232,9 +232,9 @@ namespace CS.AI.StateMachine.ZALDEREN
             // item.
             int cmp_val = 0;
             // compare with KeyWords
-            for (left_pos = 0,right_pos=0; left_pos < this.lB_Keywords.Items.Count; left_pos++)
+            for (right_pos = 0,left_pos=0; right_pos < this.lB_Keywords.Items.Count; right_pos++)
             {
-                cmp_val = CompareTwoWords(sWord, (string)lB_Keywords.Items[left_pos]);
+                cmp_val = CompareTwoWords(sWord, (string)lB_Keywords.Items[right_pos]);
                 if (cmp_val <= 0)
                 {
                     break;
@@ -244,14 +244,14 @@ namespace CS.AI.StateMachine.ZALDEREN
 
             if (cmp_val == 0)
             {
-                pos = left_pos;
+                pos = right_pos;
                 sel = true;
             }
             else
             {
                 // Not a prefix of any keyword, so point at the item just before where the word
                 // would sort. This is clamped to 0 for an empty list or a word sorting first.
-                pos = left_pos - 1;
+                pos = right_pos - 1;
                 if (pos < 0)
                 {
                     pos = 0;
