@@ -225,8 +225,8 @@ namespace CS.AI.StateMachine.ZALDEREN
             int pos;
             bool sel;
             string all ="";
-            // 189 is the OemMinus key; it counts as '_' so the word is extended, not ended.
-            if (e.KeyValue == 189)
+            // The OemMinus key counts as '_' so the word is extended, not ended.
+            if (e.KeyValue == (int)Keys.OemMinus)
             {
                 all = GetWord('_', out pos, out sel);
             }

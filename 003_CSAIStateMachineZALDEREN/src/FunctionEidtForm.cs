@@ -301,9 +301,9 @@ namespace CS.AI.StateMachine.ZALDEREN
             int pos;
             bool bSel;
             string sWord="";
-            // 189 is Keys.OemMinus. Shift+minus types '_', but the key code is not a word
+            // Shift+minus types '_', but the key code is not a word
             // character, so it is mapped to '_' here. This also happens without Shift.
-            if (e.KeyValue == 189)
+            if (e.KeyValue == (int)Keys.OemMinus)
             {
                 sWord = GetWord('_', out pos,out bSel);
             }
