@@ -409,18 +409,17 @@ namespace CS.AI.StateMachine.ZALDEREN
         }
 
         /// <summary>
-        /// The array names are the reverse of the buttons they hold. In Chinese mode the "_CN"
-        /// buttons are used and the others hidden, and in English mode the reverse. Each chosen
-        /// button gets its picture from Info\&lt;AppID&gt;\ with a "CN_Info_" or "EN_Info_" prefix.
+        /// In Chinese mode the "_CN" buttons are used and the others hidden, and in English mode
+        /// the reverse. Each chosen button gets its picture from Info\&lt;AppID&gt;\ with a "CN_Info_" or "EN_Info_" prefix.
         /// </summary>
         private void DecideInfoFormResources()
         {
             try
             {
-                Button[] PrimaryCNBTs = { bt_info_US, bt_info_NavPt, bt_info_Center,
+                Button[] PrimaryENBTs = { bt_info_US, bt_info_NavPt, bt_info_Center,
                     bt_info_Station, bt_info_Robot, bt_info_Time, bt_info_Duration, bt_info_Wheelspeed,
                 bt_info_LED,bt_info_AdvAct, bt_info_AdvCon};
-                Button[] PrimaryENBTs = { bt_info_US_CN, bt_info_NavPt_CN, bt_info_Center_CN,
+                Button[] PrimaryCNBTs = { bt_info_US_CN, bt_info_NavPt_CN, bt_info_Center_CN,
                     bt_info_Station_CN, bt_info_Robot_CN, bt_info_Time_CN, bt_info_Duration_CN, bt_info_Wheelspeed_CN,
                     bt_info_LED_CN,bt_info_AdvAct_CN,bt_info_AdvCon_CN};
 
@@ -438,18 +437,18 @@ namespace CS.AI.StateMachine.ZALDEREN
 
                 if (LanHelp.iLanShow == CBase.LanguageID.CN)
                 {
-                    InfoButtons = PrimaryENBTs;
-                    foreach (Button btCN in PrimaryCNBTs)
+                    InfoButtons = PrimaryCNBTs;
+                    foreach (Button bt in PrimaryENBTs)
                     {
-                        btCN.Visible = false;
+                        bt.Visible = false;
                     }
                 }
                 else
                 {
-                    InfoButtons = PrimaryCNBTs;
-                    foreach (Button btCN in PrimaryENBTs)
+                    InfoButtons = PrimaryENBTs;
+                    foreach (Button bt in PrimaryCNBTs)
                     {
-                        btCN.Visible = false;
+                        bt.Visible = false;
                     }
                 }
 
