@@ -231,14 +231,14 @@ namespace CS.AI.StateMachine.ZALDEREN
                 {
                     str = tb.Text.Remove(tb.Text.Length - 1);
                 }
-                float _Min = Convert.ToSingle(str);
+                float _Val = Convert.ToSingle(str);
 
                 int Def_Val = 0;
                 if (tb == tb_Time_Max)
                 {
                     Def_Val = 1000;
                 }
-                if (_Min != Def_Val)
+                if (_Val != Def_Val)
                 {
                     tb.ForeColor = Color.Lime;
                 }
@@ -264,10 +264,10 @@ namespace CS.AI.StateMachine.ZALDEREN
 
             char ch = e.KeyChar;
             // Position of the existing decimal point, or -1 when there is none.
-            int it = tb.Text.IndexOf('.');
+            int iPoint = tb.Text.IndexOf('.');
             if (ch == '.')
             {
-                if (it != -1)
+                if (iPoint != -1)
                 {
                     e.Handled = true;
                     return;
@@ -303,8 +303,8 @@ namespace CS.AI.StateMachine.ZALDEREN
                 // A digit typed at or before the point pushes the point one place right. For
                 // example, in "12.34" with the caret at the end, typing 5 gives "12.345". The
                 // point is at 2 and the length 6 exceeds 2 + 3, so the key is rejected.
-                if (tb.SelectionStart <= it) { it++; }
-                if (strTemp.Length > it + 3 && it >= 0)
+                if (tb.SelectionStart <= iPoint) { iPoint++; }
+                if (strTemp.Length > iPoint + 3 && iPoint >= 0)
                 {
                     e.Handled = true;
                     LanHelp.Show("Two significant digits after the decimal point!",

@@ -1004,10 +1004,10 @@ namespace CS.AI.StateMachine.ZALDEREN
 
             try
             {
-                int iVarMin = Convert.ToInt32(tb.Text);
+                int iVarMax = Convert.ToInt32(tb.Text);
                 // An out-of-range maximum is reset to 255, as is non-numeric text after its error
                 // message.
-                if ((iVarMin < 0) || (iVarMin > 255))
+                if ((iVarMax < 0) || (iVarMax > 255))
                 {
                     LanHelp.Show("The Maximum of Line Follow Sensor is [0,255]!", "巡线传感器的最大值区间是[0,255]!");
                     tb.Text = "255";
