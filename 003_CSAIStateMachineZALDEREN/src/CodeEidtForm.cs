@@ -224,23 +224,23 @@ namespace CS.AI.StateMachine.ZALDEREN
             }
             int pos;
             bool sel;
-            string all ="";
+            string word ="";
             // The OemMinus key counts as '_' so the word is extended, not ended.
             if (e.KeyValue == (int)Keys.OemMinus)
             {
-                all = GetWord('_', out pos, out sel);
+                word = GetWord('_', out pos, out sel);
             }
             else
             {
                 // Keypad digits are digits; the function keys and other keypad keys, whose codes fall
                 // on 'a'..'z', are no letters.
                 char ch = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9 ? (char)('0' + (e.KeyCode - Keys.NumPad0)) : (char)e.KeyCode;
-                all = GetWord(ch >= 'a' && ch <= 'z' ? ' ' : ch, out pos, out sel);
+                word = GetWord(ch >= 'a' && ch <= 'z' ? ' ' : ch, out pos, out sel);
             }
             bool bWasShown = bDispLB;
             if (!bDispLB)
             {
-                if (all != null && sel)
+                if (word != null && sel)
                 {
                     bDispLB = true;
                 }
@@ -288,7 +288,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                 //按键是影响单词的，加 on 或者为空格，符号等
                 //新得到的待匹配字符串
 
-                if (all == null)
+                if (word == null)
                 {
                     bDispLB = false;
                 }
@@ -300,9 +300,9 @@ namespace CS.AI.StateMachine.ZALDEREN
                 }
             }
 
-            int line = rb_SourceCode.SelectionStart;
-            int lineFromCharIndex = rb_SourceCode.GetLineFromCharIndex(line);
-            Point point = rb_SourceCode.GetPositionFromCharIndex(line);
+            int cur_pos = rb_SourceCode.SelectionStart;
+            int lineFromCharIndex = rb_SourceCode.GetLineFromCharIndex(cur_pos);
+            Point point = rb_SourceCode.GetPositionFromCharIndex(cur_pos);
 
             if (bDispLB)
             {
