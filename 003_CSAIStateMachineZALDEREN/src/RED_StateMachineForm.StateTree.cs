@@ -485,10 +485,10 @@ namespace  CS.AI.StateMachine.ZALDEREN
         private void tree_Strategy_BeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
             // UpdateFromGUI also records the node being left in Pre_TreeNode, which AfterSelect
-            // then syntax-checks. While CState is nonzero a programmatic reselection is under way,
+            // then syntax-checks. While ReselectState is nonzero a programmatic reselection is under way,
             // so nothing is saved and the state moves on to 2.
-            if (CState == 0) UpdateFromGUI();
-            else CState = 2;
+            if (ReselectState == 0) UpdateFromGUI();
+            else ReselectState = 2;
         }
 
         /// <summary>
@@ -587,24 +587,24 @@ namespace  CS.AI.StateMachine.ZALDEREN
         private void tree_Strategy_AfterSelect(object sender, TreeViewEventArgs e)
         {
             // A statement is checked only when the selection actually moves away from it. On a
-            // syntax error CState becomes 1 and the selection is forced back. That reselection
+            // syntax error ReselectState becomes 1 and the selection is forced back. That reselection
             // runs BeforeSelect, which sees a nonzero state, sets it to 2 and skips saving. It
             // then reaches AfterSelect again, where the else branch resets the state to 0 without
             // calling SetNode, so the editors keep showing the faulty text for correction.
-            if(CState == 0 && Pre_TreeNode != null && Pre_TreeNode != tree_Strategy.SelectedNode)
+            if(ReselectState == 0 && Pre_TreeNode != null && Pre_TreeNode != tree_Strategy.SelectedNode)
             {
                 SM_Node sm_node = (SM_Node)(Pre_TreeNode.Tag);
                 string error_info = "";
                 if (!CheckStatement(sm_node.State.Adv_State, sm_node.Action.Adv_Action, ref error_info))
                 {
-                    CState = 1;
+                    ReselectState = 1;
                     tree_Strategy.SelectedNode = Pre_TreeNode;
                     LanHelp.Show("Syntax error : check Advance Condition or Advance Action.!\r\n" + error_info,
                         "语法错误 : 检查高级条件和高级行动!\r\n" + error_info);
                     return;
                 }
             }
-            if (CState == 0 && tree_Strategy.SelectedNode != null)
+            if (ReselectState == 0 && tree_Strategy.SelectedNode != null)
             {
                 TreeNode cur_node = tree_Strategy.SelectedNode;
                 if (GetTreeLevel(cur_node) == 0)
@@ -614,7 +614,7 @@ namespace  CS.AI.StateMachine.ZALDEREN
             }
             else
             {
-                CState = 0;
+                ReselectState = 0;
             }
         }
         private void UpdateToGUI_nUD(SensorControlComponent scc, SM_State ai_st)

@@ -22,7 +22,7 @@ namespace CS.AI.StateMachine.ZALDEREN {
         private float DisplayScaling;
         private Size FullWindowSize;
         private bool bInited;
-        private int CState;
+        private int ReselectState;
         private TreeNode Pre_TreeNode;
         private Button[] InfoButtons;
         private Bitmap[] InfoBmps;
