@@ -30,7 +30,7 @@ namespace CS.AI.StateMachine.ZALDEREN
 
             // The save prompt appears only when the root already has statements. Cancel aborts the
             // whole load, and Yes saves through the same path as the Save button.
-            if (tree_Strategy.Nodes[(int)0].Nodes != null && tree_Strategy.Nodes[(int)0].Nodes.Count > 0)
+            if (tree_Strategy.Nodes[0].Nodes != null && tree_Strategy.Nodes[0].Nodes.Count > 0)
             {
                 DialogResult result = LanHelp.Show("Do you want to save the current project?", "保存当前工程?", LanHelp.Get("Confirm", "确定"), MessageBoxButtons.YesNoCancel);
                 if (result == DialogResult.Cancel)
@@ -77,15 +77,15 @@ namespace CS.AI.StateMachine.ZALDEREN
                         // value, with null turned into an empty string.
                         sTeamName = AI_Manager.AI.TeamName;
 
-                        AI_Manager.CreateTree(tree_Strategy.Nodes[(int)0]);
-                        if (tree_Strategy.Nodes[(int)0].Nodes != null)
+                        AI_Manager.CreateTree(tree_Strategy.Nodes[0]);
+                        if (tree_Strategy.Nodes[0].Nodes != null)
                         {
                             // Clearing before the rebuild leaves the root holding only the loaded
                             // statements.
-                            tree_Strategy.Nodes[(int)0].Nodes.Clear();
+                            tree_Strategy.Nodes[0].Nodes.Clear();
                         }
 
-                        AI_Manager.CreateTree(tree_Strategy.Nodes[(int)0]);
+                        AI_Manager.CreateTree(tree_Strategy.Nodes[0]);
 
                         if (sTeamName == null)
                         {
@@ -93,13 +93,13 @@ namespace CS.AI.StateMachine.ZALDEREN
                         }
 
                         AI_Manager.AI.TeamName = sTeamName;
-                        tree_Strategy.Nodes[(int)0].Name = AI_Manager.AI.TeamName;
+                        tree_Strategy.Nodes[0].Name = AI_Manager.AI.TeamName;
                         tree_Strategy.SelectedNode = tree_Strategy.Nodes[0];
 
                         SetNode(tree_Strategy.SelectedNode, true);
                         tree_Strategy.SelectedNode.ExpandAll();
 
-                        tree_Strategy.Nodes[(int)0].Text = AI_Manager.AI.TeamName + LanHelp.Get(" Statements", " 语句");
+                        tree_Strategy.Nodes[0].Text = AI_Manager.AI.TeamName + LanHelp.Get(" Statements", " 语句");
                         bNewProject = false;
                     }
                     else
@@ -199,7 +199,7 @@ namespace CS.AI.StateMachine.ZALDEREN
 
                     UpdateTeamName(saveExpFrm.pTeamName);
 
-                    bool bRetVal = AI_Manager.SaveAIGUI(tree_Strategy.Nodes[(int)0], AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".smp");
+                    bool bRetVal = AI_Manager.SaveAIGUI(tree_Strategy.Nodes[0], AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".smp");
                     
                     this.bProjectSaved = bRetVal;
                     if (bRetVal == false)
@@ -208,7 +208,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                         return;
                     }
                     this.Text = AI_Manager.AI.ProjectName + LanHelp.Get(" - ZalleRa Auto-Delivering AI Development Panel", " - 酷思倍物流配送");
-                    tree_Strategy.Nodes[(int)0].Text = AI_Manager.AI.TeamName + " " + LanHelp.Get(" Statements", " 语句");
+                    tree_Strategy.Nodes[0].Text = AI_Manager.AI.TeamName + " " + LanHelp.Get(" Statements", " 语句");
                 }
                 else
                 {
@@ -234,8 +234,8 @@ namespace CS.AI.StateMachine.ZALDEREN
                         AI_Manager.AI.TeamName = createFrm.pTeamName;
                         AI_Manager.AI.TeamID = createFrm.pTeamID;
                     }
-                    tree_Strategy.Nodes[(int)0].Name = AI_Manager.AI.TeamName;
-                    bool bRetVal = AI_Manager.SaveAIGUI(tree_Strategy.Nodes[(int)0], AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".smp");
+                    tree_Strategy.Nodes[0].Name = AI_Manager.AI.TeamName;
+                    bool bRetVal = AI_Manager.SaveAIGUI(tree_Strategy.Nodes[0], AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".smp");
                     
                     this.bProjectSaved = bRetVal;
                     if (bRetVal == false)
@@ -249,7 +249,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     // open project still points to its own file.
                     if (iSaveTemp > 0)
                     {
-                        bool bBuildE = AI_Manager.SaveAI_DRANEBEX(AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName, tree_Strategy.Nodes[(int)0], "123456");
+                        bool bBuildE = AI_Manager.SaveAI_DRANEBEX(AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName, tree_Strategy.Nodes[0], "123456");
                         if (bBuildE == false)
                         {
                             LanHelp.Show("Build Error，Please check your program!", "编译错误，请检查程序！");
@@ -291,7 +291,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             else
             {
                 AI_Manager.AI.AIVersion = CS.Base.Doc.ZALDEREN_SYS.GetAIString();
-                bProjectSaved = AI_Manager.SaveAIGUI(tree_Strategy.Nodes[(int)0],AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".smp");
+                bProjectSaved = AI_Manager.SaveAIGUI(tree_Strategy.Nodes[0],AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".smp");
                 if (!bProjectSaved)
                 {
                     LanHelp.Show("Error in Saving Program!", "保存程序错误！");
@@ -306,7 +306,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                 return false;
             }
 
-            return AI_Manager.SaveAI_DRANEBEX(AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName, tree_Strategy.Nodes[(int)0], "123456");
+            return AI_Manager.SaveAI_DRANEBEX(AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName, tree_Strategy.Nodes[0], "123456");
         }
 
         private void bt_BuildRealAI_Click(object sender, EventArgs e)
@@ -462,10 +462,10 @@ namespace CS.AI.StateMachine.ZALDEREN
             AI_Manager.AI.TeamName = TeamName;
 
             // The root node's name and caption follow the team name.
-            if (tree_Strategy.Nodes[(int)0] != null)
+            if (tree_Strategy.Nodes[0] != null)
             {
-                tree_Strategy.Nodes[(int)0].Name = AI_Manager.AI.TeamName;
-                tree_Strategy.Nodes[(int)0].Text = AI_Manager.AI.TeamName + LanHelp.Get(" Statements", " 语句");
+                tree_Strategy.Nodes[0].Name = AI_Manager.AI.TeamName;
+                tree_Strategy.Nodes[0].Text = AI_Manager.AI.TeamName + LanHelp.Get(" Statements", " 语句");
             }
         }
 

@@ -644,8 +644,8 @@ namespace  CS.AI.StateMachine.ZALDEREN
                 // assumed to use NumericUpDown controls.
                 if (scc.MinVal_Ctl == tb_Time_Min)
                 {
-                    ((TextBox)scc.MaxVal_Ctl).Text = ((float)ai_st.sensors[idx].ValMax / (float)100).ToString();
-                    ((TextBox)scc.MinVal_Ctl).Text = ((float)ai_st.sensors[idx].ValMin / (float)100).ToString();
+                    ((TextBox)scc.MaxVal_Ctl).Text = ((float)ai_st.sensors[idx].ValMax / 100).ToString();
+                    ((TextBox)scc.MinVal_Ctl).Text = ((float)ai_st.sensors[idx].ValMin / 100).ToString();
                 }
                 else
                 {
@@ -659,7 +659,7 @@ namespace  CS.AI.StateMachine.ZALDEREN
                 if (acc.component.GetType().ToString().Contains("ComboBox"))
                     cb_LED.SelectedIndex = val;
                 if (acc.component.GetType().ToString().Contains("NumericUpDown"))
-                    ((NumericUpDown)acc.component).Value = (decimal)val;
+                    ((NumericUpDown)acc.component).Value = val;
             }
             // The duration list is zero-based and Duration is one-based, so Duration 1 selects the
             // first item. SetNode raises a Duration of 0 to 1 for this reason, because 0 would

@@ -374,8 +374,7 @@ namespace CS.AI.StateMachine.ZALDEREN {
             bt_Test_Play.Enabled = true;
             // This cast only works because bt_Test_Play was in bt_Big_Ctr, whose loop replaced its
             // Tag with a ButtonBMPs.
-            ButtonBMPs bbbb = (ButtonBMPs)bt_Test_Play.Tag;
-            bt_Test_Play.BackgroundImage = bbbb.Normal;
+            bt_Test_Play.BackgroundImage = ((ButtonBMPs)bt_Test_Play.Tag).Normal;
         }
 
         /// <summary>
@@ -424,7 +423,7 @@ namespace CS.AI.StateMachine.ZALDEREN {
 
             // The ratio of physical to logical desktop height gives the display scaling. With 1080
             // physical and 720 logical rows, the result is 1.5.
-            return (float)PhysicalScreenHeight / (float)LogicalScreenHeight;
+            return (float)PhysicalScreenHeight / LogicalScreenHeight;
         }
 
         private void UpdateControlsPositionStart() {
