@@ -38,10 +38,9 @@ namespace CS.AI.StateMachine.ZALDEREN
             public string name = "";
             public int duration;
             /// <summary>
-            /// The second argument is stored as the duration despite its name; ToString returns the
-            /// name so list controls display it.
+            /// ToString returns the name so list controls display it.
             /// </summary>
-            public DurationItem(string Name, int Index) { name = Name; duration = Index; }
+            public DurationItem(string Name, int Duration) { name = Name; duration = Duration; }
             public override string ToString() { return name; }
         }
 

@@ -161,7 +161,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             UpdateFromGUI();
             try
             {
-                int iSaveTemp = 0;
+                int iSaveAction = 0;
                 CreateProjFrm createFrm = null;
                 SaveExportProjFrm saveExpFrm = null;
                 
@@ -173,7 +173,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                         return;
                     }
                     
-                    iSaveTemp = 0;
+                    iSaveAction = 0;
                 }
                 else
                 {
@@ -182,7 +182,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     {
                         return;
                     }
-                    iSaveTemp = saveExpFrm.iAction;
+                    iSaveAction = saveExpFrm.iAction;
                 }
                 
                 // The project is no longer new from here on, even if the write below fails.
@@ -190,7 +190,7 @@ namespace CS.AI.StateMachine.ZALDEREN
 
                 // Action 1 adopts the dialog's folder, name and team as the project's own. The
                 // window title and root caption then follow the new name.
-                if (iSaveTemp == 1)
+                if (iSaveAction == 1)
                 {
                     AI_Manager.AI.ProjectFolder = saveExpFrm.pProjFolder;
                     AI_Manager.AI.ProjectName = saveExpFrm.pProjName;
@@ -220,7 +220,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     // A nonzero action takes its names from the save/export dialog, and zero takes
                     // them from the create dialog. The previous names are kept in the tmp
                     // variables so they can be restored after an export.
-                    if (iSaveTemp != 0)
+                    if (iSaveAction != 0)
                     {
                         AI_Manager.AI.ProjectFolder = saveExpFrm.pProjFolder;
                         AI_Manager.AI.ProjectName = saveExpFrm.pProjName;
@@ -247,7 +247,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     // For a positive action other than 1, the project is saved and built under the
                     // dialog's names. The original folder, name and team are then restored, so the
                     // open project still points to its own file.
-                    if (iSaveTemp > 0)
+                    if (iSaveAction > 0)
                     {
                         bool bBuildE = AI_Manager.SaveAI_DRANEBEX(AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName, tree_Strategy.Nodes[0], "123456");
                         if (bBuildE == false)
