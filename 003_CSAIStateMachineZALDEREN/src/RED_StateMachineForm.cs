@@ -271,7 +271,7 @@ namespace CS.AI.StateMachine.ZALDEREN {
             string skinPath = CSF.Get(CSFolder.Skin) + "AP\\";
             skinPath += ZALDEREN_SYS.curPltfm.AppID.ToString() + "\\";
 
-            if (LanHelp.iLanShow == LanguageID.CN_中文)
+            if (LanHelp.iLanShow == LanguageID.CN)
                 skinPath += "CN_";
             else
                 skinPath += "EN_";
@@ -466,7 +466,7 @@ namespace CS.AI.StateMachine.ZALDEREN {
                 bt_UI_Python.Location = new Point(bt_UI_Python.Location.X+1, bt_Edit_AIFun.Location.Y);
 
                 // Only one of the two code buttons is visible, chosen by the programming language.
-                if (LanHelp.iProgLan == ProgramLan.Pyt) {
+                if (LanHelp.iProgLan == ProgramLan.Python) {
                     bt_UI_Python.Visible = true;
                     bt_CSharp.Visible = false;
                 }
@@ -580,7 +580,7 @@ namespace CS.AI.StateMachine.ZALDEREN {
 
             // For Python the combo is refilled so that index 0 is " or " and index 1 is " and ";
             // the choice made before is kept.
-            if(LanHelp.iProgLan == ProgramLan.Pyt) {
+            if(LanHelp.iProgLan == ProgramLan.Python) {
                 int andOr = this.cb_AddOr.SelectedIndex;
                 this.cb_AddOr.Items.Clear();
                 this.cb_AddOr.Items.Add(" or ");
