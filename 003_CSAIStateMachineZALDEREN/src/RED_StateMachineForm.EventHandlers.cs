@@ -624,7 +624,7 @@ namespace CS.AI.StateMachine.ZALDEREN
         /// 100 gives "US_Front &gt;= 20 and US_Front &lt;= 100", 20 to 255 gives "US_Front&gt;=20",
         /// and 0 to 0 gives "US_Front==0".
         /// </summary>
-        private string GenerateOneConidtionStr(string Name, int Min, int Max, int ValMin, int ValMax)
+        private string GenerateOneConditionStr(string Name, int Min, int Max, int ValMin, int ValMax)
         {
             if (Min == ValMin && ValMax == Max) { return ""; }
             // Equal bounds are checked before the one-sided cases. So a single value at either end
@@ -654,12 +654,12 @@ namespace CS.AI.StateMachine.ZALDEREN
         /// on the OverCanopy platform, and 11 to 13 are never read here. Conditions are joined with
         /// " and ".
         /// </summary>
-        private string GenerateConidtionStr(SM_Node node)
+        private string GenerateConditionStr(SM_Node node)
         {
             if (node.State.sensors.Count != 15) { return null; }
             string strCondi = "";
             string str = "";
-            str = GenerateOneConidtionStr("US_Front", 0, 255, node.State.sensors[1].ValMin, node.State.sensors[1].ValMax);
+            str = GenerateOneConditionStr("US_Front", 0, 255, node.State.sensors[1].ValMin, node.State.sensors[1].ValMax);
             if (str.Length > 0)
             {
                 if (strCondi.Length > 0)
@@ -671,7 +671,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     strCondi = str;
                 }
             }
-            str = GenerateOneConidtionStr("IR_L3", 0, 1, node.State.sensors[2].ValMin, node.State.sensors[2].ValMax);
+            str = GenerateOneConditionStr("IR_L3", 0, 1, node.State.sensors[2].ValMin, node.State.sensors[2].ValMax);
             if (str.Length > 0)
             {
                 if (strCondi.Length > 0)
@@ -683,7 +683,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     strCondi = str;
                 }
             }
-            str = GenerateOneConidtionStr("IR_L2", 0, 1, node.State.sensors[3].ValMin, node.State.sensors[3].ValMax);
+            str = GenerateOneConditionStr("IR_L2", 0, 1, node.State.sensors[3].ValMin, node.State.sensors[3].ValMax);
             if (str.Length > 0)
             {
                 if (strCondi.Length > 0)
@@ -695,7 +695,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     strCondi = str;
                 }
             }
-            str = GenerateOneConidtionStr("IR_L1", 0, 1, node.State.sensors[4].ValMin, node.State.sensors[4].ValMax);
+            str = GenerateOneConditionStr("IR_L1", 0, 1, node.State.sensors[4].ValMin, node.State.sensors[4].ValMax);
             if (str.Length > 0)
             {
                 if (strCondi.Length > 0)
@@ -707,7 +707,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     strCondi = str;
                 }
             }
-            str = GenerateOneConidtionStr("IR_R1", 0, 1, node.State.sensors[5].ValMin, node.State.sensors[5].ValMax);
+            str = GenerateOneConditionStr("IR_R1", 0, 1, node.State.sensors[5].ValMin, node.State.sensors[5].ValMax);
             if (str.Length > 0)
             {
                 if (strCondi.Length > 0)
@@ -719,7 +719,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     strCondi = str;
                 }
             }
-            str = GenerateOneConidtionStr("IR_R2", 0, 1, node.State.sensors[6].ValMin, node.State.sensors[6].ValMax);
+            str = GenerateOneConditionStr("IR_R2", 0, 1, node.State.sensors[6].ValMin, node.State.sensors[6].ValMax);
             if (str.Length > 0)
             {
                 if (strCondi.Length > 0)
@@ -731,7 +731,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     strCondi = str;
                 }
             }
-            str = GenerateOneConidtionStr("IR_R3", 0, 1, node.State.sensors[7].ValMin, node.State.sensors[7].ValMax);
+            str = GenerateOneConditionStr("IR_R3", 0, 1, node.State.sensors[7].ValMin, node.State.sensors[7].ValMax);
             if (str.Length > 0)
             {
                 if (strCondi.Length > 0)
@@ -743,7 +743,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     strCondi = str;
                 }
             }
-            str = GenerateOneConidtionStr("Time", 0, 100000, node.State.sensors[14].ValMin, node.State.sensors[14].ValMax);
+            str = GenerateOneConditionStr("Time", 0, 100000, node.State.sensors[14].ValMin, node.State.sensors[14].ValMax);
             if (str.Length > 0)
             {
                 if (strCondi.Length > 0)
@@ -757,7 +757,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             }
             if (CS.Base.Doc.ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_AppID_OverCanopy)
             {
-                str = GenerateOneConidtionStr("MyState_1", 0, 1000, node.State.sensors[0].ValMin, node.State.sensors[0].ValMax);
+                str = GenerateOneConditionStr("MyState_1", 0, 1000, node.State.sensors[0].ValMin, node.State.sensors[0].ValMax);
                 if (str.Length > 0)
                 {
                     if (strCondi.Length > 0)
@@ -769,7 +769,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                         strCondi = str;
                     }
                 }
-                str = GenerateOneConidtionStr("CS_R", 0, 255, node.State.sensors[8].ValMin, node.State.sensors[8].ValMax);
+                str = GenerateOneConditionStr("CS_R", 0, 255, node.State.sensors[8].ValMin, node.State.sensors[8].ValMax);
                 if (str.Length > 0)
                 {
                     if (strCondi.Length > 0)
@@ -781,7 +781,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                         strCondi = str;
                     }
                 }
-                str = GenerateOneConidtionStr("CS_G", 0, 255, node.State.sensors[9].ValMin, node.State.sensors[9].ValMax);
+                str = GenerateOneConditionStr("CS_G", 0, 255, node.State.sensors[9].ValMin, node.State.sensors[9].ValMax);
                 if (str.Length > 0)
                 {
                     if (strCondi.Length > 0)
@@ -793,7 +793,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                         strCondi = str;
                     }
                 }
-                str = GenerateOneConidtionStr("CS_B", 0, 255, node.State.sensors[10].ValMin, node.State.sensors[10].ValMax);
+                str = GenerateOneConditionStr("CS_B", 0, 255, node.State.sensors[10].ValMin, node.State.sensors[10].ValMax);
                 if (str.Length > 0)
                 {
                     if (strCondi.Length > 0)
@@ -845,7 +845,7 @@ namespace CS.AI.StateMachine.ZALDEREN
         /// Overwrites any existing script of the project with the template, then opens it in
         /// Notepad.
         /// </summary>
-        private void GenerateAndOpenPythone()
+        private void GenerateAndOpenPython()
         {
             string str = Properties.Resources.PythonT;
             string path = AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".py";

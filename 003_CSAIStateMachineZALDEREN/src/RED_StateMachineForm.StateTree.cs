@@ -130,7 +130,7 @@ namespace  CS.AI.StateMachine.ZALDEREN
             this.cb_AddOr.Enabled = val;
         }
 
-		private void UpdateTreeNodeImageIdex(TreeNode nd1)
+		private void UpdateTreeNodeImageIndex(TreeNode nd1)
 		{
 			// Index 0 is left for the root. Leaves get 1 for motors, 2 for a path and 3 otherwise,
 			// and a node with children gets the matching index plus three, from 4 to 6.
@@ -159,19 +159,19 @@ namespace  CS.AI.StateMachine.ZALDEREN
 				// images.
 				foreach (TreeNode nd1 in tree_Strategy.Nodes[0].Nodes)
 				{
-					UpdateTreeNodeImageIdex(nd1);
+					UpdateTreeNodeImageIndex(nd1);
 
 					if (nd1.Nodes.Count >= 1)
 					{
 						foreach (TreeNode nd2 in nd1.Nodes)
 						{
-							UpdateTreeNodeImageIdex(nd2);
+							UpdateTreeNodeImageIndex(nd2);
 
 							if (nd2.Nodes.Count >= 1)
 							{
 								foreach (TreeNode nd3 in nd2.Nodes)
 								{
-									UpdateTreeNodeImageIdex(nd3);
+									UpdateTreeNodeImageIndex(nd3);
 								}
 							}
 						}
