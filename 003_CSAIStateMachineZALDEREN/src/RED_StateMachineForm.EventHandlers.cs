@@ -912,20 +912,20 @@ namespace CS.AI.StateMachine.ZALDEREN
         /// </summary>
         private void bt_Add_Var_Click(object sender, EventArgs e)
         {
-            List<VariableDesp> vabs = new List<VariableDesp>();
+            List<VariableDesp> varCopies = new List<VariableDesp>();
             if (AI_Manager.AI.GVariables != null)
             {
                 foreach (VariableDesp vb in AI_Manager.AI.GVariables)
                 {
-                    vabs.Add(vb.Clone());
+                    varCopies.Add(vb.Clone());
                 }
             }
-            AddVariableForm afm = new AddVariableForm(ref vabs);
+            AddVariableForm afm = new AddVariableForm(ref varCopies);
             afm.Text = "Add Variables";
             afm.ShowDialog();
             if (afm.DialogResult == DialogResult.OK)
             {
-                AI_Manager.AI.GVariables = vabs;
+                AI_Manager.AI.GVariables = varCopies;
             }
         }
 

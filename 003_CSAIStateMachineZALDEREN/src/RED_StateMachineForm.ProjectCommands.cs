@@ -249,8 +249,8 @@ namespace CS.AI.StateMachine.ZALDEREN
                     // open project still points to its own file.
                     if (iSaveAction > 0)
                     {
-                        bool bBuildE = AI_Manager.SaveAI_DRANEBEX(AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName, tree_Strategy.Nodes[0], "123456");
-                        if (bBuildE == false)
+                        bool bBuilt = AI_Manager.SaveAI_DRANEBEX(AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName, tree_Strategy.Nodes[0], "123456");
+                        if (bBuilt == false)
                         {
                             LanHelp.Show("Build Error，Please check your program!", "编译错误，请检查程序！");
                         }

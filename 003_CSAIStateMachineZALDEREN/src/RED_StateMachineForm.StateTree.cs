@@ -364,8 +364,8 @@ namespace  CS.AI.StateMachine.ZALDEREN
         }
         private void UpdateFromGUI_nUD(SensorControlComponent scc, SM_State ai_st)
         {
-            ai_st.sensors[scc.index].ValMin = (int)((NumericUpDown)scc.MinVal_Ctl).Value; ;
-            ai_st.sensors[scc.index].ValMax = (int)((NumericUpDown)scc.MaxVal_Ctl).Value; ;
+            ai_st.sensors[scc.index].ValMin = (int)((NumericUpDown)scc.MinVal_Ctl).Value;
+            ai_st.sensors[scc.index].ValMax = (int)((NumericUpDown)scc.MaxVal_Ctl).Value;
         }
         private void UpdateFromGUI_TB(SensorControlComponent scc, SM_State ai_st)
         {
