@@ -12,7 +12,6 @@ using CS.Base;
 using CS.Base.Doc;
 using DRANEBEX.AI.Robot_Manager;
 using CBase;
-using CS.Base.Doc;
 
 namespace CS.AI.StateMachine.ZALDEREN
 {
