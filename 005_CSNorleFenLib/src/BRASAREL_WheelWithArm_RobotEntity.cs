@@ -305,7 +305,7 @@ namespace CS.NorleFen.Lib
         }
         int mSensorPara_Num, mActuatorPara_Num;
 
-        void CreateChidren()
+        void ReadPinCounts()
         {
             MotherBoard_Interface MBI = RobotInterfaceHelp.GetMBInterface_AutoDeliveryBot();
             mActuatorPara_Num = MBI.OutputPins.Count;
@@ -325,7 +325,7 @@ namespace CS.NorleFen.Lib
             _MyBotPara.LaserPara.Y = (Single)0.2;
             CreateFixEntity((int)MF_EntityID.EntityID_FepBotRobot);  // create fixed entity
             Position = position;
-            CreateChidren();
+            ReadPinCounts();
         }//---
 
         #region setup_entities
