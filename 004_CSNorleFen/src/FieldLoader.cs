@@ -122,7 +122,7 @@ namespace CS.NorleFen
             {
                 // The list starts from the objects CSRS_Help returns and gets one entry per
                 // milestone with its mesh and placement.
-                List<DraneBexObj> lstObj = CSRS_Help.GEt_DraneBexObjs_List();
+                List<DraneBexObj> lstObj = CSRS_Help.Get_DraneBexObjs_List();
                 foreach (SYS_MileStone msObj in AllEntities.SYS_MileStones)
                 {
                     DraneBexObj obs = new DraneBexObj();

@@ -270,7 +270,7 @@ namespace CS.NorleFen.Lib
         {
             FieldOffset = offset;
         }
-        public Math3D.Vector3 GonvertTo_PositionOnField(Math3D.Vector3 pos)
+        public Math3D.Vector3 ConvertTo_PositionOnField(Math3D.Vector3 pos)
         {
             pos.X = (FieldOffset.X - pos.X) * 100;
             return pos;

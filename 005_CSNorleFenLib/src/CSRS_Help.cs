@@ -116,7 +116,7 @@ namespace CS.NorleFen.Lib
         /// <summary>
         /// 场景中的环境物体（不含站点）
         /// </summary>
-        public static List<DraneBexObj> GEt_DraneBexObjs_List()
+        public static List<DraneBexObj> Get_DraneBexObjs_List()
         {
             return new List<DraneBexObj>(_DraneBexObjs);
         }
