@@ -225,7 +225,7 @@ namespace CSNorleFen.Tests
             ICh_Task task = new ICh_Task { TaskName = "Stop at S3", TaskType = 1, Pos = new CS.Math3D.Vector3(0, 0, 0), Rot = new CS.Math3D.Vector3(0, 0, 0) };
             task.Task.Add(new ICh_OneStep(0, 3, 0, 101, 1, 0f, 1.5f, 0.16f, 0.16f, 0.16f));
             string tsk = Path.Combine(InstallTree.Temp("ich"), "DEF.TSK");
-            ICh_Task_Manager.Savetask(tsk, new List<ICh_Task> { task });
+            ICh_Task_Manager.SaveTask(tsk, new List<ICh_Task> { task });
             ICh_Task_Manager.LoadTask(tsk);
             ICh_Task_Manager.curTask = 0;
             CSF.bIndividualChallenge = true;

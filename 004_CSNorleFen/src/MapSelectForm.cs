@@ -1080,7 +1080,7 @@ namespace CS.NorleFen
                     }
 
                 }
-                ICh_Task_Manager.Savetask(tskfn, itasks);
+                ICh_Task_Manager.SaveTask(tskfn, itasks);
                 ICh_Task_Manager.LoadTask(tskfn); 
                 //<New>生成个性化打开的地图文件结束
             }

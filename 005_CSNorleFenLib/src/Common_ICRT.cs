@@ -300,7 +300,7 @@ namespace CS.NorleFen.Lib
         /// <summary>
         /// Start Task, Initialize all Action IDs
         /// </summary>
-        public void Starttask()
+        public void StartTask()
         {
             if (Task == null || Task.Count < 0) return;
             InitAllActionIDs();
@@ -371,7 +371,7 @@ namespace CS.NorleFen.Lib
                     foreach (ICh_Task i in MyTaskList)
                     {
                         i.InitAllActionIDs(); // 初始化所有动作
-                        i.Starttask();
+                        i.StartTask();
                     }
                 }
             }
@@ -392,7 +392,7 @@ namespace CS.NorleFen.Lib
         /// </summary>
         /// <param name="fn"></param>
         /// <param name="task"></param> 
-        public static void Savetask(string fn, List<ICh_Task> task)
+        public static void SaveTask(string fn, List<ICh_Task> task)
         {
             if (fn == null || fn.Length < 3) return;
             if (task == null) return;
@@ -405,7 +405,7 @@ namespace CS.NorleFen.Lib
             if (MyTaskList != null)
             {
                 foreach (ICh_Task i in MyTaskList)
-                    i.Starttask();
+                    i.StartTask();
             }
         }
 
