@@ -185,7 +185,7 @@ namespace CSNorleFen.Tests
                 GameInfo.BlueBot.field_state = FieldState.Real;
                 WireRefereeBox.Reset();
                 // The bare robot has no AI loader: its Play (LoadAI) throws after the field state changed.
-                Action tick = () => { try { WireRefereeBox.UpdateConectionStatus(); } catch (NullReferenceException) { } };
+                Action tick = () => { try { WireRefereeBox.UpdateConnectionStatus(); } catch (NullReferenceException) { } };
                 // The end gate passed before the start gate neither ends the run nor spends the reset.
                 Say(end, "pass");
                 Until(() => { tick(); return false; }, 800);
@@ -198,7 +198,7 @@ namespace CSNorleFen.Tests
                 Say(end, "quit");
                 Assert.True(Until(() => !File.Exists(Path.Combine(devices, "COM10")), 3000));
                 Assert.Equal(10, CsDevManager.DetectUnplug());
-                WireRefereeBox.UpdateConectionStatus();
+                WireRefereeBox.UpdateConnectionStatus();
                 Assert.False(WireRefereeBox.IsEndGateRegged());
                 Assert.True(WireRefereeBox.IsStartGateRegged());
             }

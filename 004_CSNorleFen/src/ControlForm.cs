@@ -1074,7 +1074,7 @@ namespace CS.NorleFen
                 TCPRefereeBox.Update();
 
             if (refereeBoxType == RefereeBoxTypeSelectionForm.RefereeBoxType.Wire)
-                WireRefereeBox.UpdateConectionStatus();
+                WireRefereeBox.UpdateConnectionStatus();
 
             // Debug Info
             spans.Add((int)(DateTime.Now - last).TotalMilliseconds);

@@ -10,7 +10,7 @@ namespace CS.NorleFen.Lib
     /// RefereeBox_WireUpload_Form uploads; one port may also carry both). A gate reports about ten
     /// times a second "ID:&lt;id&gt;;G:&lt;S|E|sSt|sEd&gt;;D:&lt;cm&gt;;" and is registered while it does; Reset
     /// arms the gates ("CMD:RESET;"). Once armed, a distance below the start threshold raises
-    /// state 1 and then one below the end threshold state 2, from UpdateConectionStatus on the
+    /// state 1 and then one below the end threshold state 2, from UpdateConnectionStatus on the
     /// game loop.
     /// </summary>
     public static class WireRefereeBox
@@ -159,7 +159,7 @@ namespace CS.NorleFen.Lib
         /// <summary>
         /// Called on every tick of ControlForm's game loop while the wire gates are in use.
         /// </summary>
-        public static void UpdateConectionStatus()
+        public static void UpdateConnectionStatus()
         {
             if (!bConnected) return;
             int state = 0;
