@@ -945,7 +945,7 @@ namespace CS.NorleFen.Lib
                 Update_Position_Rotation_InAI();
                 UpdateSimuCamImage();
 
-                float timeStepMS = (MySensors.U3D_SimuTime - MySensors.Last_SimuTime);
+                float timeStep = (MySensors.U3D_SimuTime - MySensors.Last_SimuTime);
                 ExeAI_SetSensorData((int)(Virtual_Time * 100));
               
                 if (_field_state == FieldState.RealField)
@@ -954,8 +954,8 @@ namespace CS.NorleFen.Lib
                 }
                 if (_field_state == FieldState.VirtualField)
                 {
-                    Virtual_Time += timeStepMS;
-                    Simu_Time += timeStepMS;
+                    Virtual_Time += timeStep;
+                    Simu_Time += timeStep;
                     ExeAI_SetActuatorCommand();
                     ICh_Task_Manager.CheckAllSteps(Position.X, Position.Z,_MyActuators.LSpeed, _MyActuators.RSpeed, _MyActuators.LED1);
                     iStop = 6;
