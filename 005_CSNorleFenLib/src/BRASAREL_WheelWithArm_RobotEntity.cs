@@ -200,7 +200,7 @@ namespace CS.NorleFen.Lib
         // ================================================================
         public bool bSaveSensorData = false;
         int iSaveRobotDataStream = 0;
-        BinaryWriter MBMP_Writer = null;
+        BinaryWriter SensorStream_Writer = null;
         public string SensorDataFile = "";
         public string SensorDataStreamFile = "";
         
@@ -645,29 +645,29 @@ namespace CS.NorleFen.Lib
         {
             if (iSaveRobotDataStream == 0)
             {
-                if (MBMP_Writer != null)
+                if (SensorStream_Writer != null)
                 {
-                    MBMP_Writer.Close();
-                    MBMP_Writer = null;
+                    SensorStream_Writer.Close();
+                    SensorStream_Writer = null;
                 }
             }
             else if (iSaveRobotDataStream == 1)
             {
-                MBMP_Writer = new BinaryWriter(File.Open(SensorDataStreamFile, FileMode.Create));
+                SensorStream_Writer = new BinaryWriter(File.Open(SensorDataStreamFile, FileMode.Create));
                 iSaveRobotDataStream = 2;
             }
             else
             {
                 if (iSaveRobotDataStream > 24000) { StopRecordRobotDataStream(); return; }
                 iSaveRobotDataStream++;
-                RecordSensorDataInner(MBMP_Writer);
+                RecordSensorDataInner(SensorStream_Writer);
 
-                MBMP_Writer.Write(_MySensors.JPGFront_DataLen);
-                if (_MySensors.JPGFront_Data != null) MBMP_Writer.Write(_MySensors.JPGFront_Data, 0, (int)_MySensors.JPGFront_DataLen);
-                MBMP_Writer.Write(_MySensors.JPGLeft_DataLen);
-                if (_MySensors.JPGLeft_Data != null) MBMP_Writer.Write(_MySensors.JPGLeft_Data, 0, (int)_MySensors.JPGLeft_DataLen);
-                MBMP_Writer.Write(_MySensors.JPGRight_DataLen);
-                if (_MySensors.JPGRight_Data != null) MBMP_Writer.Write(_MySensors.JPGRight_Data, 0, (int)_MySensors.JPGRight_DataLen);
+                SensorStream_Writer.Write(_MySensors.JPGFront_DataLen);
+                if (_MySensors.JPGFront_Data != null) SensorStream_Writer.Write(_MySensors.JPGFront_Data, 0, (int)_MySensors.JPGFront_DataLen);
+                SensorStream_Writer.Write(_MySensors.JPGLeft_DataLen);
+                if (_MySensors.JPGLeft_Data != null) SensorStream_Writer.Write(_MySensors.JPGLeft_Data, 0, (int)_MySensors.JPGLeft_DataLen);
+                SensorStream_Writer.Write(_MySensors.JPGRight_DataLen);
+                if (_MySensors.JPGRight_Data != null) SensorStream_Writer.Write(_MySensors.JPGRight_Data, 0, (int)_MySensors.JPGRight_DataLen);
             }
   
         }
