@@ -258,13 +258,13 @@ namespace CS.NorleFen.Lib
         public delegate void Update_DeliveraryItemList_Event();
         public Update_DeliveraryItemList_Event OnUpdate_DeliveraryItemList;
 
-        int StopedTimeUnits_1 = 0;
+        int StoppedTimeUnits_LED1 = 0;
         int MovedTimeUnits = 0;
 
         double Virtual_Time = 0;
         double Simu_Time = 0;
         double CompetitionTime_PassResetPoint = 0;
-        private int iStop = 0;
+        private int StopFramesLeft = 0;
 
         public void SetFieldOffset(Math3D.Vector3 offset)
         {
@@ -958,14 +958,14 @@ namespace CS.NorleFen.Lib
                     Simu_Time += timeStep;
                     ExeAI_SetActuatorCommand();
                     ICh_Task_Manager.CheckAllSteps(Position.X, Position.Z,_MyActuators.LSpeed, _MyActuators.RSpeed, _MyActuators.LED1);
-                    iStop = 6;
+                    StopFramesLeft = 6;
                     Update_FrameStr();
                 }
                 else
                 {
-                    if (iStop > 0)
+                    if (StopFramesLeft > 0)
                     {
-                        iStop--;
+                        StopFramesLeft--;
                         SetSpeed(0, 0, true);
                     }
                 }
@@ -1017,9 +1017,9 @@ namespace CS.NorleFen.Lib
                 if (!bPhysic) bSpeedZero = _RP_SpeedL == 0 && _RP_SpeedR == 0;
                 if (bSpeedZero)
                 {
-                    if (_MyActuators.LED1 == 1) StopedTimeUnits_1++;
-                    if (!bPhysic && _MyActuators.LED1 == 1) StopedTimeUnits_1++;
-                    if (StopedTimeUnits_1 == 1 || (!bPhysic && StopedTimeUnits_1 == 2))    // the first stopped frame (counted twice with physics off)
+                    if (_MyActuators.LED1 == 1) StoppedTimeUnits_LED1++;
+                    if (!bPhysic && _MyActuators.LED1 == 1) StoppedTimeUnits_LED1++;
+                    if (StoppedTimeUnits_LED1 == 1 || (!bPhysic && StoppedTimeUnits_LED1 == 2))    // the first stopped frame (counted twice with physics off)
                     {
 
                         Pos_AtStop = Position;
@@ -1036,17 +1036,17 @@ namespace CS.NorleFen.Lib
                     if (MovedTimeUnits == 1)
                     {
                         if (File.Exists(CSF.Get(CSFolder.desktop) + "BRASAREL_DEBUG.MTU"))
-                            Console.WriteLine("SU1 : " + StopedTimeUnits_1.ToString() + "  SU2 : " + 0 +
+                            Console.WriteLine("SU1 : " + StoppedTimeUnits_LED1.ToString() + "  SU2 : " + 0 +
                                                      "bPhysic : " + bPhysic);
 
-                        if (StopedTimeUnits_1 > 72)
+                        if (StoppedTimeUnits_LED1 > 72)
                         {
                             _RobSearchState = SearchState.AI_FindObject;
                             if (OnDetect_Load_Unload != null)
                                 OnDetect_Load_Unload.Invoke(true, Team, 1, Pos_AtStop, true);
                         }
                          
-                        else if (!bPhysic && StopedTimeUnits_1 > 6)
+                        else if (!bPhysic && StoppedTimeUnits_LED1 > 6)
                         {
                             if (OnDetect_Load_Unload != null)
                                 OnDetect_Load_Unload.Invoke(true, Team, 1, Pos_AtStop, true);
@@ -1056,7 +1056,7 @@ namespace CS.NorleFen.Lib
 
                        
                     }
-                    StopedTimeUnits_1 = 0;
+                    StoppedTimeUnits_LED1 = 0;
                     if (MovedTimeUnits > 60)
                         _RobSearchState = SearchState.Search;
                 }//else
