@@ -314,15 +314,15 @@ namespace CS.NorleFen.Lib
         //---------------------------------------------
         public BRASAREL_WheelWithArm_RobotEntity(Math3D.Vector3 position)
         {
-            _MyBotPara.CamPara.Height = (Single)0.3;
-            _MyBotPara.CamPara.Width = (Single)0.3;
-            _MyBotPara.CamPara.X = (Single)0.2;
-            _MyBotPara.CamPara.Y = (Single)0.2;
+            _MyBotPara.CamPara.Height = 0.3f;
+            _MyBotPara.CamPara.Width = 0.3f;
+            _MyBotPara.CamPara.X = 0.2f;
+            _MyBotPara.CamPara.Y = 0.2f;
 
-            _MyBotPara.LaserPara.Height = (Single)0.01;
-            _MyBotPara.LaserPara.Width = (Single)0.3;
-            _MyBotPara.LaserPara.X = (Single)0.2;
-            _MyBotPara.LaserPara.Y = (Single)0.2;
+            _MyBotPara.LaserPara.Height = 0.01f;
+            _MyBotPara.LaserPara.Width = 0.3f;
+            _MyBotPara.LaserPara.X = 0.2f;
+            _MyBotPara.LaserPara.Y = 0.2f;
             CreateFixEntity((int)MF_EntityID.EntityID_FepBotRobot);  // create fixed entity
             Position = position;
             ReadPinCounts();
@@ -554,15 +554,15 @@ namespace CS.NorleFen.Lib
         private void Update_Position_Rotation_InAI()
         {
             //get rotation sensors;
-            _MySensors.AI_RotY = (Int16)((int)(Rotation.Y + 720) % 360);
+            _MySensors.AI_RotY = (int)(Rotation.Y + 720) % 360;
 
             int r = (int)(Rotation.X + 720) % 360;
             if (r > 180) r -= 360;
 
             r = -r;
-            _MySensors.AI_RotX = (Int16)r;
+            _MySensors.AI_RotX = r;
 
-            _MySensors.AI_RotZ = (Int16)((int)(Rotation.Z + 720) % 360);
+            _MySensors.AI_RotZ = (int)(Rotation.Z + 720) % 360;
 
             Math3D.Vector3 pos = new Math3D.Vector3((Position.X - FieldOffset.X) * 100.0f + 1000.0f, 0, (FieldOffset.Z - Position.Z) * 100.0f + 1000.0f);
 
@@ -663,11 +663,11 @@ namespace CS.NorleFen.Lib
                 RecordSensorDataInner(SensorStream_Writer);
 
                 SensorStream_Writer.Write(_MySensors.JPGFront_DataLen);
-                if (_MySensors.JPGFront_Data != null) SensorStream_Writer.Write(_MySensors.JPGFront_Data, 0, (int)_MySensors.JPGFront_DataLen);
+                if (_MySensors.JPGFront_Data != null) SensorStream_Writer.Write(_MySensors.JPGFront_Data, 0, _MySensors.JPGFront_DataLen);
                 SensorStream_Writer.Write(_MySensors.JPGLeft_DataLen);
-                if (_MySensors.JPGLeft_Data != null) SensorStream_Writer.Write(_MySensors.JPGLeft_Data, 0, (int)_MySensors.JPGLeft_DataLen);
+                if (_MySensors.JPGLeft_Data != null) SensorStream_Writer.Write(_MySensors.JPGLeft_Data, 0, _MySensors.JPGLeft_DataLen);
                 SensorStream_Writer.Write(_MySensors.JPGRight_DataLen);
-                if (_MySensors.JPGRight_Data != null) SensorStream_Writer.Write(_MySensors.JPGRight_Data, 0, (int)_MySensors.JPGRight_DataLen);
+                if (_MySensors.JPGRight_Data != null) SensorStream_Writer.Write(_MySensors.JPGRight_Data, 0, _MySensors.JPGRight_DataLen);
             }
   
         }
