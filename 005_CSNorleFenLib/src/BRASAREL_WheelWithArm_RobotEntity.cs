@@ -223,7 +223,7 @@ namespace CS.NorleFen.Lib
         int[] ImgProc_Results = new int[256];
         public string DebugInfo = "";
 
-        int _Team = 1;
+        int _Team = TeamID.Team_Virtual_Blue;
         protected SearchState _RobSearchState = SearchState.Search;
         int _TeammateState = 1;
         int _MyState = 1;
