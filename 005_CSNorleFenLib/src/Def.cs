@@ -97,11 +97,11 @@ namespace CS.NorleFen.Lib.CFG
             Pos = new CS.Math3D.Vector3(2,2,2);
             LookAt = new CS.Math3D.Vector3(0, 0, 0);
         }
-        public CamView(string name, CS.Math3D.Vector3 pt, CS.Math3D.Vector3 rot)
+        public CamView(string name, CS.Math3D.Vector3 pos, CS.Math3D.Vector3 lookAt)
         {
             Name = name;
-            LookAt = rot;
-            Pos = pt;
+            LookAt = lookAt;
+            Pos = pos;
         }
         public CamView Clone()
         {
