@@ -247,28 +247,26 @@ namespace CS.NorleFen.Lib.CFG
             try
             {
                 DirectoryInfo dir = new DirectoryInfo(DirName);
-                FileInfo[] fileinfor = dir.GetFiles("*.*");
-                foreach (FileInfo v in fileinfor)
+                foreach (FileInfo v in dir.GetFiles("*.*"))
                 {
                     if (!v.Extension.Equals(".obj",StringComparison.CurrentCultureIgnoreCase))
                     {
                         continue;
                     }
-                    string[] sep = new string[] { "_" };
-                    string[] infor = v.Name.Split(sep, StringSplitOptions.RemoveEmptyEntries);
+                    string[] parts = v.Name.Split(new string[] { "_" }, StringSplitOptions.RemoveEmptyEntries);
                     CVector6 pos = new CVector6(0, 0, 0, 0, 0, 0);
                     try
                     {
-                        if (infor.Length >= 4)
+                        if (parts.Length >= 4)
                         {
-                            pos.X = Convert.ToSingle(infor[1]) * 0.01f;
-                            pos.Z = Convert.ToSingle(infor[2]) * 0.01f;
-                            pos.rY = Convert.ToSingle(infor[3]);
+                            pos.X = Convert.ToSingle(parts[1]) * 0.01f;
+                            pos.Z = Convert.ToSingle(parts[2]) * 0.01f;
+                            pos.rY = Convert.ToSingle(parts[3]);
                         }
-                        else if (infor.Length >= 3)
+                        else if (parts.Length >= 3)
                         {
-                            pos.X = Convert.ToSingle(infor[1]) * 0.01f;
-                            pos.Z = Convert.ToSingle(infor[2])*0.01f;
+                            pos.X = Convert.ToSingle(parts[1]) * 0.01f;
+                            pos.Z = Convert.ToSingle(parts[2])*0.01f;
                         }
                     }
                     catch{ }
@@ -330,9 +328,7 @@ namespace CS.NorleFen.Lib.CFG
             List<DraneBexObj> rt = new List<DraneBexObj>();
             try
             {
-                string d = CSF.Get(CSFolder.CSD_Dir);
-                string tfile = d + "Obj.xml";
-                rt = (List<DraneBexObj>)BRASAREL.Archive.Load_XMLObj(tfile, typeof(List<DraneBexObj>));
+                rt = (List<DraneBexObj>)BRASAREL.Archive.Load_XMLObj(CSF.Get(CSFolder.CSD_Dir) + "Obj.xml", typeof(List<DraneBexObj>));
             }
             catch (Exception x)
             {
@@ -630,7 +626,7 @@ namespace CS.NorleFen.Lib.CFG
 
             }
             catch { rt = null; }
-            return rt;;
+            return rt;
         }
 
         public static DraneBexConfig LoadDraneBexConfig(string tfile)
