@@ -128,13 +128,13 @@ namespace CS.NorleFen.Lib
             if (bPassed) return; // 检查过，则返回
             // 检查点的位置和动作的所需区域之间的情况，检查点的
             // 位置是它的所需位置
-            bool CRegion = CheckInTheRegion(CX, CY);
+            bool bInRegion = CheckInTheRegion(CX, CY);
             // 检查点的动作和当前设定的动作是否一致
-            bool CAction = IsRequiredAction(cSPL, cSPR, cLED);
+            bool bActionMatches = IsRequiredAction(cSPL, cSPR, cLED);
 
-            if (CRegion && CAction)// 如果走到位置上开始执行动作
+            if (bInRegion && bActionMatches)// 如果走到位置上开始执行动作
                 ActionTick++;
-            else if (ActionTick >= 1 && CAction)
+            else if (ActionTick >= 1 && bActionMatches)
                 ActionTick++;
             else
             {
@@ -149,13 +149,13 @@ namespace CS.NorleFen.Lib
         public void InitOneStep()
         {
             ///初始化，主要是根据类型，选择新的动作
-            int bT = ActionID / 100; // 持续时间
-            int LR = (ActionID - bT * 100) / 10; // 运动方式0-6
-            int TB = ActionID % 10;// LED颜色
+            int duration = ActionID / 100; // 持续时间
+            int motion = (ActionID - duration * 100) / 10; // 运动方式0-6
+            int color = ActionID % 10;// LED颜色
 
-            Duration = bT;
-            LED = TB;
-            if (LR > 5) { LeftSpeed = 1000; RightSpeed = 1000; }
+            Duration = duration;
+            LED = color;
+            if (motion > 5) { LeftSpeed = 1000; RightSpeed = 1000; }
 
             bPassed = false; ActionTick = 0;
             lastSPL = -1000; lastSPR = -1000;
@@ -163,30 +163,30 @@ namespace CS.NorleFen.Lib
             // ActionType 0 draws nothing below, but its motion still sets the wheel speeds
             Random rd = StepRandom;
             if (ActionType == 1)
-                TB = rd.Next(4); // 随机颜色
+                color = rd.Next(4); // 随机颜色
             else if (ActionType == 2)// 随机速度
-                LR = rd.Next(7);
+                motion = rd.Next(7);
             else if (ActionType == 3)// 随机速度和随机颜色
             {
-                TB = rd.Next(4);
-                LR = rd.Next(7);
+                color = rd.Next(4);
+                motion = rd.Next(7);
             }
-            ActionID = bT * 100 + LR * 10 + TB;// 确定的动作
-            if (LR == 0) // 速度
+            ActionID = duration * 100 + motion * 10 + color;// 确定的动作
+            if (motion == 0) // 速度
             {   LeftSpeed = 0; RightSpeed = 0;}
-            else if (LR == 1)
+            else if (motion == 1)
             {   LeftSpeed = 10; RightSpeed = 10;}
-            else if (LR == 2)
+            else if (motion == 2)
             {   LeftSpeed = 20; RightSpeed = 20;}
-            else if (LR == 3)
+            else if (motion == 3)
             {   LeftSpeed = 30; RightSpeed = 30;}
-            else if (LR == 4)
+            else if (motion == 4)
             {   LeftSpeed = 10; RightSpeed = -10;}
-            else if (LR == 5)
+            else if (motion == 5)
             {   LeftSpeed = -10; RightSpeed = 10;}
             else
             { LeftSpeed = 1000; RightSpeed = 1000; }
-            LED = TB; // 用灯的颜色
+            LED = color; // 用灯的颜色
 
         }
         #region Export
