@@ -53,21 +53,21 @@ namespace CS.NorleFen.Lib
             MyID = id;
         }
 
-        public bool Connect(ComPara port_para, string RobotID)
+        public bool Connect(ComPara port_para, string robotID)
         {
-            if (port_para == null || RobotID == null || RobotID.Trim().Length == 0) return false;
-            RobotID = RobotID.Trim();
+            if (port_para == null || robotID == null || robotID.Trim().Length == 0) return false;
+            robotID = robotID.Trim();
             if (ConnectedState != 0) CsDevManager.Close(PortPara, MyID);
 
-            lock (_Received) { _Received.Length = 0; _IDAnswer = -1; _IDAsked = RobotID; }
+            lock (_Received) { _Received.Length = 0; _IDAnswer = -1; _IDAsked = robotID; }
             _Data = new BotInOutData();
-            if (!CsDevManager.Open(port_para, RobotID, ParsePacket))
+            if (!CsDevManager.Open(port_para, robotID, ParsePacket))
             {
                 LanHelp.Show("Can not open " + port_para.PortName + "!", "无法打开串口 " + port_para.PortName + "！");
                 return false;
             }
             PortPara = port_para;
-            Send("ID:" + RobotID + ";");
+            Send("ID:" + robotID + ";");
 
             // The robot answers the id packet; the answer is read here, before the game loop runs.
             DateTime end = DateTime.Now.AddMilliseconds(ConnectTimeout);
@@ -79,16 +79,16 @@ namespace CS.NorleFen.Lib
             }
             if (_IDAnswer != 1)
             {
-                CsDevManager.Close(port_para, RobotID);
+                CsDevManager.Close(port_para, robotID);
                 if (_IDAnswer == 0)
-                    LanHelp.Show("The robot on " + port_para.PortName + " is not robot " + RobotID + "!",
-                        port_para.PortName + " 上的机器人不是 " + RobotID + "！");
+                    LanHelp.Show("The robot on " + port_para.PortName + " is not robot " + robotID + "!",
+                        port_para.PortName + " 上的机器人不是 " + robotID + "！");
                 else
-                    LanHelp.Show("Robot " + RobotID + " does not answer on " + port_para.PortName + "!",
-                        "机器人 " + RobotID + " 在 " + port_para.PortName + " 上没有应答！");
+                    LanHelp.Show("Robot " + robotID + " does not answer on " + port_para.PortName + "!",
+                        "机器人 " + robotID + " 在 " + port_para.PortName + " 上没有应答！");
                 return false;
             }
-            MyID = RobotID;
+            MyID = robotID;
             ConnectedState = 1;
             SetSpeed(0, 0);
             return true;
