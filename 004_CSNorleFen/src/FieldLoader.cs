@@ -244,7 +244,7 @@ namespace CS.NorleFen
             }
             if (lstAdd.Count > 0) lstObs.AddRange(lstAdd);
 
-            AllEntities.TME_Objs.Clear();
+            AllEntities.MeshEntities.Clear();
             foreach (DraneBexObj objs in lstObs)
             {
                 // Start stations never become milestones; only their plain counterparts do.

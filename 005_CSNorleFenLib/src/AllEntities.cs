@@ -14,7 +14,7 @@ namespace CS.NorleFen.Lib
         public static object SelectedRobot = null;
         public static MainCamera MainCamera = null;
         public static List<SYS_MileStone> SYS_MileStones = new List<SYS_MileStone>();
-        public static List<BRASAREL_Entity> TME_Objs = new List<BRASAREL_Entity>();
+        public static List<BRASAREL_Entity> MeshEntities = new List<BRASAREL_Entity>();
 
         public static RobotID GetSelectedRobID()
         {

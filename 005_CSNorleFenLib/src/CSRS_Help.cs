@@ -106,10 +106,10 @@ namespace CS.NorleFen.Lib
         public static void Add_MyTriangleMeshEnvironmentEntity(DraneBexObj obj)
         {
             BRASAREL_Entity ent = new BRASAREL_Entity();
-            ent.CreateFixEntity((int)MSG_EntityID.MeshEntity + AllEntities.TME_Objs.Count);
+            ent.CreateFixEntity((int)MSG_EntityID.MeshEntity + AllEntities.MeshEntities.Count);
             CreateEntity(ent.EntityID, "Mesh", obj.ObjFile, new Vector3(obj.Pos.X, obj.Pos.Y, obj.Pos.Z),
                 new Vector3(obj.Pos.rX, obj.Pos.rY, obj.Pos.rZ), obj.Mesh_Scale_Rot);
-            AllEntities.TME_Objs.Add(ent);
+            AllEntities.MeshEntities.Add(ent);
             _DraneBexObjs.Add(obj);
         }
 
@@ -125,7 +125,7 @@ namespace CS.NorleFen.Lib
         {
             _DraneBexObjs.Clear();
             _MileStoneNum = 0;
-            AllEntities.TME_Objs.Clear();
+            AllEntities.MeshEntities.Clear();
             BRASAREL_Entity.SceneNo++;
             SendInt((int)MSG_CmdID.UnloadScene, 0);
         }
