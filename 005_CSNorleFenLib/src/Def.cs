@@ -315,11 +315,11 @@ namespace CS.NorleFen.Lib.CFG
         private int GetNumber(char c)
         {
             if (c >= '0' && c <= '9')
-                return (byte)c - (byte)'0';
+                return c - '0';
             else if (c >= 'a' && c <= 'z')
-                return (byte)c - (byte)'a' + 10;
+                return c - 'a' + 10;
             else if (c >= 'A' && c <= 'Z')
-                return (byte)c - (byte)'A' + 10;
+                return c - 'A' + 10;
             else
                 return 0;
         }
