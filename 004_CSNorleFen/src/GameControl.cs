@@ -299,7 +299,7 @@ namespace CS.NorleFen
 
         public static void InitDelegates()
         {
-            AllEntities.Virtual_Blue.OnUpdate_DeliveraryItemList = OnUpdate_DeliveraryItemList;
+            AllEntities.Virtual_Blue.OnUpdate_DeliveryItemList = OnUpdate_DeliveraryItemList;
             AllEntities.Virtual_Blue.OnDetect_Load_Unload = OnStopAtMileStone;
 
             AllEntities.Referee.OnRefereeStateChange = OnRefereeStateChange;
@@ -334,7 +334,7 @@ namespace CS.NorleFen
                 if (item.Duration > 0)
                     end_time = item.StartTime + item.Duration;
 
-                AllEntities.Virtual_Blue.EXEAI_Update_DeliveraryItemList(ref byte_offset,i, item.CenterID, item.CollectionPtID, item.ItemScore, end_time, (int)item.CurStatus);
+                AllEntities.Virtual_Blue.EXEAI_Update_DeliveryItemList(ref byte_offset,i, item.CenterID, item.CollectionPtID, item.ItemScore, end_time, (int)item.CurStatus);
 
                 byte_num++;
             }

@@ -255,8 +255,8 @@ namespace CS.NorleFen.Lib
         };
         public delegate void Load_Unload_Event(bool bFinish, int robID, int LED_ID, Math3D.Vector3 cs_pos, bool bSuccess);
         public Load_Unload_Event OnDetect_Load_Unload;
-        public delegate void Update_DeliveraryItemList_Event();
-        public Update_DeliveraryItemList_Event OnUpdate_DeliveraryItemList;
+        public delegate void Update_DeliveryItemList_Event();
+        public Update_DeliveryItemList_Event OnUpdate_DeliveryItemList;
 
         int StoppedTimeUnits_LED1 = 0;
         int MovedTimeUnits = 0;
@@ -702,7 +702,7 @@ namespace CS.NorleFen.Lib
         #region for_AI_ZALDEREN22
 
         // For multiple robots and communication.
-        public void EXEAI_Update_DeliveraryItemList(ref int idx, int ItemID, int CenterID, int StationID, int ItemScore, int Deadline, int CurStatus)
+        public void EXEAI_Update_DeliveryItemList(ref int idx, int ItemID, int CenterID, int StationID, int ItemScore, int Deadline, int CurStatus)
         {
             _AILoader.AddDeliveryItem(ref idx, ItemID, CenterID + 1, StationID, ItemScore, Deadline, CurStatus);
         }
@@ -1239,7 +1239,7 @@ namespace CS.NorleFen.Lib
                 if (_AILoader == null) return;
             
                 GetGameID();
-                if (OnUpdate_DeliveraryItemList != null) OnUpdate_DeliveraryItemList.Invoke();
+                if (OnUpdate_DeliveryItemList != null) OnUpdate_DeliveryItemList.Invoke();
                 int[] data = GetSensorData(AI_Time);
                 SetSensorData(data);
             }
