@@ -35,14 +35,14 @@ namespace CS.NorleFen
             InitializeComponent_Inner();
             robot = rob ;
 
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ScoreBoardForm_MouseDown); 
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.LoadAIForm_MouseDown); 
         }
         /// <summary>
         /// Releasing mouse capture and then sending WM_NCLBUTTONDOWN with HT_CAPTION makes Windows
         /// treat a press on the client area as a press on the caption, so the user can drag the
         /// window. Only the constructor without a path hooks this up.
         /// </summary>
-        private void ScoreBoardForm_MouseDown(object sender, MouseEventArgs e)
+        private void LoadAIForm_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {

@@ -33,7 +33,7 @@ namespace CS.NorleFen
         /// window can be dragged from anywhere on it. Presses on child controls raise their own
         /// events and don't reach this handler.
         /// </summary>
-        private void ScoreBoardForm_MouseDown(object sender, MouseEventArgs e)
+        private void MapSelectForm_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
             // The press gives this window mouse capture. It is released first so the system move
@@ -285,7 +285,7 @@ namespace CS.NorleFen
 
             InitializeComponent();
 
-            this.MouseDown += new MouseEventHandler(ScoreBoardForm_MouseDown);
+            this.MouseDown += new MouseEventHandler(MapSelectForm_MouseDown);
         }
 
         public static string curMapInfo = "";
