@@ -962,8 +962,8 @@ namespace CS.NorleFen
                 // more (1000 s) is shown as 999.99.
                 if (botIO.Time < 100000)
                 {
-                    float f3 = (float)botIO.Time / 100;
-                    tB_Time.Text = f3.ToString("F");
+                    float seconds = (float)botIO.Time / 100;
+                    tB_Time.Text = seconds.ToString("F");
                 }
                 else tB_Time.Text = "999.99";
             }
@@ -2158,15 +2158,15 @@ namespace CS.NorleFen
             // For example, 125.0456 gives "2:05:045".
             int iT = (int)(t);
             double df = t - iT;
-            string GetTimeString = ((int)(df * 1000)).ToString();
-            if (GetTimeString.Length == 1) GetTimeString = "00" + GetTimeString;
-            if (GetTimeString.Length == 2) GetTimeString = "0" + GetTimeString;
+            string msText = ((int)(df * 1000)).ToString();
+            if (msText.Length == 1) msText = "00" + msText;
+            if (msText.Length == 2) msText = "0" + msText;
 
             int min = (iT / 60);
             iT -= min * 60;
             string R = min.ToString() + ":";
-            if (iT < 10) R += "0" + iT.ToString() + ":" + GetTimeString;
-            else R += iT.ToString() + ":" + GetTimeString;
+            if (iT < 10) R += "0" + iT.ToString() + ":" + msText;
+            else R += iT.ToString() + ":" + msText;
             return R;
         }
 
@@ -2525,7 +2525,7 @@ namespace CS.NorleFen
             pb.Visible = false;
             // The fraction is clamped to 0..1 before it sets the bar width. For example, 128 on
             // 0..255 gives about 0.502, which is 40 px of an 81 px bar.
-            float f = (float)(sval - min) / (max - min);
+            float f = (sval - min) / (max - min);
             f = f < 0 ? 0 : f;
             f = f > 1 ? 1 : f;
             e.Graphics.FillRectangle(new SolidBrush(brasarel),

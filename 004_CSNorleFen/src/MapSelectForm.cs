@@ -1239,7 +1239,7 @@ namespace CS.NorleFen
 
             int gpHeight = (int)(LogicalScreenHeight * 0.32f);
             int yy = (LogicalScreenHeight - this.Height - 40 - gpHeight) / 2;
-            gpHeight = gpHeight + (int)(yy/2);
+            gpHeight = gpHeight + yy/2;
             this.Location = new Point(Location.X, gpHeight);
         }
 
