@@ -1677,33 +1677,33 @@ namespace CS.NorleFen
             // The row comes from the app id (0, 2, 4, 6 or 8), plus 1 for English. The column is 2
             // when the mouse leaves and 0 on hover, plus 1 when the panel is collapsed.
             if (!StateMachineForm.bAITestPlay) return;
-            Int32 jy = 0;
-            if (ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_U19) jy = 2;
-            if(ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_U20) jy = 4;
-            if (ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_U21) jy = 6;
-            if (ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_Uni) jy = 8;
+            Int32 row = 0;
+            if (ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_U19) row = 2;
+            if(ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_U20) row = 4;
+            if (ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_U21) row = 6;
+            if (ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_Uni) row = 8;
 
-            if(LanHelp.iLanShow == LanguageID.English) jy++;
+            if(LanHelp.iLanShow == LanguageID.English) row++;
 
-            Int32 idx = 2;
-            if (!bSensorPanelExpanded) idx++;
-            pB_Sensor_Zoom.BackgroundImage = pB_Sensor_Bmps[idx, jy];
+            Int32 column = 2;
+            if (!bSensorPanelExpanded) column++;
+            pB_Sensor_Zoom.BackgroundImage = pB_Sensor_Bmps[column, row];
         }
         private void PB_Sensor_Zoom_MouseHover(object sender, EventArgs e)
         {
             if (!StateMachineForm.bAITestPlay) return;
 
-            Int32 jy = 0;
-            if (ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_U19) jy = 2;
-            if (ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_U20) jy = 4;
-            if (ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_U21) jy = 6;
-            if (ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_Uni) jy = 8;
+            Int32 row = 0;
+            if (ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_U19) row = 2;
+            if (ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_U20) row = 4;
+            if (ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_U21) row = 6;
+            if (ZALDEREN_SYS.curPltfm.AppID == ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN_Uni) row = 8;
 
-            if (LanHelp.iLanShow == LanguageID.English) jy++;
+            if (LanHelp.iLanShow == LanguageID.English) row++;
 
-            Int32 idx = 0;
-            if (!bSensorPanelExpanded) idx++;
-            pB_Sensor_Zoom.BackgroundImage = pB_Sensor_Bmps[idx, jy];
+            Int32 column = 0;
+            if (!bSensorPanelExpanded) column++;
+            pB_Sensor_Zoom.BackgroundImage = pB_Sensor_Bmps[column, row];
         }
 
         private void UpdateMapSensorPanel()
