@@ -76,8 +76,7 @@ namespace CS.NorleFen
             }
             else
             {
-                string s = DLLFiles[i - 1];
-                FileInfo f = new FileInfo(s);
+                FileInfo f = new FileInfo(DLLFiles[i - 1]);
                 bt.Text = i.ToString() + ".    " + f.Name + "\r\n"+ f.DirectoryName;
                 toolTip1.SetToolTip(bt, f.FullName);
             }
@@ -112,9 +111,9 @@ namespace CS.NorleFen
                 bt_OK.Text = "OK";
                 bt_Cancel.Text = "Cancel";
             }
-            RadioButton[] array = new RadioButton[] { rb_Task1, rb_Task2, rb_Task3, rb_Task4, rb_Task5, rb_Task6 };
-            for (int i = 0; i < array.Length; i++)
-            { array[i].Visible = false; }
+            RadioButton[] taskButtons = new RadioButton[] { rb_Task1, rb_Task2, rb_Task3, rb_Task4, rb_Task5, rb_Task6 };
+            for (int i = 0; i < taskButtons.Length; i++)
+            { taskButtons[i].Visible = false; }
             label_IndividualTask.Visible = false;
             if(ICh_Task_Manager.HasTask() && ICh_Task_Manager.MyTaskList.Count>0)
             {
@@ -126,9 +125,9 @@ namespace CS.NorleFen
                 {
                     // Only six radio buttons exist, so any tasks beyond the sixth are not listed.
                     if (i > 5)  break;
-                    array[i].Visible = true;
-                    array[i].Text = ICh_Task_Manager.MyTaskList[i].TaskName;
-                    if (i == ICh_Task_Manager.curTask)  array[i].Checked = true;
+                    taskButtons[i].Visible = true;
+                    taskButtons[i].Text = ICh_Task_Manager.MyTaskList[i].TaskName;
+                    if (i == ICh_Task_Manager.curTask)  taskButtons[i].Checked = true;
                 }
             }
         }
