@@ -193,21 +193,21 @@ namespace CS.NorleFen {
                 }
                 string data = File.ReadAllText(target);
 
-                string ss = "";
+                string prefix = "";
                 // Indexes six characters of the CID. A shorter text throws
                 // IndexOutOfRangeException, which the catch turns into a message box and a false
                 // result, so no run starts. Characters past the sixth are dropped. Example: CID
                 // 123456 gives char AI_MyID[6] = {'1','2','3','4','5','6'};, six chars with no
                 // terminating NUL.
-                ss += "char AI_MyID[6] = {'" + tB_CID.Text[0] + "','" + tB_CID.Text[1] + "','" + tB_CID.Text[2] + "','" + tB_CID.Text[3] + "','" + tB_CID.Text[4] + "','" + tB_CID.Text[5] + "'};\r\n";
+                prefix += "char AI_MyID[6] = {'" + tB_CID.Text[0] + "','" + tB_CID.Text[1] + "','" + tB_CID.Text[2] + "','" + tB_CID.Text[3] + "','" + tB_CID.Text[4] + "','" + tB_CID.Text[5] + "'};\r\n";
                 if (radioButton_Start.Checked)
-                    ss += "char st_end = 'S';\r\n";
+                    prefix += "char st_end = 'S';\r\n";
                 else
-                    ss += "char st_end = 'E';\r\n";
+                    prefix += "char st_end = 'E';\r\n";
 
                 // The declarations go in front of the extracted code so they are declared before
                 // anything in it refers to them.
-                data = ss + data;
+                data = prefix + data;
                 File.WriteAllText(target, data);
                 return true;
             }
@@ -234,34 +234,34 @@ namespace CS.NorleFen {
                 }
                 string data = File.ReadAllText(target);
 
-                string ss = "";
+                string prefix = "";
                 // Example: CID 123456 at the start gate prepends #define ID "123456" and #define
                 // GID "sSt", and the end gate gives "sEd". The whole CID text is written
                 // unchanged, whatever its length.
-                ss += "#define ID \"" + tB_CID.Text + "\"\r\n";
+                prefix += "#define ID \"" + tB_CID.Text + "\"\r\n";
                 if (radioButton_Start.Checked)
-                    ss += "#define GID \"sSt\"\r\n";
+                    prefix += "#define GID \"sSt\"\r\n";
                 else
-                    ss += "#define GID \"sEd\"\r\n";
+                    prefix += "#define GID \"sEd\"\r\n";
 
                 // bt_OK_Click sends only types 1 and 2 here. Type 1, MBot - 8Ports, uses the Uno
                 // shield with the LED matrix on PORT_2 and the ultrasonic sensor on PORT_8. Type 2
                 // uses MeShield with PORT_8 and PORT_4.
                 if (RefboxType == 1) {
-                    ss += "#include <MeUnoShield.h>\r\n";
-                    ss += "#include \"HardwareFactory.h\"\r\n";
-                    ss += "#include \"RefereeBoxGate.h\"\r\n";
-                    ss += "static LedMatrix mLedMatrix = LedMatrix(PORT_2);\r\n";
-                    ss += "static UltraSonicModule mUltraSonicModule = UltraSonicModule(PORT_8);\r\n\r\n";
+                    prefix += "#include <MeUnoShield.h>\r\n";
+                    prefix += "#include \"HardwareFactory.h\"\r\n";
+                    prefix += "#include \"RefereeBoxGate.h\"\r\n";
+                    prefix += "static LedMatrix mLedMatrix = LedMatrix(PORT_2);\r\n";
+                    prefix += "static UltraSonicModule mUltraSonicModule = UltraSonicModule(PORT_8);\r\n\r\n";
                 }
                 else {
-                    ss += "#include <MeShield.h>\r\n";
-                    ss += "#include \"HardwareFactory.h\"\r\n";
-                    ss += "#include \"RefereeBoxGate.h\"\r\n";
-                    ss += "static LedMatrix mLedMatrix = LedMatrix(PORT_8);\r\n";
-                    ss += "static UltraSonicModule mUltraSonicModule = UltraSonicModule(PORT_4);\r\n\r\n";
+                    prefix += "#include <MeShield.h>\r\n";
+                    prefix += "#include \"HardwareFactory.h\"\r\n";
+                    prefix += "#include \"RefereeBoxGate.h\"\r\n";
+                    prefix += "static LedMatrix mLedMatrix = LedMatrix(PORT_8);\r\n";
+                    prefix += "static UltraSonicModule mUltraSonicModule = UltraSonicModule(PORT_4);\r\n\r\n";
                 }
-                data = ss + data;
+                data = prefix + data;
                 File.WriteAllText(target, data);
                 return true;
             }
