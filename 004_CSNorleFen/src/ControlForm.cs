@@ -1230,16 +1230,16 @@ namespace CS.NorleFen
         private void CSRS_Replay_LoadData()
         {
             OpenFileDialog saveFileDialog = new OpenFileDialog();
-            OpenFileDialog saveFileDialog1 = new OpenFileDialog();
-            saveFileDialog1.Filter = "Load Game Record(*.txt)|*.txt";
-            saveFileDialog1.RestoreDirectory = true;
-            saveFileDialog1.Multiselect = false;
-            saveFileDialog1.FilterIndex = 1;
-            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Filter = "Load Game Record(*.txt)|*.txt";
+            openFileDialog.RestoreDirectory = true;
+            openFileDialog.Multiselect = false;
+            openFileDialog.FilterIndex = 1;
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
                 try
                 {
-                    string[] recs = System.IO.File.ReadAllLines(saveFileDialog1.FileName);
+                    string[] recs = System.IO.File.ReadAllLines(openFileDialog.FileName);
                     // Files with fewer than 100 lines are ignored without any message.
                     if (recs.Length < 100) return;
 
@@ -1337,7 +1337,7 @@ namespace CS.NorleFen
                     MessageBox.Show(ex.Message);
                 }
 
-            }// if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            }// if (openFileDialog.ShowDialog() == DialogResult.OK)
         }
 
         private void ControlForm_KeyDown(object sender, KeyEventArgs e)
