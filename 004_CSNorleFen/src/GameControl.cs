@@ -873,7 +873,7 @@ namespace CS.NorleFen
         /// </summary>
         public int LoadToCarInOrder(int CenterID)
         {
-            int loaded = 0, loaded0;
+            int loaded = 0, loadedBefore;
 
             foreach (DeliveryItem item in AllItems)
                 if (item.CurStatus == DeliveryItemStatus.OnTheCar)
@@ -884,7 +884,7 @@ namespace CS.NorleFen
             if (loaded >= MaxLoaded)
                 return 0;
 
-            loaded0 = loaded;
+            loadedBefore = loaded;
             foreach (DeliveryItem item in AllItems)
             {
                 // Every item visited has 100 taken off a CenterID of 100 or more, whether or not
@@ -902,12 +902,12 @@ namespace CS.NorleFen
 
                 loaded++;
                 if (loaded >= MaxLoaded)
-                    return loaded-loaded0;
+                    return loaded-loadedBefore;
             }
 
             // Returns only the newly loaded count. For example, 4 already on the car and 3 waiting
             // leaves room for 2, so this returns 2.
-            return loaded - loaded0;
+            return loaded - loadedBefore;
 
         }
 
@@ -936,7 +936,7 @@ namespace CS.NorleFen
             // item is already OnTheCar the second time.
             if (req == null || req.Length != this.MaxLoaded)
                 return -1;
-            int loaded = 0, loaded0;
+            int loaded = 0, loadedBefore;
 
             foreach (DeliveryItem item in AllItems)
                 if (item.CurStatus == DeliveryItemStatus.OnTheCar)
@@ -945,7 +945,7 @@ namespace CS.NorleFen
             if (loaded >= MaxLoaded)
                 return 0;
 
-            loaded0 = loaded;
+            loadedBefore = loaded;
 
             for (int i = 0; i < this.MaxLoaded; i++)
             {
@@ -968,10 +968,10 @@ namespace CS.NorleFen
                 
                     loaded++;
                     if (loaded >=MaxLoaded)
-                        return loaded - loaded0;
+                        return loaded - loadedBefore;
                 }
             }
-            return loaded - loaded0;
+            return loaded - loadedBefore;
         }
 
         public int DeliveryToStation(int CollectionPtID, int time)
