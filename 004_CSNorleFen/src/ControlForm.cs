@@ -2075,10 +2075,10 @@ namespace CS.NorleFen
                             "请在视窗（Windows）系统中设置打开\".pdf\" 文件的默认应用程序.");
                         return;
                     }
-                    Process mHelp1 = new Process();
-                    mHelp1.StartInfo.FileName = sHelp.Replace('\\', System.IO.Path.DirectorySeparatorChar); // the opener takes this system's separator
-                    CS.AI.StateMachine.ZALDEREN.FileAssociation.UseOpener(mHelp1.StartInfo);
-                    mHelp1.Start();
+                    Process helpProcess = new Process();
+                    helpProcess.StartInfo.FileName = sHelp.Replace('\\', System.IO.Path.DirectorySeparatorChar); // the opener takes this system's separator
+                    CS.AI.StateMachine.ZALDEREN.FileAssociation.UseOpener(helpProcess.StartInfo);
+                    helpProcess.Start();
                     return;
                 }
                 sHelp = CSF.Get(CSFolder.ADC_SunMoon) + LanHelp.Get("Help\\ADC_" + ZALDEREN_SYS.GetDeafault_AppID().ToString() + ".chm",
