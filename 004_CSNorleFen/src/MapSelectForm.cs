@@ -1581,13 +1581,13 @@ namespace CS.NorleFen
                 bt_MyTitle.BackgroundImage = TitleBMPs.GPT_Learn;
             // ICooL mode enables every age group. Learn needs a learn map and Compete a
             // competition map.
-            bool bEnable = false;
-            if (iLearnComputeExp == GUI_Lev0.ICooL) bEnable = true;
+            bool bEnableFS = false;
+            if (iLearnComputeExp == GUI_Lev0.ICooL) bEnableFS = true;
             if (platforms[(int)FS].bHasCompetitionMap && (iLearnComputeExp == GUI_Lev0.Compete)) 
             {
-                bEnable = true;
+                bEnableFS = true;
             }
-            if (platforms[(int)FS].bHasLearnMap && (iLearnComputeExp == GUI_Lev0.Learn)) bEnable = true;
+            if (platforms[(int)FS].bHasLearnMap && (iLearnComputeExp == GUI_Lev0.Learn)) bEnableFS = true;
             if (iLearnComputeExp == GUI_Lev0.Learn)
                 pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Learn_L1 , ButtonBMPs.HLBmp.Learn_L1, ButtonBMPs.NMBmp_Locked.Learn_L1, ButtonBMPs.HLBmp_Locked.Learn_L1, ButtonBMPs.DiabledBmp.Learn_L1);
             else if (iLearnComputeExp == GUI_Lev0.ICooL)
@@ -1596,18 +1596,18 @@ namespace CS.NorleFen
                 pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.FS, ButtonBMPs.HLBmp.FS, ButtonBMPs.NMBmp_Locked.FS, ButtonBMPs.HLBmp_Locked.FS, ButtonBMPs.DiabledBmp.FS);
             pbc.platform = platforms[(int)FS];
             pbc.bRegged = true;
-            pbc.bAdded = bEnable;
+            pbc.bAdded = bEnableFS;
             pB_FS.Tag = pbc;
             UpdatePB_Platform(pB_FS, false);
 
 
-            bool bEnable1 = false;
-            if (platforms[(int)U12].bHasLearnMap && (iLearnComputeExp == GUI_Lev0.Learn)) bEnable1 = true;
+            bool bEnableU12 = false;
+            if (platforms[(int)U12].bHasLearnMap && (iLearnComputeExp == GUI_Lev0.Learn)) bEnableU12 = true;
             if (platforms[(int)U12].bHasCompetitionMap && (iLearnComputeExp == GUI_Lev0.Compete))
             {
-                bEnable1 = true;
+                bEnableU12 = true;
             }
-            if (iLearnComputeExp == GUI_Lev0.ICooL) bEnable1 = true;
+            if (iLearnComputeExp == GUI_Lev0.ICooL) bEnableU12 = true;
             if (iLearnComputeExp == GUI_Lev0.Learn)
                 pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Learn_L2 , ButtonBMPs.HLBmp.Learn_L2, ButtonBMPs.NMBmp_Locked.Learn_L2, ButtonBMPs.HLBmp_Locked.Learn_L2, ButtonBMPs.DiabledBmp.Learn_L2);
             else if (iLearnComputeExp == GUI_Lev0.ICooL)
@@ -1616,17 +1616,17 @@ namespace CS.NorleFen
                 pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.U12, ButtonBMPs.HLBmp.U12, ButtonBMPs.NMBmp_Locked.U12, ButtonBMPs.HLBmp_Locked.U12, ButtonBMPs.DiabledBmp.U12);
             pbc.platform = platforms[(int)U12];
             pbc.bRegged = true;
-            pbc.bAdded = bEnable1;
+            pbc.bAdded = bEnableU12;
             pB_U12.Tag = pbc;
             UpdatePB_Platform(pB_U12, false);
 
 
-            bool bEnable2 = false;
-            if (iLearnComputeExp == GUI_Lev0.ICooL) bEnable2 = true;
-            if ((iLearnComputeExp == GUI_Lev0.Learn) && (platforms[(int)U19].bHasLearnMap)) bEnable2 = true;
+            bool bEnableU19 = false;
+            if (iLearnComputeExp == GUI_Lev0.ICooL) bEnableU19 = true;
+            if ((iLearnComputeExp == GUI_Lev0.Learn) && (platforms[(int)U19].bHasLearnMap)) bEnableU19 = true;
             if (iLearnComputeExp == GUI_Lev0.Compete && platforms[(int)U19].bHasCompetitionMap)
             {
-                bEnable2 = true;
+                bEnableU19 = true;
             }
             if (iLearnComputeExp == GUI_Lev0.Learn)
                 pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Learn_L3 , ButtonBMPs.HLBmp.Learn_L3, ButtonBMPs.NMBmp_Locked.Learn_L3, ButtonBMPs.HLBmp_Locked.Learn_L3, ButtonBMPs.DiabledBmp.Learn_L3);
@@ -1636,16 +1636,16 @@ namespace CS.NorleFen
                 pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.U19, ButtonBMPs.HLBmp.U19, ButtonBMPs.NMBmp_Locked.U19, ButtonBMPs.HLBmp_Locked.U19, ButtonBMPs.DiabledBmp.U19);
             pbc.platform = platforms[(int)U19];
             pbc.bRegged = true;
-            pbc.bAdded = bEnable2;
+            pbc.bAdded = bEnableU19;
             pB_U19.Tag = pbc;
             UpdatePB_Platform(pB_U19, false);
 
-            bool bEnable3 = false;
-            if (iLearnComputeExp == GUI_Lev0.ICooL) bEnable3 = true;
-            if ((iLearnComputeExp == GUI_Lev0.Learn) && (platforms[(int)UniProg].bHasLearnMap)) bEnable3 = true;
+            bool bEnableUni = false;
+            if (iLearnComputeExp == GUI_Lev0.ICooL) bEnableUni = true;
+            if ((iLearnComputeExp == GUI_Lev0.Learn) && (platforms[(int)UniProg].bHasLearnMap)) bEnableUni = true;
             if (iLearnComputeExp == GUI_Lev0.Compete && platforms[(int)UniProg].bHasCompetitionMap)
             {
-                bEnable3 = true;
+                bEnableUni = true;
             }
             if (iLearnComputeExp == GUI_Lev0.Learn)
                 pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Learn_L4 , ButtonBMPs.HLBmp.Learn_L4, ButtonBMPs.NMBmp_Locked.Learn_L4, ButtonBMPs.HLBmp_Locked.Learn_L4, ButtonBMPs.DiabledBmp.Learn_L4);
@@ -1655,7 +1655,7 @@ namespace CS.NorleFen
                 pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Uni, ButtonBMPs.HLBmp.Uni, ButtonBMPs.NMBmp_Locked.Uni, ButtonBMPs.HLBmp_Locked.Uni, ButtonBMPs.DiabledBmp.Uni);
             pbc.platform = platforms[(int)UniProg];
             pbc.bRegged = true;
-            pbc.bAdded = bEnable3;
+            pbc.bAdded = bEnableUni;
             pB_Uni.Tag = pbc;
             UpdatePB_Platform(pB_Uni, false);
 
