@@ -556,14 +556,14 @@ namespace CS.NorleFen
                 Rectangle rsc = new Rectangle(new Point(0, 0), new Size(bw, bh));
 
                 // Rows 0-15 of column 0, in this order.
-                Bitmap[] bmpgs_L0 = {
+                Bitmap[] column0Titles = {
                     GPT, GPT_Learn, GPT_Compete, GPT_iCooL, 
                     GPT_Learn_L1, GPT_Learn_L2, GPT_Learn_L3, GPT_Learn_L4, GPT_Compete_L1_Pack, GPT_Compete_L2_Pack, GPT_Compete_L3_Pack, GPT_Compete_L4_Pack,
                     GPT_iCooL_L1_Pack, GPT_iCooL_L2_Pack, GPT_iCooL_L3_Pack, GPT_iCooL_L4_Pack};
 
                 for (int i = 0; i < 16; i++)
                 {
-                    Graphics og = Graphics.FromImage(bmpgs_L0[i]);
+                    Graphics og = Graphics.FromImage(column0Titles[i]);
                     // The source corner is x = 1 + 280*column, y = 40*row + 1. Example: row 3 of
                     // column 2 (GPT_Learn_L2_Pack[3]) comes from x=561, y=121. The sheet must be
                     // at least 1399x639.
