@@ -642,7 +642,7 @@ namespace CS.NorleFen
         bool bInCompeteReg = false;
         PicBoxCtrl PbcInCompeteReg = null;
 
-        private void CopeFile(string source, string target)
+        private void CopyFile(string source, string target)
         {
             if (!File.Exists(source)) return;
             if (File.Exists(target)) return;
@@ -658,14 +658,14 @@ namespace CS.NorleFen
             foreach (FileInfo File in Files)
             {
                 string ADF_FileName = File.FullName.Replace(Source_DIR, Target_DIR);
-                CopeFile(File.FullName, ADF_FileName);
+                CopyFile(File.FullName, ADF_FileName);
             }
 
             Files = root.GetFiles("*.ENC");
             foreach (FileInfo File in Files)
             {
                 string ADF_FileName = File.FullName.Replace(Source_DIR, Target_DIR);
-                CopeFile(File.FullName, ADF_FileName);
+                CopyFile(File.FullName, ADF_FileName);
             }
         }
         private void UpdatePB_Platform(PictureBox pb, bool bHover)

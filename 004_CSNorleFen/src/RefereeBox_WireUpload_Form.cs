@@ -136,7 +136,7 @@ namespace CS.NorleFen {
         /// Copies source over target. Returns false only when source is missing; copy errors are
         /// thrown to the caller.
         /// </summary>
-        bool CopeFile(string source, string target) {
+        bool CopyFile(string source, string target) {
             if (!File.Exists(source))
                 return false;
 
