@@ -27,7 +27,7 @@ namespace CS.AI.StateMachine.ZALDEREN
         /// </summary>
         private void InitializeComponent_Inner()
         {
-            if (CBase.LanHelp.iLanShow == CBase.LanguageID.CN)
+            if (CBase.LanHelp.iLanShow == CBase.LanguageID.Chinese)
             {
                 InitializeComponent_CN();
             }

@@ -190,7 +190,7 @@ namespace CS.AI.StateMachine.ZALDEREN
         }
         private void InitializeComponent_Inner()
         {
-            if (CBase.LanHelp.iLanShow == CBase.LanguageID.CN)
+            if (CBase.LanHelp.iLanShow == CBase.LanguageID.Chinese)
             {
                 InitializeComponent_CN();
             }

@@ -22,7 +22,7 @@ namespace CS.AI.StateMachine.ZALDEREN
         }
         public CodeEidtForm(string code)
         {
-            // Chinese layout for CN, English otherwise; both wire the same handlers.
+            // Chinese layout in Chinese, English otherwise; both wire the same handlers.
             InitializeComponent_Inner();
             lB_Keywords.Items.Clear();
 

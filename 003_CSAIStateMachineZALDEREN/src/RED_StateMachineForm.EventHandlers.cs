@@ -426,7 +426,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                 string strPrefix = CSF.Get(CSFolder.Proj_Info) + @"Info\" + CS.Base.Doc.ZALDEREN_SYS.curPltfm.AppID.ToString() + @"\";
                 strPrefix = strPrefix.Replace('\\', Path.DirectorySeparatorChar); // the bitmap decoder maps no '\' under Mono
 
-                if (LanHelp.iLanShow == CBase.LanguageID.CN)
+                if (LanHelp.iLanShow == CBase.LanguageID.Chinese)
                 {
                     strPrefix += "CN_Info_";
                 }
@@ -435,7 +435,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     strPrefix += "EN_Info_";
                 }
 
-                if (LanHelp.iLanShow == CBase.LanguageID.CN)
+                if (LanHelp.iLanShow == CBase.LanguageID.Chinese)
                 {
                     InfoButtons = PrimaryCNBTs;
                     foreach (Button bt in PrimaryENBTs)

@@ -271,7 +271,7 @@ namespace CS.AI.StateMachine.ZALDEREN {
             string skinPath = CSF.Get(CSFolder.Skin) + "AP\\";
             skinPath += ZALDEREN_SYS.curPltfm.AppID.ToString() + "\\";
 
-            if (LanHelp.iLanShow == LanguageID.CN)
+            if (LanHelp.iLanShow == LanguageID.Chinese)
                 skinPath += "CN_";
             else
                 skinPath += "EN_";

@@ -98,7 +98,7 @@ namespace CS.NorleFen
             // Preselect the newest file only when one exists, because the click handler indexes
             // DLLFiles directly, and only when no file was given to the constructor.
             if(DLLFiles.Count>0 && string.IsNullOrEmpty(AIFile))    bt_RCFile_Click(bt_RFile1, null);
-            if (CBase.LanHelp.iLanShow != CBase.LanguageID.zh)
+            if (CBase.LanHelp.iLanShow != CBase.LanguageID.Chinese)
             {
                 label_Title.Text = "Load AI Program";
                 label_AIProgram.Text = "AI Program";

@@ -92,7 +92,7 @@ namespace CS.NorleFen {
         /// since the rest of the form uses them regardless of language.
         /// </summary>
         private void InitializeComponent_Inner() {
-            if (LanHelp.iLanShow == LanguageID.CN)
+            if (LanHelp.iLanShow == LanguageID.Chinese)
                 InitializeComponent_CN();
             else
                 InitializeComponent_EN();

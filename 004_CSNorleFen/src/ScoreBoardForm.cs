@@ -95,7 +95,7 @@ namespace CS.NorleFen
                     s += "ICL_";
                 else if (MapSelectForm.bCompete)
                     s += "CHL_";
-                else if (CBase.LanHelp.iLanShow == CBase.LanguageID.CN)
+                else if (CBase.LanHelp.iLanShow == CBase.LanguageID.Chinese)
                     s += "CN_";
                 else
                     s += "EN_";
@@ -139,7 +139,7 @@ namespace CS.NorleFen
 
         private void InitializeComponent_Inner()
         {
-            if (CBase.LanHelp.iLanShow == CBase.LanguageID.CN)
+            if (CBase.LanHelp.iLanShow == CBase.LanguageID.Chinese)
                 InitializeComponent_CN();
             else
                 InitializeComponent_EN();

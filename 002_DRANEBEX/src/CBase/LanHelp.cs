@@ -4,17 +4,11 @@ namespace CBase
 {
     /// <summary>
     /// Display language. English must be 0: it is sent as an int to the simulator.
-    /// The other names are the spellings the callers use for the same two languages.
     /// </summary>
     public enum LanguageID
     {
         English = 0,
-        EN_US = English,
         Chinese = 1,
-        CN = Chinese,
-        ZH_CN = Chinese,
-        zh = Chinese,
-        CN_中文 = Chinese,
     }
 
     /// <summary>
@@ -24,7 +18,6 @@ namespace CBase
     {
         CPP = 0,
         Python = 1,
-        Pyt = Python,
         Block = 2,
     }
 

@@ -552,7 +552,7 @@ namespace CS.Base.Doc
         public static void Update_Cat_Lan_ForEXP(GP_Cat cat, GP_AppID appID)
         {
             GP_Category = cat;
-            LanHelp.iLanShow = CBase.LanguageID.EN_US;
+            LanHelp.iLanShow = CBase.LanguageID.English;
             DfSysInfo.AppID = appID;
             MSG_Manager.Set_LanguagID((int)LanHelp.iLanShow);
         }
@@ -567,7 +567,7 @@ namespace CS.Base.Doc
 
             if (DfSysInfo.AppID == GP_AppID.KC2 || DfSysInfo.AppID == GP_AppID.KCP || DfSysInfo.AppID == GP_AppID.KCS)
             {
-                LanHelp.iLanShow = CBase.LanguageID.EN_US;
+                LanHelp.iLanShow = CBase.LanguageID.English;
             }
 
             MSG_Manager.Set_LanguagID((int)LanHelp.iLanShow);

@@ -861,7 +861,7 @@ namespace CS.Base.Doc
                     _DfSysInfo = (DefaultRSCInfo)BRASAREL.Archive.Load_XMLObj(FN, typeof(DefaultRSCInfo));
                     if (bRCJ==true)
                     {
-                        _DfSysInfo.LanguageID = LanguageID.CN;
+                        _DfSysInfo.LanguageID = LanguageID.Chinese;
                     }
                     UpdateLanID_WithDef();
                 }
@@ -884,13 +884,13 @@ namespace CS.Base.Doc
             LanHelp.iLanShow = LanHelp.iLanHelp;
             if (_DfSysInfo.AppID == RSCAppID.RWA || _DfSysInfo.AppID == RSCAppID.RWB)  //只要是RCJ，就强制使用中文。。。。20230630
             {
-                LanHelp.iLanShow = LanguageID.CN;
+                LanHelp.iLanShow = LanguageID.Chinese;
             }
             else if (_DfSysInfo.MapLibID == "RC2" || _DfSysInfo.MapLibID == "RCP" || _DfSysInfo.MapLibID == "RCS" || _DfSysInfo.MapLibID == "RCU" ||
                 _DfSysInfo.MapLibID == "EP2" || _DfSysInfo.MapLibID == "EPP" || _DfSysInfo.MapLibID == "EPS" || _DfSysInfo.MapLibID == "EPU" ||
                 _DfSysInfo.MapLibID == "R24" || _DfSysInfo.MapLibID == "RP4" || _DfSysInfo.MapLibID == "RS4" || _DfSysInfo.MapLibID == "RU4" || _DfSysInfo.MapLibID == "ICS")
             {
-                LanHelp.iLanShow = LanguageID.CN;
+                LanHelp.iLanShow = LanguageID.Chinese;
             }
 
             //各语言信息的加载。
