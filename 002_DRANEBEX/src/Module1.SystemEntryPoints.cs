@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using DRANEBEX.AI;
 
 /// <summary>
-/// The system layer's native entry points: the scrambled names that CS.Core.System calls, joined
+/// The system layer's native entry points: the short names that CS.Core.System calls, joined
 /// to their readable versions in Module1.cs, and the few that have no readable version.
 /// </summary>
 internal unsafe partial class Module1
