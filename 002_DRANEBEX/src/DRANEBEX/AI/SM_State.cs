@@ -63,8 +63,7 @@ namespace DRANEBEX.AI
                 bool isAddAnd = false;
                 foreach (SM_Sensor sensor in sensors)
                 {
-                    int indx = sensor.index;
-                    ParameterDesp param = AI_Manager.Sensors[indx];
+                    ParameterDesp param = AI_Manager.Sensors[sensor.index];
                     if (sensor.ValMin != param.Min || sensor.ValMax != param.Max)
                     {
                         if (isAddAnd)
@@ -177,8 +176,7 @@ namespace DRANEBEX.AI
                 bool isAddAnd = false;
                 foreach (SM_Sensor sensor in sensors)
                 {
-                    int indx = sensor.index;
-                    ParameterDesp param = AI_Manager.Sensors[indx];
+                    ParameterDesp param = AI_Manager.Sensors[sensor.index];
 
                     if (sensor.ValMin != param.Min || sensor.ValMax != param.Max)
                     {
@@ -223,19 +221,18 @@ namespace DRANEBEX.AI
                     }
                 }
                 string state = Adv_State;
-                string ao = AndOr;
+                string joiner = AndOr;
                 if( state != null )
                 { 
                     if (state.Length > 6)
                     {
-                        string por = "/*LO";
-                        if (state.Substring(0, 4).Equals(por))
+                        if (state.Substring(0, 4).Equals("/*LO"))
                         {
-                            int max = (int)state[4] - 48;
-                            int min = (int)state[5] - 48;                            
+                            int minLoaded = state[4] - 48;
+                            int maxLoaded = state[5] - 48;                            
                            
-                            state = "( LoadedObjects >= " + max + " and LoadedObjects <= " + min + ")";
-                            ao = " and ";
+                            state = "( LoadedObjects >= " + minLoaded + " and LoadedObjects <= " + maxLoaded + ")";
+                            joiner = " and ";
                         }
                     }
                 }
@@ -245,7 +242,7 @@ namespace DRANEBEX.AI
                     {
                         state = state.Replace(";", "");
                         if (state.Length > 1)
-                            s = s + ao + "(" + state + ")";
+                            s = s + joiner + "(" + state + ")";
                     }
                 }
                 else
