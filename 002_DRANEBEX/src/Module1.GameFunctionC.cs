@@ -7,15 +7,15 @@ internal unsafe partial class Module1
 {
 	internal static unsafe string GenerateGameFunction(AI_Fun* b, int GameID, List<SM_Node> Nodes)
 	{
-		string c;
-		string[] d = new string[9];
-		d[0] = "";
-		d[1] = "    ";
-		d[2] = "        ";
-		d[3] = "            ";
-		d[4] = "                ";
-		d[5] = "                    ";
-		d[6] = "                        ";
+		string code;
+		string[] indents = new string[9];
+		indents[0] = "";
+		indents[1] = "    ";
+		indents[2] = "        ";
+		indents[3] = "            ";
+		indents[4] = "                ";
+		indents[5] = "                    ";
+		indents[6] = "                        ";
 		if ((uint)GameID <= 8u)
 		{
 			string superBranches = string.Empty;
@@ -23,16 +23,16 @@ internal unsafe partial class Module1
 			CreateTree(b, treeNode, Nodes);
 			List<SM_Node> actionNodes = new List<SM_Node>();
 			superBranches = "";
-			c = superBranches;
+			code = superBranches;
 			string branches = superBranches;
 			bool hasSuper = false;
 			int actionIndex = 1;
-			c = c + d[0] + "void Game" + GameID + "()" + "\r\n" + '{' + "\r\n";
-			c += "\r\n";
-			superBranches = superBranches + d[1] + "if(SuperDuration>0)" + "\r\n";
-			superBranches = superBranches + d[1] + '{' + "\r\n";
-			superBranches = superBranches + d[2] + "SuperDuration--;" + "\r\n";
-			superBranches = superBranches + d[1] + '}' + "\r\n";
+			code = code + indents[0] + "void Game" + GameID + "()" + "\r\n" + '{' + "\r\n";
+			code += "\r\n";
+			superBranches = superBranches + indents[1] + "if(SuperDuration>0)" + "\r\n";
+			superBranches = superBranches + indents[1] + '{' + "\r\n";
+			superBranches = superBranches + indents[2] + "SuperDuration--;" + "\r\n";
+			superBranches = superBranches + indents[1] + '}' + "\r\n";
 			int i = 0;
 			if (0 < treeNode.Nodes.Count)
 			{
@@ -78,48 +78,48 @@ internal unsafe partial class Module1
 									if (branchGroup == 1)
 									{
 										superBranches = superBranches + GenerateNodeBranch(b, actionNodes, ref actionIndex, k == 0, node, 3);
-										superBranches = superBranches + d[3] + '}' + "\r\n";
+										superBranches = superBranches + indents[3] + '}' + "\r\n";
 									}
 									else
 									{
 										branches = branches + GenerateNodeBranch(b, actionNodes, ref actionIndex, k == 0, node, 3);
-										branches = branches + d[3] + '}' + "\r\n";
+										branches = branches + indents[3] + '}' + "\r\n";
 									}
 								}
 								while (++k < treeNode3.Nodes.Count);
 							}
-							superBranches = ((branchGroup != 1) ? (superBranches ?? "") : (superBranches + d[2] + '}' + "\r\n"));
-							branches = ((branchGroup != 2) ? (branches ?? "") : (branches + d[2] + '}' + "\r\n"));
+							superBranches = ((branchGroup != 1) ? (superBranches ?? "") : (superBranches + indents[2] + '}' + "\r\n"));
+							branches = ((branchGroup != 2) ? (branches ?? "") : (branches + indents[2] + '}' + "\r\n"));
 						}
 						while (++j < treeNode2.Nodes.Count);
 					}
-					superBranches = ((branchGroup != 1) ? (superBranches ?? "") : (superBranches + d[1] + '}' + "\r\n"));
-					branches = ((branchGroup != 2) ? (branches ?? "") : (branches + d[1] + '}' + "\r\n"));
+					superBranches = ((branchGroup != 1) ? (superBranches ?? "") : (superBranches + indents[1] + '}' + "\r\n"));
+					branches = ((branchGroup != 2) ? (branches ?? "") : (branches + indents[1] + '}' + "\r\n"));
 				}
 				while (++i < treeNode.Nodes.Count);
 				if (hasSuper)
 				{
-					c = c + superBranches;
-					c = c + d[1] + "else if(Duration>0)" + "\r\n";
+					code = code + superBranches;
+					code = code + indents[1] + "else if(Duration>0)" + "\r\n";
 				}
 				else
 				{
-					c = c + d[1] + "if(Duration>0)" + "\r\n";
+					code = code + indents[1] + "if(Duration>0)" + "\r\n";
 				}
 			}
 			else
 			{
-				c = c + d[1] + "if(Duration>0)" + "\r\n";
+				code = code + indents[1] + "if(Duration>0)" + "\r\n";
 			}
-			c = c + d[1] + '{' + "\r\n";
-			c = c + d[2] + "Duration--;" + "\r\n";
-			c = c + d[1] + '}' + "\r\n";
-			c = c + branches;
-			c = c + d[1] + "switch(CurAction)" + "\r\n";
-			c = c + d[1] + '{' + "\r\n";
+			code = code + indents[1] + '{' + "\r\n";
+			code = code + indents[2] + "Duration--;" + "\r\n";
+			code = code + indents[1] + '}' + "\r\n";
+			code = code + branches;
+			code = code + indents[1] + "switch(CurAction)" + "\r\n";
+			code = code + indents[1] + '{' + "\r\n";
 			foreach (SM_Node item in actionNodes)
 			{
-				c = c + d[2] + "case " + item.Index + ':' + "\r\n";
+				code = code + indents[2] + "case " + item.Index + ':' + "\r\n";
 				foreach (SM_Acuator actuator in item.Action.actuators)
 				{
 					int index = actuator.index;
@@ -145,15 +145,15 @@ internal unsafe partial class Module1
 								continue;
 							}
 						}
-						c = c + d[3] + name + '=' + actuator.val + ';' + "\r\n";
+						code = code + indents[3] + name + '=' + actuator.val + ';' + "\r\n";
 					}
 					else if (actuator.val == 0)
 					{
-						c = c + d[3] + name + " = false;" + "\r\n";
+						code = code + indents[3] + name + " = false;" + "\r\n";
 					}
 					else
 					{
-						c = c + d[3] + name + " = true;" + "\r\n";
+						code = code + indents[3] + name + " = true;" + "\r\n";
 					}
 				}
 				string durationName = "Duration";
@@ -164,104 +164,104 @@ internal unsafe partial class Module1
 				}
 				if (action.type == ACTION_TYPE.Non_Interrupt)
 				{
-					c = c + d[3] + "Duration = 128;" + "\r\n";
-					c = c + d[3] + "if" + AI_Manager.FindState(item.Action.ExitState).GenerateStateString(false) + " Duration=0;" + "\r\n";
+					code = code + indents[3] + "Duration = 128;" + "\r\n";
+					code = code + indents[3] + "if" + AI_Manager.FindState(item.Action.ExitState).GenerateStateString(false) + " Duration=0;" + "\r\n";
 				}
 				else
 				{
 					switch (action.KeyAction)
 					{
 					case TribotKeyAction.GameEnd:
-						c = c + d[3] + "if ((Duration == 1 || SuperDuration == 1) || (Duration < 1 && SuperDuration < 1))  " + "\r\n";
-						c = c + d[3] + '{' + "\r\n";
-						c = c + d[4] + "WheelLeft = 0;  WheelRight = 0;  LED_1=0;" + "\r\n";
-						c = c + d[4] + "Duration = 0;  SuperDuration = 0; bGameEnd = 1;" + "\r\n";
-						c = c + d[3] + '}' + "\r\n";
+						code = code + indents[3] + "if ((Duration == 1 || SuperDuration == 1) || (Duration < 1 && SuperDuration < 1))  " + "\r\n";
+						code = code + indents[3] + '{' + "\r\n";
+						code = code + indents[4] + "WheelLeft = 0;  WheelRight = 0;  LED_1=0;" + "\r\n";
+						code = code + indents[4] + "Duration = 0;  SuperDuration = 0; bGameEnd = 1;" + "\r\n";
+						code = code + indents[3] + '}' + "\r\n";
 						break;
 					case TribotKeyAction.FindObject:
-						c = c + d[3] + "if(" + durationName + " == 1) " + "LoadedObjects++;" + "\r\n";
-						c = c + d[3] + "if(" + durationName + " < 6)" + "\r\n";
-						c = c + d[3] + '{' + "\r\n";
-						c = c + d[4] + "WheelLeft = 40;" + "\r\n";
-						c = c + d[4] + "WheelRight = 40;" + "\r\n";
-						c = c + d[3] + '}' + "\r\n";
+						code = code + indents[3] + "if(" + durationName + " == 1) " + "LoadedObjects++;" + "\r\n";
+						code = code + indents[3] + "if(" + durationName + " < 6)" + "\r\n";
+						code = code + indents[3] + '{' + "\r\n";
+						code = code + indents[4] + "WheelLeft = 40;" + "\r\n";
+						code = code + indents[4] + "WheelRight = 40;" + "\r\n";
+						code = code + indents[3] + '}' + "\r\n";
 						break;
 					case TribotKeyAction.Deposit:
-						c = c + d[3] + "if(" + durationName + " == 1) " + "{LoadedObjects = 0;} " + "\r\n";
-						c = c + d[3] + "if(" + durationName + " < 16)" + "\r\n";
-						c = c + d[3] + '{' + "\r\n";
-						c = c + d[4] + "WheelLeft = -50;" + "\r\n";
-						c = c + d[4] + "WheelRight = -50;" + "\r\n";
-						c = c + d[3] + '}' + "\r\n";
-						c = c + d[3] + "if(" + durationName + " < 8)" + "\r\n";
-						c = c + d[3] + '{' + "\r\n";
-						c = c + d[4] + "WheelLeft = -50;" + "\r\n";
-						c = c + d[4] + "WheelRight = +50;" + "\r\n";
-						c = c + d[3] + '}' + "\r\n";
+						code = code + indents[3] + "if(" + durationName + " == 1) " + "{LoadedObjects = 0;} " + "\r\n";
+						code = code + indents[3] + "if(" + durationName + " < 16)" + "\r\n";
+						code = code + indents[3] + '{' + "\r\n";
+						code = code + indents[4] + "WheelLeft = -50;" + "\r\n";
+						code = code + indents[4] + "WheelRight = -50;" + "\r\n";
+						code = code + indents[3] + '}' + "\r\n";
+						code = code + indents[3] + "if(" + durationName + " < 8)" + "\r\n";
+						code = code + indents[3] + '{' + "\r\n";
+						code = code + indents[4] + "WheelLeft = -50;" + "\r\n";
+						code = code + indents[4] + "WheelRight = +50;" + "\r\n";
+						code = code + indents[3] + '}' + "\r\n";
 						break;
 					case TribotKeyAction.Deposit2:
-						c = c + d[3] + "if(" + durationName + " == 1) " + "{LoadedObjects = 0;} " + "\r\n";
-						c = c + d[3] + "if(" + durationName + " < 12)" + "\r\n";
-						c = c + d[3] + '{' + "\r\n";
-						c = c + d[4] + "WheelLeft = 60;" + "\r\n";
-						c = c + d[4] + "WheelRight = 60;" + "\r\n";
-						c = c + d[3] + '}' + "\r\n";
+						code = code + indents[3] + "if(" + durationName + " == 1) " + "{LoadedObjects = 0;} " + "\r\n";
+						code = code + indents[3] + "if(" + durationName + " < 12)" + "\r\n";
+						code = code + indents[3] + '{' + "\r\n";
+						code = code + indents[4] + "WheelLeft = 60;" + "\r\n";
+						code = code + indents[4] + "WheelRight = 60;" + "\r\n";
+						code = code + indents[3] + '}' + "\r\n";
 						break;
 					case TribotKeyAction.Teleport1:
 					case TribotKeyAction.Teleport2:
 					case TribotKeyAction.Teleport3:
 					{
 						int teleport = (int)action.KeyAction - 3;
-						c = c + d[3] + " Teleport =" + teleport + ";  " + "\r\n";
-						c = c + d[3] + "LoadedObjects = 0;" + "\r\n";
-						c = c + d[3] + "WheelLeft = 0;  WheelRight = 0;  LED_1=0;" + "\r\n";
-						c = c + d[3] + "Duration = 0;   SuperDuration = 0;" + "\r\n";
+						code = code + indents[3] + " Teleport =" + teleport + ";  " + "\r\n";
+						code = code + indents[3] + "LoadedObjects = 0;" + "\r\n";
+						code = code + indents[3] + "WheelLeft = 0;  WheelRight = 0;  LED_1=0;" + "\r\n";
+						code = code + indents[3] + "Duration = 0;   SuperDuration = 0;" + "\r\n";
 						break;
 					}
 					case TribotKeyAction.TurnTo_0Deg:
-						c = c + "            TurnTo(Compass," + 0 + ");" + "\r\n";
+						code = code + "            TurnTo(Compass," + 0 + ");" + "\r\n";
 						break;
 					case TribotKeyAction.TurnTo_45Deg:
-						c = c + "            TurnTo(Compass," + 45 + ");" + "\r\n";
+						code = code + "            TurnTo(Compass," + 45 + ");" + "\r\n";
 						break;
 					case TribotKeyAction.TurnTo_90Deg:
-						c = c + "            TurnTo(Compass," + 90 + ");" + "\r\n";
+						code = code + "            TurnTo(Compass," + 90 + ");" + "\r\n";
 						break;
 					case TribotKeyAction.TurnTo_135Deg:
-						c = c + "            TurnTo(Compass," + 135 + ");" + "\r\n";
+						code = code + "            TurnTo(Compass," + 135 + ");" + "\r\n";
 						break;
 					case TribotKeyAction.TurnTo_180Deg:
-						c = c + "            TurnTo(Compass," + 180 + ");" + "\r\n";
+						code = code + "            TurnTo(Compass," + 180 + ");" + "\r\n";
 						break;
 					case TribotKeyAction.TurnTo_270Deg:
-						c = c + "            TurnTo(Compass," + 270 + ");" + "\r\n";
+						code = code + "            TurnTo(Compass," + 270 + ");" + "\r\n";
 						break;
 					case TribotKeyAction.TurnTo_315Deg:
-						c = c + "            TurnTo(Compass," + 315 + ");" + "\r\n";
+						code = code + "            TurnTo(Compass," + 315 + ");" + "\r\n";
 						break;
 					case TribotKeyAction.DeliveryB:
-						c = c + d[3] + "if(" + durationName + " < 16)" + "\r\n";
-						c = c + d[3] + '{' + "\r\n";
-						c = c + d[4] + "WheelLeft = +60;" + "\r\n";
-						c = c + d[4] + "WheelRight = +60;" + "\r\n";
-						c = c + d[3] + '}' + "\r\n";
+						code = code + indents[3] + "if(" + durationName + " < 16)" + "\r\n";
+						code = code + indents[3] + '{' + "\r\n";
+						code = code + indents[4] + "WheelLeft = +60;" + "\r\n";
+						code = code + indents[4] + "WheelRight = +60;" + "\r\n";
+						code = code + indents[3] + '}' + "\r\n";
 						break;
 					case TribotKeyAction.DeliveryA:
-						c = c + d[3] + "if(" + durationName + " < 52)" + "\r\n";
-						c = c + d[3] + '{' + "\r\n";
-						c = c + d[4] + "WheelLeft = -20;" + "\r\n";
-						c = c + d[4] + "WheelRight = -20;" + "\r\n";
-						c = c + d[3] + '}' + "\r\n";
-						c = c + d[3] + "if(" + durationName + " < 46)" + "\r\n";
-						c = c + d[3] + '{' + "\r\n";
-						c = c + d[4] + "WheelLeft = -50;" + "\r\n";
-						c = c + d[4] + "WheelRight = +50;" + "\r\n";
-						c = c + d[3] + '}' + "\r\n";
-						c = c + d[3] + "if(" + durationName + " < 6)" + "\r\n";
-						c = c + d[3] + '{' + "\r\n";
-						c = c + d[4] + "WheelLeft = -20;" + "\r\n";
-						c = c + d[4] + "WheelRight = +20;" + "\r\n";
-						c = c + d[3] + '}' + "\r\n";
+						code = code + indents[3] + "if(" + durationName + " < 52)" + "\r\n";
+						code = code + indents[3] + '{' + "\r\n";
+						code = code + indents[4] + "WheelLeft = -20;" + "\r\n";
+						code = code + indents[4] + "WheelRight = -20;" + "\r\n";
+						code = code + indents[3] + '}' + "\r\n";
+						code = code + indents[3] + "if(" + durationName + " < 46)" + "\r\n";
+						code = code + indents[3] + '{' + "\r\n";
+						code = code + indents[4] + "WheelLeft = -50;" + "\r\n";
+						code = code + indents[4] + "WheelRight = +50;" + "\r\n";
+						code = code + indents[3] + '}' + "\r\n";
+						code = code + indents[3] + "if(" + durationName + " < 6)" + "\r\n";
+						code = code + indents[3] + '{' + "\r\n";
+						code = code + indents[4] + "WheelLeft = -20;" + "\r\n";
+						code = code + indents[4] + "WheelRight = +20;" + "\r\n";
+						code = code + indents[3] + '}' + "\r\n";
 						break;
 					}
 				}
@@ -270,23 +270,22 @@ internal unsafe partial class Module1
 					string stateAction = item.Action.State_Action;
 					if (stateAction.Length > 2)
 					{
-						stateAction = stateAction.Replace(";", ";" + "\r\n" + d[5]);
-						c = c + d[3] + stateAction + "\r\n";
+						stateAction = stateAction.Replace(";", ";" + "\r\n" + indents[5]);
+						code = code + indents[3] + stateAction + "\r\n";
 					}
 				}
 				if (item.Action.Adv_Action != null && item.Action.Adv_Action.Length > 2)
 				{
-					string oldValue = "\n";
-					string advAction = item.Action.Adv_Action.Replace(oldValue, "\n" + d[3]);
-					c = c + d[3] + advAction + "\r\n";
+					string advAction = item.Action.Adv_Action.Replace("\n", "\n" + indents[3]);
+					code = code + indents[3] + advAction + "\r\n";
 				}
-				c = c + d[3] + "break;" + "\r\n";
+				code = code + indents[3] + "break;" + "\r\n";
 			}
-			c = c + d[2] + "default:" + "\r\n";
-			c = c + d[3] + "break;" + "\r\n";
-			c = c + d[1] + '}' + "\r\n";
-			c += "\r\n";
-			return c + d[0] + '}' + "\r\n\r\n";
+			code = code + indents[2] + "default:" + "\r\n";
+			code = code + indents[3] + "break;" + "\r\n";
+			code = code + indents[1] + '}' + "\r\n";
+			code += "\r\n";
+			return code + indents[0] + '}' + "\r\n\r\n";
 		}
 		return string.Empty;
 	}
