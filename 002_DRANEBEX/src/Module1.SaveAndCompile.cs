@@ -17,20 +17,19 @@ internal partial class Module1
     {
         string result;
         int indentLevel;
-        string[] array;
+        string[] indents;
         SM_Action action;
-        string text = "";
-        result = text;
-        array = new string[7] { text, "    ", "        ", "            ", "                ", "                    ", "                        " };
+        result = "";
+        indents = new string[7] { "", "    ", "        ", "            ", "                ", "                    ", "                        " };
         // The first node of a group opens the chain with "if" and every later node continues it
         // with "elif".
         if (first)
         {
-            result = result + array[level] + "if";
+            result = result + indents[level] + "if";
         }
         else
         {
-            result = result + array[level] + "elif";
+            result = result + indents[level] + "elif";
         }
         result = result + node.State.Py_GenerateStateString() + "  #" + node.Name + "\r\n";
         action = node.Action;
@@ -39,7 +38,7 @@ internal partial class Module1
             case ACTION_TYPE.Non_Interrupt:
                 indentLevel = level + 1;
                 // Non-interrupt actions always get 128, whatever action.Duration holds.
-                result = result + array[indentLevel] + "Duration = 128\r\n";
+                result = result + indents[indentLevel] + "Duration = 128\r\n";
                 break;
             case ACTION_TYPE.Super:
                 switch (action.KeyAction)
@@ -49,31 +48,31 @@ internal partial class Module1
                             // The per-action padding is added to the stored duration. For example,
                             // FindObject with Duration 10 writes "SuperDuration = 15".
                             int duration = action.Duration + 5;
-                            result = result + array[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
+                            result = result + indents[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
                             break;
                         }
                     case TribotKeyAction.Deposit:
                         {
                             int duration = action.Duration + 15;
-                            result = result + array[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
+                            result = result + indents[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
                             break;
                         }
                     case TribotKeyAction.Deposit2:
                         {
                             int duration = action.Duration + 11;
-                            result = result + array[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
+                            result = result + indents[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
                             break;
                         }
                     case TribotKeyAction.DeliveryA:
                         {
                             int duration = action.Duration + 51;
-                            result = result + array[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
+                            result = result + indents[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
                             break;
                         }
                     case TribotKeyAction.DeliveryB:
                         {
                             int duration = action.Duration + 15;
-                            result = result + array[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
+                            result = result + indents[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
                             break;
                         }
                     default:
@@ -81,13 +80,13 @@ internal partial class Module1
                             // Every other action writes one less than its stored value, so
                             // Duration 10 gives 9.
                             int duration = action.Duration - 1;
-                            result = result + array[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
+                            result = result + indents[level + 1] + "SuperDuration = " + duration.ToString() + "\r\n";
                             break;
                         }
                 }
                 indentLevel = level + 1;
                 // Super actions put their time in SuperDuration and leave Duration at 0.
-                result = result + array[indentLevel] + "Duration = 0\r\n";
+                result = result + indents[indentLevel] + "Duration = 0\r\n";
                 break;
             default:
                 switch (action.KeyAction)
@@ -95,37 +94,37 @@ internal partial class Module1
                     case TribotKeyAction.FindObject:
                         {
                             int duration = action.Duration + 5;
-                            result = result + array[level + 1] + "Duration = " + duration.ToString() + "\r\n";
+                            result = result + indents[level + 1] + "Duration = " + duration.ToString() + "\r\n";
                             break;
                         }
                     case TribotKeyAction.Deposit:
                         {
                             int duration = action.Duration + 15;
-                            result = result + array[level + 1] + "Duration = " + duration.ToString() + "\r\n";
+                            result = result + indents[level + 1] + "Duration = " + duration.ToString() + "\r\n";
                             break;
                         }
                     case TribotKeyAction.Deposit2:
                         {
                             int duration = action.Duration + 11;
-                            result = result + array[level + 1] + "Duration = " + duration.ToString() + "\r\n";
+                            result = result + indents[level + 1] + "Duration = " + duration.ToString() + "\r\n";
                             break;
                         }
                     case TribotKeyAction.DeliveryA:
                         {
                             int duration = action.Duration + 51;
-                            result = result + array[level + 1] + "Duration = " + duration.ToString() + "\r\n";
+                            result = result + indents[level + 1] + "Duration = " + duration.ToString() + "\r\n";
                             break;
                         }
                     case TribotKeyAction.DeliveryB:
                         {
                             int duration = action.Duration + 15;
-                            result = result + array[level + 1] + "Duration = " + duration.ToString() + "\r\n";
+                            result = result + indents[level + 1] + "Duration = " + duration.ToString() + "\r\n";
                             break;
                         }
                     default:
                         {
                             int duration = action.Duration - 1;
-                            result = result + array[level + 1] + "Duration = " + duration.ToString() + "\r\n";
+                            result = result + indents[level + 1] + "Duration = " + duration.ToString() + "\r\n";
                             break;
                         }
                 }
@@ -135,7 +134,7 @@ internal partial class Module1
                 break;
         }
         // No space follows the "=" here, so the output reads e.g. "CurAction =3".
-        result = result + array[indentLevel] + "CurAction =" + index + "\r\n";
+        result = result + indents[indentLevel] + "CurAction =" + index + "\r\n";
         node.Index = index;
         index++;
         nodes.Add(node);
@@ -158,7 +157,7 @@ internal partial class Module1
         {
             return false;
         }
-        string[] array = new string[9] { "", "    ", "        ", "            ", "                ", "                    ", "                        ", "", "" };
+        string[] indents = new string[9] { "", "    ", "        ", "            ", "                ", "                    ", "                        ", "", "" };
         // The indent table stops at six levels. Deeper nesting fails before anything is appended.
         if (deep > 6)
         {
@@ -166,19 +165,19 @@ internal partial class Module1
         }
         foreach (VariableDesp item in vars)
         {
-            string text = array[deep] + bs + VariableDeclaration(b, item);
-            if (text == null)
+            string declaration = indents[deep] + bs + VariableDeclaration(b, item);
+            if (declaration == null)
             {
                 return false;
             }
-            code = code + text + "\r\n";
+            code = code + declaration + "\r\n";
         }
         return true;
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool SaveAI_DRANEBEX(AI_Fun* b, string CFile, string DLLFile, TreeNode tree, string RobotID, string AI_Head, string AI_Func)
     {
-        bool flag = default(bool);
+        bool result = default(bool);
         try
         {
             string runPath = AI_Fun.GetRunPath(b);
@@ -211,9 +210,9 @@ internal partial class Module1
         {
             BRASAREL.Archive.Log(ex.ToString());
             Console.WriteLine(ex.ToString());
-            flag = false;
+            result = false;
         }
-        return flag;
+        return result;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -247,48 +246,48 @@ internal partial class Module1
         bool result = default(bool);
         try
         {
-            List<VariableDesp> vars2 = null;
-            string text = "";
+            List<VariableDesp> globals = null;
+            string code = "";
             // GameID 0 to 6 selects which node list is written.
             if (GameID == 0)
             {
                 List<SM_Node> nodes = AI_Manager.AI.Nodes0;
                 // Order of the script: header, then variable declarations, then the state branches
                 // from level 0, then a blank line, then the function text.
-                text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
+                code = AI_Head + BuildGlobalVariablesPy(b, out globals) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             }
             else if (GameID == 1)
             {
                 List<SM_Node> nodes = AI_Manager.AI.Nodes1;
-                text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
+                code = AI_Head + BuildGlobalVariablesPy(b, out globals) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             }
             else if (GameID == 2)
             {
                 List<SM_Node> nodes = AI_Manager.AI.Nodes2;
-                text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
+                code = AI_Head + BuildGlobalVariablesPy(b, out globals) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             }
             else if (GameID == 3)
             {
                 List<SM_Node> nodes = AI_Manager.AI.Nodes3;
-                text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
+                code = AI_Head + BuildGlobalVariablesPy(b, out globals) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             }
             else if (GameID == 4)
             {
                 List<SM_Node> nodes = AI_Manager.AI.Nodes4;
-                text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
+                code = AI_Head + BuildGlobalVariablesPy(b, out globals) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             }
             else if (GameID == 5)
             {
                 List<SM_Node> nodes = AI_Manager.AI.Nodes5;
-                text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
+                code = AI_Head + BuildGlobalVariablesPy(b, out globals) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             }
             else if (GameID == 6)
             {
                 List<SM_Node> nodes = AI_Manager.AI.Nodes6;
-                text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
+                code = AI_Head + BuildGlobalVariablesPy(b, out globals) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             }
             StreamWriter streamWriter = File.CreateText(PyFile);
-            streamWriter.Write(text);
+            streamWriter.Write(code);
             streamWriter.Close();
             return true;
         }
@@ -307,11 +306,11 @@ internal partial class Module1
         bool result = default(bool);
         try
         {
-            List<VariableDesp> vars2 = null;
+            List<VariableDesp> globals = null;
             List<SM_Node> nodes = AI_Manager.AI.Nodes0;
-            string text = AI_Head + BuildGlobalVariablesPy(b, out vars2) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
+            string code = AI_Head + BuildGlobalVariablesPy(b, out globals) + GenerateGameFunctionPy(b, 0, nodes) + "\r\n" + AI_Func;
             StreamWriter streamWriter = File.CreateText(PyFile);
-            streamWriter.Write(text);
+            streamWriter.Write(code);
             streamWriter.Close();
             return true;
         }
@@ -333,12 +332,12 @@ internal partial class Module1
             string runPath = AI_Fun.GetRunPath(b);
             // Any compiler output longer than one character counts as failure and is shown to the
             // user.
-            string text = RunProcess(b, runPath + "tcc.exe", " -shared \"" + code_file + "\" -o \"" + dll_file + "\"", runPath);
-            if (text.Length <= 1)
+            string output = RunProcess(b, runPath + "tcc.exe", " -shared \"" + code_file + "\" -o \"" + dll_file + "\"", runPath);
+            if (output.Length <= 1)
             {
                 return true;
             }
-            MessageBox.Show(text);
+            MessageBox.Show(output);
             return false;
         }
         catch (Exception ex)
@@ -356,10 +355,10 @@ internal partial class Module1
         try
         {
             string runPath = AI_Fun.GetRunPath(b);
-            string text = RunProcess(b, runPath + "tcc.exe", " -shared \"" + code_file + "\" -o \"" + dll_file + "\"", runPath);
+            string output = RunProcess(b, runPath + "tcc.exe", " -shared \"" + code_file + "\" -o \"" + dll_file + "\"", runPath);
             // The output is returned even on success, so the caller can see warnings.
-            error_info = text;
-            if (text.Length <= 1)
+            error_info = output;
+            if (output.Length <= 1)
             {
                 return true;
             }
@@ -382,22 +381,22 @@ internal partial class Module1
         if (CodeLanID == 1)
         {
             File.WriteAllText(runPath + "test\\ait.c", source_code);
-            string text = RunProcess(b, runPath + "tcc.exe", " -shared test\\ait.c -o test\\ait.dll", runPath);
-            if (text.Length > 1)
+            string output = RunProcess(b, runPath + "tcc.exe", " -shared test\\ait.c -o test\\ait.dll", runPath);
+            if (output.Length > 1)
             {
-                error_info = text;
+                error_info = output;
                 return false;
             }
             return true;
         }
         string pyPath = AI_Fun.GetPyPath(b);
         File.WriteAllText(pyPath + "BRASAREL_PyTest.py", source_code);
-        string text2 = RunProcess(b, pyPath + "pythonw.exe", " BRASAREL_PyTest.py", pyPath);
-        if (text2.Length > 1)
+        string pyOutput = RunProcess(b, pyPath + "pythonw.exe", " BRASAREL_PyTest.py", pyPath);
+        if (pyOutput.Length > 1)
         {
-            error_info = text2;
+            error_info = pyOutput;
             // Only the Python path shows a message box. The C path leaves reporting to the caller.
-            MessageBox.Show(text2);
+            MessageBox.Show(pyOutput);
             return false;
         }
         return true;
