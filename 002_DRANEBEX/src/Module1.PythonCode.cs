@@ -10,36 +10,25 @@ unsafe partial class Module1
 	internal static unsafe string GenerateSimulatorCodePy(AI_Fun* b, bool bTest, string filename, TreeNode tree)
 	{
 		SM_AI ai = AI_Manager.AI;
-		string empty2;
-		string str;
-		string str2;
-		string str3;
-		int num;
+		int globalIndex;
 		List<VariableDesp> globals;
 		string indent1 = "    ";
 		string indent2 = "        ";
 		new List<SM_Node>();
 		globals = null;
-		string str6 = "\r\n";
-		string code = AI_Manager.GetAI_Head_Py() + str6 + BuildGlobalVariablesPy(b, out globals) + AI_Manager.GetAI_Func_Py();
-		string str8 = "#Add your code here!\r\n";
-		code = code + "\r\ndef GameStart():\r\n" + indent1 + str8 + indent1;
+		string code = AI_Manager.GetAI_Head_Py() + "\r\n" + BuildGlobalVariablesPy(b, out globals) + AI_Manager.GetAI_Func_Py();
+		code = code + "\r\ndef GameStart():\r\n" + indent1 + "#Add your code here!\r\n" + indent1;
 		if (ai.funcGameStart != null)
 		{
-			str8 = "\n";
-			code = code + ai.funcGameStart.Replace(str8, "\n" + indent1);
+			code = code + ai.funcGameStart.Replace("\n", "\n" + indent1);
 		}
-		str8 = "return 1\r\n\r\n";
-		code = code + "\r\n" + indent1 + str8;
-		str8 = "#Add your code here!\r\n";
-		code = code + "\r\ndef AILoopStart():\r\n" + indent1 + str8 + indent1;
+		code = code + "\r\n" + indent1 + "return 1\r\n\r\n";
+		code = code + "\r\ndef AILoopStart():\r\n" + indent1 + "#Add your code here!\r\n" + indent1;
 		if (ai.funcLoopStart != null)
 		{
-			str8 = "\n";
-			code = code + ai.funcLoopStart.Replace(str8, "\n" + indent1);
+			code = code + ai.funcLoopStart.Replace("\n", "\n" + indent1);
 		}
-		str8 = "return 1\r\n\r\n";
-		code = code + "\r\n" + indent1 + str8;
+		code = code + "\r\n" + indent1 + "return 1\r\n\r\n";
 		code = code + "def SetGameID(GameID) :#Set the Current Game ID\r\n";
 		code = code + indent1 + "global CurGame,Duration\r\n";
 		if (AI_Manager.appID == 1)
@@ -66,117 +55,94 @@ unsafe partial class Module1
 		code = code + indent1 + "CurGame = GameID\r\n\r\n";
 		code = code + " \r\n";
 		code = code + "def GetTeamName() :# Return Team name : DON't change function defination.\r\n";
-		str8 = "\"#You Should change it into your team's Name.\r\n";
-		str2 = ai.TeamName;
-		code = code + indent1 + "return \"" + str2 + str8;
-		str8 = "";
-		str2 = str8;
-		bool flag = true;
-		num = 0;
-		if (num < globals.Count)
+		code = code + indent1 + "return \"" + ai.TeamName + "\"#You Should change it into your team's Name.\r\n";
+		string debugVarNames = "";
+		string globalLines = "";
+		bool firstName = true;
+		globalIndex = 0;
+		if (globalIndex < globals.Count)
 		{
 			do
 			{
-				if ((num - (num / 6) * 6) == 0)
+				if ((globalIndex - (globalIndex / 6) * 6) == 0)
 				{
-					string prefix = "global ";
-					str3 = "\r\n";
-					str2 = str2 + str3 + indent1 + prefix + (globals[num].Name);
+					globalLines = globalLines + "\r\n" + indent1 + "global " + (globals[globalIndex].Name);
 				}
 				else
 				{
-					str3 = ", ";
-					str2 = str2 + str3 + (globals[num].Name);
+					globalLines = globalLines + ", " + (globals[globalIndex].Name);
 				}
-				if (flag)
+				if (firstName)
 				{
-					str8 = globals[num].Name;
-					flag = false;
+					debugVarNames = globals[globalIndex].Name;
+					firstName = false;
 				}
 				else
 				{
-					str3 = ",";
-					str8 = str8 + str3 + (globals[num].Name);
+					debugVarNames = debugVarNames + "," + (globals[globalIndex].Name);
 				}
-				num++;
+				globalIndex++;
 			}
-			while (num < globals.Count);
+			while (globalIndex < globals.Count);
 		}
 		code = code + "\r\ndef GetDebugVar_Value() : #DON'T modify this line";
-		code = code + str2;
-		str3 = "]";
-		string prefix2 = "return [";
-		code = code + "\r\n" + indent1 + prefix2 + str8 + str3;
+		code = code + globalLines;
+		code = code + "\r\n" + indent1 + "return [" + debugVarNames + "]";
 		code = code + "\r\n\r\ndef GetDebugVar_Name(): #DON'T modify this function";
-		str3 = "\"\r\n";
-		prefix2 = "return \"";
-		code = code + "\r\n" + indent1 + prefix2 + str8 + str3;
+		code = code + "\r\n" + indent1 + "return \"" + debugVarNames + "\"\r\n";
 		code = code + "\r\ndef SetDataAI(AI_IN): #DON'T modify this function";
-		bool flag2 = true;
+		bool firstInput = true;
 		foreach (ParameterDesp p in ai.MB_Interface.InputPins)
 		{
-			str = "MyState";
-			if (!p.Name.Contains(str))
+			if (!p.Name.Contains("MyState"))
 			{
-				if (flag2)
+				if (firstInput)
 				{
-					string prefix3 = "global ";
-					string str10 = "\r\n";
-					code = code + str10 + indent1 + prefix3 + (p.Name);
-					flag2 = false;
+					code = code + "\r\n" + indent1 + "global " + (p.Name);
+					firstInput = false;
 				}
 				else
 				{
-					str = ", ";
-					code = code + str + (p.Name);
+					code = code + ", " + (p.Name);
 				}
 			}
 		}
 		code = code + "\r\n";
-		int num1 = 0;
+		int inputIndex = 0;
 		foreach (ParameterDesp pd in ai.MB_Interface.InputPins)
 		{
-			str = "MyState";
-			if (!pd.Name.Contains(str))
+			if (!pd.Name.Contains("MyState"))
 			{
-				str = "]\r\n";
-				string str11 = " = AI_IN[";
-				code = code + indent1 + pd.Name + str11 + num1 + str;
-				num1++;
+				code = code + indent1 + pd.Name + " = AI_IN[" + inputIndex + "]\r\n";
+				inputIndex++;
 			}
 		}
 		code = code + "\r\n\r\n";
 		code = code + "\r\ndef GetCommand() :#DON'T modify this function";
-		bool flag3 = true;
+		bool firstGlobal = true;
 		foreach (ParameterDesp pd in ai.MB_Interface.OutputPins)
 		{
-			if (flag3)
+			if (firstGlobal)
 			{
-				string prefix5 = "global ";
-				string str13 = "\r\n";
-				code = code + str13 + indent1 + prefix5 + (pd.Name);
-				flag3 = false;
+				code = code + "\r\n" + indent1 + "global " + (pd.Name);
+				firstGlobal = false;
 			}
 			else
 			{
-				str = ", ";
-				code = code + str + (pd.Name);
+				code = code + ", " + (pd.Name);
 			}
 		}
-		bool flag4 = true;
+		bool firstReturned = true;
 		foreach (ParameterDesp pd in ai.MB_Interface.OutputPins)
 		{
-			if (flag4)
+			if (firstReturned)
 			{
-				str = "return [";
-				string str15 = "\r\n";
-				code = code + str15 + indent1 + str + (pd.Name);
-				flag4 = false;
+				code = code + "\r\n" + indent1 + "return [" + (pd.Name);
+				firstReturned = false;
 			}
 			else
 			{
-				str = ", ";
-				code = code + str + (pd.Name);
+				code = code + ", " + (pd.Name);
 			}
 		}
 		code = code + "]\r\n\r\n";
@@ -187,60 +153,53 @@ unsafe partial class Module1
 			if (ai2.GVariables.Count > 0)
 			{
 				List<VariableDesp> gVariables = ai2.GVariables;
-				str = "global ";
-				code = code + indent1 + str + gVariables[0].Name;
+				code = code + indent1 + "global " + gVariables[0].Name;
 			}
-			int num9 = 1;
+			int variableIndex = 1;
 			if (1 < ai2.GVariables.Count)
 			{
 				do
 				{
-					str = ", ";
-					code = code + str + (ai2.GVariables[num9].Name);
-					num9++;
+					code = code + ", " + (ai2.GVariables[variableIndex].Name);
+					variableIndex++;
 				}
-				while (num9 < ai2.GVariables.Count);
+				while (variableIndex < ai2.GVariables.Count);
 			}
 			code = code + "\r\n";
 			List<ParameterDesp> outputPins = ai2.MB_Interface.OutputPins;
-			str = "global ";
-			code = code + indent1 + str + (outputPins[0].Name);
-			int num12 = 1;
+			code = code + indent1 + "global " + (outputPins[0].Name);
+			int outputIndex = 1;
 			if (1 < ai2.MB_Interface.OutputPins.Count)
 			{
 				do
 				{
-					str = ", ";
-					code = code + str + (ai2.MB_Interface.OutputPins[num12].Name);
-					num12++;
+					code = code + ", " + (ai2.MB_Interface.OutputPins[outputIndex].Name);
+					outputIndex++;
 				}
-				while (num12 < ai2.MB_Interface.OutputPins.Count);
+				while (outputIndex < ai2.MB_Interface.OutputPins.Count);
 			}
-			int num13 = 0;
+			int inOutIndex = 0;
 			if (0 < ai2.MB_Interface.InOutPins.Count)
 			{
 				do
 				{
-					str2 = ", ";
-					code = code + str2 + (ai2.MB_Interface.InOutPins[num13].Name);
-					num13++;
+					code = code + ", " + (ai2.MB_Interface.InOutPins[inOutIndex].Name);
+					inOutIndex++;
 				}
-				while (num13 < ai2.MB_Interface.InOutPins.Count);
+				while (inOutIndex < ai2.MB_Interface.InOutPins.Count);
 			}
 			code = code + "\r\n";
 			List<ParameterDesp> inputPins = ai2.MB_Interface.InputPins;
-			str = "global ";
-			code = code + indent1 + str + (inputPins[0].Name);
-			int num16 = 1;
+			code = code + indent1 + "global " + (inputPins[0].Name);
+			int inputPinIndex = 1;
 			if (1 < ai2.MB_Interface.InputPins.Count)
 			{
 				do
 				{
-					str = ", ";
-					code = code + str + (ai2.MB_Interface.InputPins[num16].Name);
-					num16++;
+					code = code + ", " + (ai2.MB_Interface.InputPins[inputPinIndex].Name);
+					inputPinIndex++;
 				}
-				while (num16 < ai2.MB_Interface.InputPins.Count);
+				while (inputPinIndex < ai2.MB_Interface.InputPins.Count);
 			}
 			code = code + "\r\n";
 			return code + AI_Manager.GetAI_AI_TestGame0();
@@ -282,28 +241,23 @@ unsafe partial class Module1
 		code = code + indent1 + "global CurGame";
 		foreach (ParameterDesp p in ai.MB_Interface.OutputPins)
 		{
-			str = ",";
-			code = code + str + (p.Name);
+			code = code + "," + (p.Name);
 		}
 		foreach (ParameterDesp p in ai.MB_Interface.InOutPins)
 		{
-			str = ",";
-			code = code + str + (p.Name);
+			code = code + "," + (p.Name);
 		}
-		str = "AILoopStart()\r\n";
-		code = code + "\r\n" + indent1 + str;
-		str = indent2;
+		code = code + "\r\n" + indent1 + "AILoopStart()\r\n";
+		string resetOutputs = indent2;
 		foreach (ParameterDesp p in AI_Manager.AI.MB_Interface.OutputPins)
 		{
-			empty2 = "= 0;  ";
-			str = str + (p.Name) + empty2;
+			resetOutputs = resetOutputs + (p.Name) + "= 0;  ";
 		}
 		foreach (ParameterDesp p in AI_Manager.AI.MB_Interface.InOutPins)
 		{
-			empty2 = " = 0;  ";
-			str = str + (p.Name) + empty2;
+			resetOutputs = resetOutputs + (p.Name) + " = 0;  ";
 		}
-		str = str + "\r\n";
+		resetOutputs = resetOutputs + "\r\n";
 		code = code + indent1 + "if CurGame == 0:\r\n";
 		code = code + indent2 + "Game0()\r\n";
 		if (ai.Nodes1.Count > 0)
@@ -337,7 +291,7 @@ unsafe partial class Module1
 			code = code + indent2 + "Game6()\r\n";
 		}
 		code = code + indent1 + "else:\r\n";
-		code = code + str + "\r\n";
+		code = code + resetOutputs + "\r\n";
 		StreamWriter writer = File.CreateText(filename);
 		writer.Write(code);
 		writer.Close();
@@ -346,8 +300,7 @@ unsafe partial class Module1
 
 	internal static unsafe string IndentedTurnToCode(AI_Fun* b, string sp, int deg)
 	{
-		string str = ");\r\n";
-		return sp + "TurnTo(Compass," + deg + str;
+		return sp + "TurnTo(Compass," + deg + ");\r\n";
 	}
 
 	internal static unsafe string GenerateGameFunctionPy(AI_Fun* b, int GameID, List<SM_Node> Nodes)
