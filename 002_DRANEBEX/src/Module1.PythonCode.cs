@@ -310,13 +310,8 @@ unsafe partial class Module1
 		string superBranches;
 		int num;
 		SM_AI ai;
-		string str4;
-		string empty2;
-		string empty3;
 		string indent3;
-		string str8;
 		int num2;
-		string str11;
 		string indent1 = "    ";
 		indent2 = "        ";
 		indent3 = "            ";
@@ -329,41 +324,35 @@ unsafe partial class Module1
 		List<SM_Node> actionNodes = new List<SM_Node>();
 		superBranches = "";
 		code = superBranches;
-		str8 = superBranches;
 		bool hasSuper = false;
 		string branches = "";
 		int actionIndex = 1;
-		string str3 = "():\r\n";
-		code = code + "def Game" + GameID + str3;
+		code = code + "def Game" + GameID + "():\r\n";
 		ai = AI_Manager.AI;
 		if (ai.GVariables.Count > 0)
 		{
 			List<VariableDesp> gVariables = ai.GVariables;
-			str4 = "global ";
-			code = code + indent1 + str4 + gVariables[0].Name;
+			code = code + indent1 + "global " + gVariables[0].Name;
 		}
-		int num5 = 1;
+		int variableIndex = 1;
 		if (1 < ai.GVariables.Count)
 		{
 			do
 			{
-				str4 = ", ";
-				code = code + str4 + ai.GVariables[num5].Name;
-				num5++;
+				code = code + ", " + ai.GVariables[variableIndex].Name;
+				variableIndex++;
 			}
-			while (num5 < ai.GVariables.Count);
+			while (variableIndex < ai.GVariables.Count);
 		}
 		code = code + "\r\n";
 		List<ParameterDesp> outputPins = ai.MB_Interface.OutputPins;
-		str4 = "global ";
-		code = code + indent1 + str4 + outputPins[0].Name;
+		code = code + indent1 + "global " + outputPins[0].Name;
 		num = 1;
 		if (1 < ai.MB_Interface.OutputPins.Count)
 		{
 			do
 			{
-				str4 = ", ";
-				code = code + str4 + ai.MB_Interface.OutputPins[num].Name;
+				code = code + ", " + ai.MB_Interface.OutputPins[num].Name;
 				num++;
 			}
 			while (num < ai.MB_Interface.OutputPins.Count);
@@ -373,26 +362,23 @@ unsafe partial class Module1
 		{
 			do
 			{
-				str4 = ", ";
-				code = code + str4 + ai.MB_Interface.InOutPins[num].Name;
+				code = code + ", " + ai.MB_Interface.InOutPins[num].Name;
 				num++;
 			}
 			while (num < ai.MB_Interface.InOutPins.Count);
 		}
 		code = code + "\r\n";
 		List<ParameterDesp> inputPins = ai.MB_Interface.InputPins;
-		str4 = "global ";
-		code = code + indent1 + str4 + inputPins[0].Name;
-		int num8 = 1;
+		code = code + indent1 + "global " + inputPins[0].Name;
+		int inputIndex = 1;
 		if (1 < ai.MB_Interface.InputPins.Count)
 		{
 			do
 			{
-				str4 = ", ";
-				code = code + str4 + ai.MB_Interface.InputPins[num8].Name;
-				num8++;
+				code = code + ", " + ai.MB_Interface.InputPins[inputIndex].Name;
+				inputIndex++;
 			}
-			while (num8 < ai.MB_Interface.InputPins.Count);
+			while (inputIndex < ai.MB_Interface.InputPins.Count);
 		}
 		code = code + "\r\n";
 		superBranches = superBranches + indent1 + "\r\n#Decide CurAction And Duration\r\n";
@@ -502,22 +488,14 @@ unsafe partial class Module1
 		{
 			if (first)
 			{
-				str8 = ":\r\n";
-				empty3 = node6.Name;
-				empty2 = ":  #";
 				string str6 = (num2 = node6.Index).ToString();
-				str3 = indent1 + "if CurAction == " + str6 + empty2 + empty3 + str8;
-				code = code + str3;
+				code = code + indent1 + "if CurAction == " + str6 + ":  #" + node6.Name + ":\r\n";
 				first = false;
 			}
 			else
 			{
-				str8 = ":\r\n";
-				empty3 = node6.Name;
-				empty2 = ":  #";
 				string str6 = (num2 = node6.Index).ToString();
-				str3 = indent1 + "elif CurAction == " + str6 + empty2 + empty3 + str8;
-				code = code + str3;
+				code = code + indent1 + "elif CurAction == " + str6 + ":  #" + node6.Name + ":\r\n";
 			}
 			foreach (SM_Acuator acuator in node6.Action.actuators)
 			{
@@ -529,19 +507,15 @@ unsafe partial class Module1
 					{
 						continue;
 					}
-					str8 = "\r\n";
-					empty3 = " = ";
-					code = code + indent2 + scopeVar + empty3 + acuator.val + str8;
+					code = code + indent2 + scopeVar + " = " + acuator.val + "\r\n";
 				}
 				else if (acuator.val == 0)
 				{
-					str8 = " = 0\r\n";
-					code = code + indent2 + scopeVar + str8;
+					code = code + indent2 + scopeVar + " = 0\r\n";
 				}
 				else
 				{
-					str8 = " = 1\r\n";
-					code = code + indent2 + scopeVar + str8;
+					code = code + indent2 + scopeVar + " = 1\r\n";
 				}
 			}
 			string durationName = "Duration";
@@ -552,52 +526,40 @@ unsafe partial class Module1
 			}
 			if (action.type == ACTION_TYPE.Non_Interrupt)
 			{
-				str8 = " = 128\r\n";
-				code = code + indent2 + durationName + str8;
-				str8 = " = 0\r\n";
-				empty3 = "\r\n";
+				code = code + indent2 + durationName + " = 128\r\n";
 				string exitState = node6.Action.ExitState;
-				empty2 = "if ";
-				code = code + indent2 + empty2 + AI_Manager.FindState(exitState).Py_GenerateStateString() + empty3 + indent3 + durationName + str8;
+				code = code + indent2 + "if " + AI_Manager.FindState(exitState).Py_GenerateStateString() + "\r\n" + indent3 + durationName + " = 0\r\n";
 			}
 			else
 			{
 				switch (action.KeyAction)
 				{
 					case TribotKeyAction.FindObject:
-						empty2 = " == 1:\r\n";
-						code = code + indent2 + "if " + durationName + empty2;
+						code = code + indent2 + "if " + durationName + " == 1:\r\n";
 						code = code + indent3 + "LoadedObjects = LoadedObjects + 1\r\n";
-						empty2 = " < 6:\r\n";
-						code = code + indent2 + "if " + durationName + empty2;
+						code = code + indent2 + "if " + durationName + " < 6:\r\n";
 						code = code + indent3 + "WheelLeft = 40;\r\n";
 						code = code + indent3 + "WheelRight = 40;\r\n";
 						break;
 					case TribotKeyAction.Deposit:
-						empty2 = " == 1:\r\n";
-						code = code + indent2 + "if " + durationName + empty2;
+						code = code + indent2 + "if " + durationName + " == 1:\r\n";
 						code = code + indent3 + "LoadedObjects = 0 \r\n";
-						empty2 = " < 16:\r\n";
-						code = code + indent2 + "if " + durationName + empty2;
+						code = code + indent2 + "if " + durationName + " < 16:\r\n";
 						code = code + indent3 + "WheelLeft = -50; WheelRight = -50;\r\n";
-						empty2 = " < 8:\r\n";
-						code = code + indent2 + "if " + durationName + empty2;
+						code = code + indent2 + "if " + durationName + " < 8:\r\n";
 						code = code + indent3 + "WheelLeft = -50; WheelRight = +50;\r\n";
 						break;
 					case TribotKeyAction.Deposit2:
-						empty2 = " == 1:\r\n";
-						code = code + indent2 + "if " + durationName + empty2;
+						code = code + indent2 + "if " + durationName + " == 1:\r\n";
 						code = code + indent3 + "LoadedObjects = 0\r\n";
-						empty2 = " < 12:\r\n";
-						code = code + indent2 + "if " + durationName + empty2;
+						code = code + indent2 + "if " + durationName + " < 12:\r\n";
 						code = code + indent3 + "WheelLeft = 60; WheelRight = 60;\r\n";
 						break;
 					case TribotKeyAction.Teleport1:
 					case TribotKeyAction.Teleport2:
 					case TribotKeyAction.Teleport3:
 						num2 = ((int)action.KeyAction) - 3;
-						str8 = ";  \r\n";
-						code = code + indent2 + "Teleport =" + num2 + str8;
+						code = code + indent2 + "Teleport =" + num2 + ";  \r\n";
 						code = code + indent2 + "LoadedObjects = 0\r\n";
 						code = code + indent2 + "WheelLeft = 0;  WheelRight = 0;  LED_1=0;\r\n";
 						code = code + indent2 + "Duration = 0;   SuperDuration = 0;\r\n";
@@ -624,38 +586,28 @@ unsafe partial class Module1
 						code = code + IndentedTurnToCode(b, indent2, 315);
 						break;
 					case TribotKeyAction.DeliveryB:
-						str8 = " < 16:\r\n";
-						code = code + indent2 + "if " + durationName + str8;
+						code = code + indent2 + "if " + durationName + " < 16:\r\n";
 						code = code + indent3 + "WheelLeft = +60; WheelRight = +60;\r\n";
 						break;
 					case TribotKeyAction.DeliveryA:
-						str8 = " < 52:\r\n";
-						code = code + indent2 + "if " + durationName + str8;
+						code = code + indent2 + "if " + durationName + " < 52:\r\n";
 						code = code + indent3 + "WheelLeft = -20; WheelRight = -20;\r\n";
-						str8 = " < 46:\r\n";
-						code = code + indent2 + "if " + durationName + str8;
+						code = code + indent2 + "if " + durationName + " < 46:\r\n";
 						code = code + indent3 + "WheelLeft = -50; WheelRight = +50;\r\n";
-						str8 = " < 6:\r\n";
-						code = code + indent2 + "if " + durationName + str8;
+						code = code + indent2 + "if " + durationName + " < 6:\r\n";
 						code = code + indent3 + "WheelLeft = -20; WheelRight = +20;\r\n";
 						break;
 				}
 			}
 			if ((node6.Action.State_Action != null) && (node6.Action.State_Action.Length > 2))
 			{
-				empty2 = "\r\n";
-				empty3 = "\n";
-				str11 = "\n";
 				string state_Action = node6.Action.State_Action;
-				code = code + indent2 + state_Action.Trim().Replace(str11, empty3 + indent3) + empty2;
+				code = code + indent2 + state_Action.Trim().Replace("\n", "\n" + indent3) + "\r\n";
 			}
 			if ((node6.Action.Adv_Action != null) && (node6.Action.Adv_Action.Length > 2))
 			{
-				empty2 = "\r\n";
-				empty3 = "\n";
-				str11 = "\n";
 				string adv_Action = node6.Action.Adv_Action;
-				code = code + indent2 + adv_Action.Trim().Replace(str11, empty3 + indent2) + empty2;
+				code = code + indent2 + adv_Action.Trim().Replace("\n", "\n" + indent2) + "\r\n";
 			}
 		}
 		return code;
