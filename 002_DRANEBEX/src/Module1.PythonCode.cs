@@ -484,32 +484,32 @@ unsafe partial class Module1
 		code = code + "\r\n";
 		code = code + "#Statements for CurAction\r\n";
 		bool first = true;
-		foreach (SM_Node node6 in actionNodes)
+		foreach (SM_Node actionNode in actionNodes)
 		{
 			if (first)
 			{
-				string str6 = (num2 = node6.Index).ToString();
-				code = code + indent1 + "if CurAction == " + str6 + ":  #" + node6.Name + ":\r\n";
+				string str6 = (num2 = actionNode.Index).ToString();
+				code = code + indent1 + "if CurAction == " + str6 + ":  #" + actionNode.Name + ":\r\n";
 				first = false;
 			}
 			else
 			{
-				string str6 = (num2 = node6.Index).ToString();
-				code = code + indent1 + "elif CurAction == " + str6 + ":  #" + node6.Name + ":\r\n";
+				string str6 = (num2 = actionNode.Index).ToString();
+				code = code + indent1 + "elif CurAction == " + str6 + ":  #" + actionNode.Name + ":\r\n";
 			}
-			foreach (SM_Acuator acuator in node6.Action.actuators)
+			foreach (SM_Acuator actuator in actionNode.Action.actuators)
 			{
-				num2 = acuator.index;
+				num2 = actuator.index;
 				string scopeVar = AI_Manager.Actions[num2].Name;
 				if (AI_Manager.Actions[num2].VarType != VariableType.Bool)
 				{
-					if ((AI_Manager.Actions[num2].bInOut == InOut.InOut) && ((acuator.val < AI_Manager.Actions[num2].Min) || (acuator.val > AI_Manager.Actions[num2].Max)))
+					if ((AI_Manager.Actions[num2].bInOut == InOut.InOut) && ((actuator.val < AI_Manager.Actions[num2].Min) || (actuator.val > AI_Manager.Actions[num2].Max)))
 					{
 						continue;
 					}
-					code = code + indent2 + scopeVar + " = " + acuator.val + "\r\n";
+					code = code + indent2 + scopeVar + " = " + actuator.val + "\r\n";
 				}
-				else if (acuator.val == 0)
+				else if (actuator.val == 0)
 				{
 					code = code + indent2 + scopeVar + " = 0\r\n";
 				}
@@ -519,7 +519,7 @@ unsafe partial class Module1
 				}
 			}
 			string durationName = "Duration";
-			SM_Action action = node6.Action;
+			SM_Action action = actionNode.Action;
 			if (action.type == ACTION_TYPE.Super)
 			{
 				durationName = "SuperDuration";
@@ -527,7 +527,7 @@ unsafe partial class Module1
 			if (action.type == ACTION_TYPE.Non_Interrupt)
 			{
 				code = code + indent2 + durationName + " = 128\r\n";
-				string exitState = node6.Action.ExitState;
+				string exitState = actionNode.Action.ExitState;
 				code = code + indent2 + "if " + AI_Manager.FindState(exitState).Py_GenerateStateString() + "\r\n" + indent3 + durationName + " = 0\r\n";
 			}
 			else
@@ -599,14 +599,14 @@ unsafe partial class Module1
 						break;
 				}
 			}
-			if ((node6.Action.State_Action != null) && (node6.Action.State_Action.Length > 2))
+			if ((actionNode.Action.State_Action != null) && (actionNode.Action.State_Action.Length > 2))
 			{
-				string state_Action = node6.Action.State_Action;
+				string state_Action = actionNode.Action.State_Action;
 				code = code + indent2 + state_Action.Trim().Replace("\n", "\n" + indent3) + "\r\n";
 			}
-			if ((node6.Action.Adv_Action != null) && (node6.Action.Adv_Action.Length > 2))
+			if ((actionNode.Action.Adv_Action != null) && (actionNode.Action.Adv_Action.Length > 2))
 			{
-				string adv_Action = node6.Action.Adv_Action;
+				string adv_Action = actionNode.Action.Adv_Action;
 				code = code + indent2 + adv_Action.Trim().Replace("\n", "\n" + indent2) + "\r\n";
 			}
 		}
