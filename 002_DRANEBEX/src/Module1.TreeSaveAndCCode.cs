@@ -117,10 +117,8 @@ partial class Module1
         AppendVariableDeclarations(b, ref t, GVs, 0, "");
         int nsensor;
         t += sp[0] + "int AI_TeamID = 1;   //Robot Team ID.    1:Blue Ream;    2:Red Team.\r\n";
-        string s2;
-        s2 = ";\r\n";
         nsensor = AI_Manager.AI.MB_Interface.InputPins.Count - 1;
-        t += sp[0] + "int AI_SensorNum = " + nsensor + s2;
+        t += sp[0] + "int AI_SensorNum = " + nsensor + ";\r\n";
         
         return t;
     }
