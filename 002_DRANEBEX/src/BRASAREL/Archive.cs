@@ -59,8 +59,7 @@ namespace BRASAREL
 			bool t = NativeArchive.MakeSFXZip(pSL, zipFile, PathName, inPassword);
 			if(!t)
 			{
-				string msg = "  PathName--";
-				Log("Error in ZipFolder: ZipFile--" + zipFile + msg + PathName);
+				Log("Error in ZipFolder: ZipFile--" + zipFile + "  PathName--" + PathName);
 			}
 			return t;
 		}
@@ -71,8 +70,7 @@ namespace BRASAREL
 			bool t = NativeArchive.MakeSFXZipFile(pSL, zipFile, fileName, inPassword);
 			if(!t)
 			{
-				string msg = "  fileName--";
-				Log("Error in ZipFile: ZipFile--" + zipFile + msg + fileName);
+				Log("Error in ZipFile: ZipFile--" + zipFile + "  fileName--" + fileName);
 			}
 			return t;
 		}
@@ -83,8 +81,7 @@ namespace BRASAREL
 			bool t = NativeArchive.UnMakeSFXZip(pSL, zipFile, folderName, inPassword);
 			if(!t)
 			{
-				string msg = "  folderName--";
-				Log("Error in UnZipFolder: ZipFile--" + zipFile + msg + folderName);
+				Log("Error in UnZipFolder: ZipFile--" + zipFile + "  folderName--" + folderName);
 			}
 			return t;
 		}
