@@ -124,22 +124,17 @@ internal unsafe partial class Module1
 				{
 					int index = actuator.index;
 					string name = AI_Manager.Actions[index].Name;
-					index = actuator.index;
 					if (AI_Manager.Actions[index].VarType != VariableType.Bool)
 					{
-						index = actuator.index;
 						if (AI_Manager.Actions[index].bInOut == InOut.InOut)
 						{
-							index = actuator.index;
 							if (actuator.val < AI_Manager.Actions[index].Min)
 							{
 								continue;
 							}
 						}
-						index = actuator.index;
 						if (AI_Manager.Actions[index].bInOut == InOut.InOut)
 						{
-							index = actuator.index;
 							if (actuator.val > AI_Manager.Actions[index].Max)
 							{
 								continue;
@@ -407,8 +402,8 @@ internal unsafe partial class Module1
 
 	internal static unsafe bool CheckStatement(AI_Fun* b, ref string error_info)
 	{
-		string s = GenerateSimulatorCode(b, bTest: true, "", null, "123456");
-		return CheckSourceCode(b, s, ref error_info, 1);
+		string code = GenerateSimulatorCode(b, bTest: true, "", null, "123456");
+		return CheckSourceCode(b, code, ref error_info, 1);
 	}
 
 	internal static unsafe string BuildGlobalVariablesPy(AI_Fun* b, out List<VariableDesp> GVs)
