@@ -28,8 +28,7 @@ namespace DRANEBEX.AI
             unsafe
             {
                 _AIManager._Native_SetSys(m_AIFun, pSys);
-                string subdir = "vrcc\\";
-                AISource_WorkDir = ZalleRaPath._Native_GetWorkingDirectory_DRANEBEX(pSys, ZalleRaFolder.ServerInfo) + subdir;
+                AISource_WorkDir = ZalleRaPath._Native_GetWorkingDirectory_DRANEBEX(pSys, ZalleRaFolder.ServerInfo) + "vrcc\\";
             }
             AI.Init();
             // Starts with empty lists. Init_DRANEBEX replaces them later.
@@ -325,12 +324,12 @@ namespace DRANEBEX.AI
         /// </summary>
         public static unsafe bool SaveAI_DRANEBEX(string AIFile, TreeNode tree, string RobotID)
         {
-            if (ProgLanID == (byte)AI_Language.ProgLanguage.C)
+            if (ProgLanID == (int)AI_Language.ProgLanguage.C)
             {
                 // The first parameter is source cpp file name (.C), the 2nd is DLL file name (.DLL)
                 return _AIManager._Native_SaveAI_DRANEBEX(m_AIFun, AIFile + ".c", AIFile + ".dll", tree, RobotID, AI_Head_C, AI_Func_C);
             }
-            else if (ProgLanID == (byte)AI_Language.ProgLanguage.Python)
+            else if (ProgLanID == (int)AI_Language.ProgLanguage.Python)
             {
                 return _AIManager._Native_SaveAI_DRANEBEXPy(m_AIFun, AIFile + ".py", tree, AI_Head_Py, AI_Func_Py);
             }

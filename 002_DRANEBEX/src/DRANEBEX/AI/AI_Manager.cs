@@ -49,9 +49,8 @@ namespace DRANEBEX.AI
             // repacked before they are read. This only happens when the marker file exists.
             if (File.Exists("C:\\CoSpace\\PASS\\RSC.CZ.sys") && CBase.LanHelp.bEditor)
             {
-                string subdir = "dev_rsc\\";
                 filename = "dranebex.cz";
-                BRASAREL.Archive.ZipFolder(AISource_WorkDir + filename, AISource_WorkDir + subdir, BRASAREL.Archive.GetMap());
+                BRASAREL.Archive.ZipFolder(AISource_WorkDir + filename, AISource_WorkDir + "dev_rsc\\", BRASAREL.Archive.GetMap());
 
                 filename = "dranebex.cz";
                 if (!File.Exists(AISource_WorkDir + filename))
