@@ -408,36 +408,36 @@ internal unsafe partial class Module1
 
 	internal static unsafe string BuildGlobalVariablesPy(AI_Fun* b, out List<VariableDesp> GVs)
 	{
-		string text = "";
+		string code = "";
 		GVs = new List<VariableDesp>();
 		List<VariableDesp> gVariables = AI_Manager.AI.GVariables;
 		GVs.AddRange(gVariables);
 		foreach (ParameterDesp item in AI_Manager.AI.MB_Interface.InputPins)
 		{
-			VariableDesp variableDesp = new VariableDesp();
-			variableDesp.Name = item.Name;
-			variableDesp.ArraryLength = 0;
-			variableDesp.VarType = item.VarType;
-			GVs.Add(variableDesp);
+			VariableDesp variable = new VariableDesp();
+			variable.Name = item.Name;
+			variable.ArraryLength = 0;
+			variable.VarType = item.VarType;
+			GVs.Add(variable);
 		}
 		foreach (ParameterDesp outputPin in AI_Manager.AI.MB_Interface.OutputPins)
 		{
 			if (outputPin.bInOut != InOut.InOut)
 			{
-				VariableDesp variableDesp2 = new VariableDesp();
-				variableDesp2.Name = outputPin.Name;
-				variableDesp2.ArraryLength = 0;
-				variableDesp2.VarType = outputPin.VarType;
-				GVs.Add(variableDesp2);
+				VariableDesp variable = new VariableDesp();
+				variable.Name = outputPin.Name;
+				variable.ArraryLength = 0;
+				variable.VarType = outputPin.VarType;
+				GVs.Add(variable);
 			}
 		}
 		foreach (ParameterDesp inOutPin in AI_Manager.AI.MB_Interface.InOutPins)
 		{
-			VariableDesp variableDesp3 = new VariableDesp();
-			variableDesp3.Name = inOutPin.Name;
-			variableDesp3.ArraryLength = 0;
-			variableDesp3.VarType = inOutPin.VarType;
-			GVs.Add(variableDesp3);
+			VariableDesp variable = new VariableDesp();
+			variable.Name = inOutPin.Name;
+			variable.ArraryLength = 0;
+			variable.VarType = inOutPin.VarType;
+			GVs.Add(variable);
 		}
 		foreach (VariableDesp GV in GVs)
 		{
@@ -454,9 +454,9 @@ internal unsafe partial class Module1
 			{
 				initialValue = "1";
 			}
-			text = text + GV.Name + " = int(" + initialValue + ")" + "\r\n";
+			code = code + GV.Name + " = int(" + initialValue + ")" + "\r\n";
 		}
-		text = text + "AI_TeamID = int(1) #Robot Team ID.    1:Blue Ream;    2:Red Team." + "\r\n";
-		return text + "AI_SensorNum = int(" + (AI_Manager.AI.MB_Interface.InputPins.Count - 1) + ")" + "\r\n\r\n";
+		code = code + "AI_TeamID = int(1) #Robot Team ID.    1:Blue Ream;    2:Red Team." + "\r\n";
+		return code + "AI_SensorNum = int(" + (AI_Manager.AI.MB_Interface.InputPins.Count - 1) + ")" + "\r\n\r\n";
 	}
 }
