@@ -21,21 +21,21 @@ namespace CS.Base.Doc
         {
             public int SendPktID;                   //发送序号，如果发送出来了，则Read回来的，会有Send ID，进行请求
             public int CmdID;                       //消息ID    
-            public int EntiyID;                     //实体ID
+            public int EntityID;                     //实体ID
             public byte[] Data;                     // 数据内容 这个data 是Server 计算好的包内容，因此直接存放，发送时候，直接进行拷贝即可
             public bool bDiscardable;               // 是否需要丢弃
 
-            public CS_MSG(int entiyID, int cmdID, byte[] msgData, int content_len)
+            public CS_MSG(int entityID, int cmdID, byte[] msgData, int content_len)
             {
                 if (msgData == null || msgData.Length < content_len)
                     return;
 
                 this.CmdID = cmdID;                        // 数据的CmdID
-                this.EntiyID = entiyID;                     // Entity ID         
-                this.Data = new byte[content_len + 20];     // 这个 +20 是包头 0xFFD8FFD8 + EntiyID 4 + CmdID 4 + contentLen 4  + 包尾 0xFFD9FFD9
+                this.EntityID = entityID;                     // Entity ID         
+                this.Data = new byte[content_len + 20];     // 这个 +20 是包头 0xFFD8FFD8 + EntityID 4 + CmdID 4 + contentLen 4  + 包尾 0xFFD9FFD9
                 int offset = 0;
                 AddToBuffer(ref offset, Data, 0xFFD8FFD8u);
-                AddToBuffer(ref offset, Data, this.EntiyID);
+                AddToBuffer(ref offset, Data, this.EntityID);
                 AddToBuffer(ref offset, Data, this.CmdID);
                 AddToBuffer(ref offset, Data, content_len);
                 for (int i = 0; i < content_len; i++)
@@ -43,9 +43,9 @@ namespace CS.Base.Doc
                 offset += content_len;
                 AddToBuffer(ref offset, Data, 0xFFD9FFD9u);
             }
-            public void SetData(int entiyID, int cmdID, byte[] msgData, int content_len, bool bDiscard)
+            public void SetData(int entityID, int cmdID, byte[] msgData, int content_len, bool bDiscard)
             {
-                this.EntiyID = entiyID;
+                this.EntityID = entityID;
                 this.CmdID = cmdID;
                 Data = new byte[content_len];
                 for (int i = 0; i < content_len; i++)
@@ -61,8 +61,8 @@ namespace CS.Base.Doc
         public delegate void ProcessMsgHandler(byte[] msg);     // 最关键的处理消息的 回调函数 将 msg arry 传入进去
 
         static List<ProcessMsgHandler> all_MsgHandlers = new List<ProcessMsgHandler>();
-        private static byte[] _SendBuffer = new byte[MAX_BUFFER_SZIE];                // MAX_BUFFER_SZIE 作为发送缓冲区 MAX_BUFFER_SZIE 524288
-        private static byte[] _ReceivBuffer = new byte[MAX_BUFFER_SZIE];              // MAX_BUFFER_SZIE 作为解包缓冲区 MAX_BUFFER_SZIE 524288
+        private static byte[] _SendBuffer = new byte[MAX_BUFFER_SIZE];                // MAX_BUFFER_SIZE 作为发送缓冲区 MAX_BUFFER_SIZE 524288
+        private static byte[] _ReceiveBuffer = new byte[MAX_BUFFER_SIZE];              // MAX_BUFFER_SIZE 作为解包缓冲区 MAX_BUFFER_SIZE 524288
         private static MemoryMappedFile _MM_file;                                                        // 内存共享文件
         private static MemoryMappedViewStream _MMV_Wr = null;                                            // 两个 Write 和Read
         private static MemoryMappedViewStream _MMV_Rd = null;
@@ -94,7 +94,7 @@ namespace CS.Base.Doc
             MSG_Manager.AddMSG((int)MSG_EntityID.GOManager, (int)MSG_CmdID.SetPhysics, Buffer, Idx, true);
         }
 
-        private const int MAX_BUFFER_SZIE = 524288;
+        private const int MAX_BUFFER_SIZE = 524288;
         public static void AddMsgHandler(ProcessMsgHandler mh)
         {
             lock (_MSGLock)        // 把 添加信息的  操作锁住
@@ -111,14 +111,14 @@ namespace CS.Base.Doc
             {
                 _MSGLock_Steps.Add(2);
                 if (Environment.OSVersion.Platform == PlatformID.Win32NT)
-                    _MM_file = MemoryMappedFile.CreateOrOpen("BRASAREL_DRANEBEX_MSF", MAX_BUFFER_SZIE * 2L);           // SendBuffer + ReceiveBuffer
+                    _MM_file = MemoryMappedFile.CreateOrOpen("BRASAREL_DRANEBEX_MSF", MAX_BUFFER_SIZE * 2L);           // SendBuffer + ReceiveBuffer
                 else    // a named map without a file is private to one process here: back it with a shared file
-                    _MM_file = MemoryMappedFile.CreateFromFile("/dev/shm/BRASAREL_DRANEBEX_MSF", FileMode.OpenOrCreate, null, MAX_BUFFER_SZIE * 2L);
-                _MMV_Wr = _MM_file.CreateViewStream(0, MAX_BUFFER_SZIE, MemoryMappedFileAccess.Write);                                      // 发送用共享文件的前半部分空间
-                _MMV_Rd = _MM_file.CreateViewStream(MAX_BUFFER_SZIE, MAX_BUFFER_SZIE, MemoryMappedFileAccess.Read);                        // 接收用共享文件的后半部分空间
+                    _MM_file = MemoryMappedFile.CreateFromFile("/dev/shm/BRASAREL_DRANEBEX_MSF", FileMode.OpenOrCreate, null, MAX_BUFFER_SIZE * 2L);
+                _MMV_Wr = _MM_file.CreateViewStream(0, MAX_BUFFER_SIZE, MemoryMappedFileAccess.Write);                                      // 发送用共享文件的前半部分空间
+                _MMV_Rd = _MM_file.CreateViewStream(MAX_BUFFER_SIZE, MAX_BUFFER_SIZE, MemoryMappedFileAccess.Read);                        // 接收用共享文件的后半部分空间
 
                 _MMV_Wr.Seek(0, SeekOrigin.Begin);
-                for (int i = 0; i < MAX_BUFFER_SZIE; i++)                           // 写入0 到 共享内存，同步2个进程的内存状态
+                for (int i = 0; i < MAX_BUFFER_SIZE; i++)                           // 写入0 到 共享内存，同步2个进程的内存状态
                     _MMV_Wr.WriteByte(0);
 
                 Thread thread = new Thread(MSG_Thread);
@@ -179,7 +179,7 @@ namespace CS.Base.Doc
                     }
                     foreach (CS_MSG msg in _MSGs)                           // 把所有待发送的消息拼接赋
                 {
-                    if (idx_len + (long)msg.Data.Length >= MAX_BUFFER_SZIE - 12 )              // 不要超过发送缓冲区
+                    if (idx_len + (long)msg.Data.Length >= MAX_BUFFER_SIZE - 12 )              // 不要超过发送缓冲区
                         break;
                     for (int i = 0; i < msg.Data.Length; i++)               // 把待发送的消息一次性写入要发送的包
                         _SendBuffer[idx_len + i] = msg.Data[i];
@@ -229,27 +229,27 @@ namespace CS.Base.Doc
                 int len = ReadIntMMF();                // +变成Int ，读取后续的消息内容，就是共享内容文件的头部 8字节空间
                 if (len < 4 * (3 + 1 + 1))               // 至少保证有5个整数，20个字节
                     return;
-                if (len > MAX_BUFFER_SZIE - 12)          // 不能超过接收区去掉头部12字节后的空间
+                if (len > MAX_BUFFER_SIZE - 12)          // 不能超过接收区去掉头部12字节后的空间
                     return;
 
-                _MMV_Rd.Read(_ReceivBuffer, 0, len);    //  读取内容，长度是 len，这些内容后面要解析
+                _MMV_Rd.Read(_ReceiveBuffer, 0, len);    //  读取内容，长度是 len，这些内容后面要解析
                 byte[] msg = null;
                 int idx = 0;
                 int tail = 0;
                 for (int i = 0; i <= len - 4; i++)
                 {
-                    if (_ReceivBuffer[i] == 216 && _ReceivBuffer[i + 1] == 255 && _ReceivBuffer[i + 2] == 216 && _ReceivBuffer[i + 3] == 255)     // 获取包的头 4 个位置    216 = 0XD8 
+                    if (_ReceiveBuffer[i] == 216 && _ReceiveBuffer[i + 1] == 255 && _ReceiveBuffer[i + 2] == 216 && _ReceiveBuffer[i + 3] == 255)     // 获取包的头 4 个位置    216 = 0XD8 
                     {
                         idx = i + 4;
                     }
-                    if (idx > 0 && _ReceivBuffer[i] == 217 && _ReceivBuffer[i + 1] == 255 && _ReceivBuffer[i + 2] == 217 && _ReceivBuffer[i + 3] == 255)     // 找到了包的尾部
+                    if (idx > 0 && _ReceiveBuffer[i] == 217 && _ReceiveBuffer[i + 1] == 255 && _ReceiveBuffer[i + 2] == 217 && _ReceiveBuffer[i + 3] == 255)     // 找到了包的尾部
                     {
                         tail = i;                                                                                                                       // 更新了包的尾部位置
                         if (tail != idx)
                         {
                             msg = new byte[tail - idx];
                             for (int j = idx; j < tail; j++)                                                                                            // 把消息全部读取出来
-                                msg[j - idx] = _ReceivBuffer[j];
+                                msg[j - idx] = _ReceiveBuffer[j];
 
                             foreach (ProcessMsgHandler handler in all_MsgHandlers)
                                 handler(msg);                                                                                                                // 执行以前传进来的所有被注册了的函数
@@ -268,7 +268,7 @@ namespace CS.Base.Doc
         /// </summary>
         public static bool IsPending(int entity_id, int cmd_id)
         {
-            Predicate<CS_MSG> m = c => c != null && c.EntiyID == entity_id && c.CmdID == cmd_id;
+            Predicate<CS_MSG> m = c => c != null && c.EntityID == entity_id && c.CmdID == cmd_id;
             return _OneFrame_MSGs.Exists(m) || _MSGs.Exists(m) || _AckedNow.Exists(m);
         }
 
@@ -325,12 +325,12 @@ namespace CS.Base.Doc
         /// <param name="cmd_id"></param>
         /// <param name="msg"></param>
         /// <param name="msg_len"></param>
-        /// <param name="bdiscardable">一帧内如果有2个相同的消息，是否要丢弃前一个</param>
+        /// <param name="bDiscardable">一帧内如果有2个相同的消息，是否要丢弃前一个</param>
         /// 
         
         public static bool bServer = false;
         private static int iStatus_OneFrame_MSGs = 0;
-        public static void AddMSG(int entity_id, int MSG_CmdID, byte[] msg, int msg_len, bool bdiscardbable = true)  // true - 可以被丢弃 （对于动态的属性、挂接则不能）
+        public static void AddMSG(int entity_id, int cmd_id, byte[] msg, int msg_len, bool bDiscardable = true)  // true - 可以被丢弃 （对于动态的属性、挂接则不能）
         {
             
             while (true)
@@ -348,7 +348,7 @@ namespace CS.Base.Doc
             }
 
             CS_MSG cmsg = new CS_MSG();
-            cmsg.SetData(entity_id, MSG_CmdID, msg, msg_len, bdiscardbable);      // 构造一个消息，把 消息的实体 ，CmdID, 已经消息体 和消息长度 传递进去
+            cmsg.SetData(entity_id, cmd_id, msg, msg_len, bDiscardable);      // 构造一个消息，把 消息的实体 ，CmdID, 已经消息体 和消息长度 传递进去
 
             _OneFrame_MSGs.Add(cmsg);                               // 添加需要解析的消息
             iStatus_OneFrame_MSGs = 0;
@@ -372,7 +372,7 @@ namespace CS.Base.Doc
 
                     foreach (CS_MSG c in _OneFrame_MSGs)                    // 把新添加的消息赋值
                     {
-                        AddMSG_Inner(c.EntiyID, c.CmdID, c.Data, c.Data.Length, c.bDiscardable);
+                        AddMSG_Inner(c.EntityID, c.CmdID, c.Data, c.Data.Length, c.bDiscardable);
                     }
                     _OneFrame_MSGs.Clear();
                 }
@@ -383,18 +383,18 @@ namespace CS.Base.Doc
             }
         }
 
-        private static void AddMSG_Inner(int entity_id, int MSG_CmdID, byte[] msg, int msg_len, bool bdiscardbable = true)
+        private static void AddMSG_Inner(int entity_id, int cmd_id, byte[] msg, int msg_len, bool bDiscardable = true)
         {
             if (msg == null)
                 return;
             
             _MSGLock_Steps.Add(5);
-            if (bdiscardbable)                                      // True - 可以丢弃，如果有1样的就把前一个丢弃
+            if (bDiscardable)                                      // True - 可以丢弃，如果有1样的就把前一个丢弃
             {
                 CS_MSG  MSG_Old = null;
                 foreach (CS_MSG cmsg in _MSGs)
                 {
-                    if (cmsg.EntiyID == entity_id && MSG_CmdID == cmsg.CmdID && cmsg.bDiscardable)     // a must-keep message is never the one dropped
+                    if (cmsg.EntityID == entity_id && cmd_id == cmsg.CmdID && cmsg.bDiscardable)     // a must-keep message is never the one dropped
                     {
                         MSG_Old = cmsg;
                         break;
@@ -403,9 +403,9 @@ namespace CS.Base.Doc
                 if (MSG_Old != null)
                     _MSGs.Remove(MSG_Old);                          // 因为和前一个消息重复，则删除掉前一个             但是如果是 赋予属性信息，则必须不能舍弃
             }
-            CS_MSG NewMSG = new CS_MSG(entity_id, MSG_CmdID, msg, msg_len);         // 创建新的消息
+            CS_MSG NewMSG = new CS_MSG(entity_id, cmd_id, msg, msg_len);         // 创建新的消息
             NewMSG.SendPktID = Int32.MaxValue;                       //表明还没有发送
-            NewMSG.bDiscardable = bdiscardbable;
+            NewMSG.bDiscardable = bDiscardable;
             _MSGs.Add(NewMSG);                                              // 把消息记录到临时消息缓冲区
         }
 
