@@ -554,7 +554,7 @@ namespace CS.Base.Doc
             GP_Category = cat;
             LanHelp.iLanShow = CBase.LanguageID.English;
             DfSysInfo.AppID = appID;
-            MSG_Manager.Set_LanguagID((int)LanHelp.iLanShow);
+            MSG_Manager.Set_LanguageID((int)LanHelp.iLanShow);
         }
 
         private static void Update_Cat_Lan(GP_AppID appID) 
@@ -570,7 +570,7 @@ namespace CS.Base.Doc
                 LanHelp.iLanShow = CBase.LanguageID.English;
             }
 
-            MSG_Manager.Set_LanguagID((int)LanHelp.iLanShow);
+            MSG_Manager.Set_LanguageID((int)LanHelp.iLanShow);
         }
 
         public class DefaultSysInfo

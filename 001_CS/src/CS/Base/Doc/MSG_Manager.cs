@@ -75,7 +75,7 @@ namespace CS.Base.Doc
         private static int _MySendPktID = 10;
         private static int _Rcv_ClientSendPktID = 0;
         private static int _ACK_MySendPktID = 0;
-        public static void Set_LanguagID(int Lan)
+        public static void Set_LanguageID(int Lan)
         {
             int Idx = 0;
             byte[] Buffer = new byte[8];

@@ -894,7 +894,7 @@ namespace CS.Base.Doc
             }
 
             //各语言信息的加载。
-            MSG_Manager.Set_LanguagID((int)LanHelp.iLanShow);
+            MSG_Manager.Set_LanguageID((int)LanHelp.iLanShow);
         }
         /// <summary>
         /// 返回注册天数。
@@ -976,7 +976,7 @@ namespace CS.Base.Doc
                 UpdateLanID_WithDef();
 
                 //各语言信息的加载。
-                MSG_Manager.Set_LanguagID((int)LanHelp.iLanShow);
+                MSG_Manager.Set_LanguageID((int)LanHelp.iLanShow);
 
                 BRASAREL.Archive.Save_XMLObj(_DfSysInfo, typeof(DefaultRSCInfo), RscSYS.RSC_SYS_Folder + "Sys.DI");
             }

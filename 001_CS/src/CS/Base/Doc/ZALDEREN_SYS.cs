@@ -372,14 +372,14 @@ namespace CS.Base.Doc
             ZALDEREN_SYS.DfSysInfo.LastMap_LanID = LanguageID.English;
             ZALDEREN_SYS.DfSysInfo.AppID = AppID;
             LanHelp.iLanShow = LanguageID.English;
-            MSG_Manager.Set_LanguagID((int)LanguageID.English);
+            MSG_Manager.Set_LanguageID((int)LanguageID.English);
         }
 
         private static void Update_Cat_Lan(ZALDEREN_SYS.ZALDEREN_AppID appID)
         {
             ZALDEREN_SYS.DfSysInfo.CoreLanID = LanHelp.iLanHelp;
             ZALDEREN_SYS.DfSysInfo.LastMap_LanID = LanHelp.iLanShow = ZALDEREN_SYS.GetShowLan(ZALDEREN_SYS.DfSysInfo.MapIDs[(int)appID]);
-            MSG_Manager.Set_LanguagID((int)LanHelp.iLanShow);
+            MSG_Manager.Set_LanguageID((int)LanHelp.iLanShow);
         }
 
         public static void LoadDeafaultInfo()
