@@ -39,17 +39,17 @@ namespace CS.Base.Doc
             if (MyLog.Length == 0) //无内容则返回
             { return; }
 
-            string fd = CSF.Get(CSFolder.CSRS_APP_Sys) + "GameLog\\";
-            if (Directory.Exists(fd) == false) { Directory.CreateDirectory(fd); }
-            string fn = fd + "Competition-" + DateTime.Now.Year.ToString()
+            string folder = CSF.Get(CSFolder.CSRS_APP_Sys) + "GameLog\\";
+            if (Directory.Exists(folder) == false) { Directory.CreateDirectory(folder); }
+            string fileName = folder + "Competition-" + DateTime.Now.Year.ToString()
                                 + "-" + DateTime.Now.Month.ToString()
                                 + "-" + DateTime.Now.Day.ToString()
                                 + "-" + DateTime.Now.Hour.ToString()
                                 + "-" + DateTime.Now.Minute.ToString()
                                 + "-" + DateTime.Now.Second.ToString() + ".txt";
-            File.WriteAllText(fn, MyLog);
-            Archive.ZipFile(fn + ".fbr", fn, Archive.GetMap());
-            File.Delete(fn);
+            File.WriteAllText(fileName, MyLog);
+            Archive.ZipFile(fileName + ".fbr", fileName, Archive.GetMap());
+            File.Delete(fileName);
 
             MyLog = "";
         }
@@ -61,18 +61,18 @@ namespace CS.Base.Doc
             if (txt == null) { txt = ""; }
             if (txt.Length == 0) { return; }
 
-            string fd = CSF.Get(CSFolder.CSRS_APP_Sys) + "GameLog\\";
-            if (Directory.Exists(fd) == false) { Directory.CreateDirectory(fd); }
-            string fn = fd + "FB" + robotID.ToString()
+            string folder = CSF.Get(CSFolder.CSRS_APP_Sys) + "GameLog\\";
+            if (Directory.Exists(folder) == false) { Directory.CreateDirectory(folder); }
+            string fileName = folder + "FB" + robotID.ToString()
                                 + "-" + DateTime.Now.Year.ToString()
                                 + "-" + DateTime.Now.Month.ToString()
                                 + "-" + DateTime.Now.Day.ToString()
                                 + "-" + DateTime.Now.Hour.ToString()
                                 + "-" + DateTime.Now.Minute.ToString()
                                 + "-" + DateTime.Now.Second.ToString() + ".txt";
-            File.WriteAllText(fn, txt);
-            Archive.ZipFile(fn + ".fbr", fn, Archive.GetMap());
-            File.Delete(fn);
+            File.WriteAllText(fileName, txt);
+            Archive.ZipFile(fileName + ".fbr", fileName, Archive.GetMap());
+            File.Delete(fileName);
         }
     }
 }
