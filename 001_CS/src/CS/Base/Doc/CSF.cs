@@ -109,17 +109,17 @@ namespace CS.Base.Doc
             { recentFiles.SMPFiles.Remove(found_file); }
             recentFiles.SMPFiles.Insert(0, smp_file);
 
-            List<string> willremovefiles = new List<string>();
+            List<string> missingFiles = new List<string>();
             foreach (string rf in recentFiles.SMPFiles)
             {
                 if (!File.Exists(rf))
                 {
-                    willremovefiles.Add(rf);
+                    missingFiles.Add(rf);
                 }
             }
-            foreach (string rfsmp in willremovefiles)
+            foreach (string missingFile in missingFiles)
             {
-                recentFiles.SMPFiles.Remove(rfsmp);
+                recentFiles.SMPFiles.Remove(missingFile);
             }
 
             if (recentFiles.SMPFiles.Count > 10)
@@ -143,17 +143,17 @@ namespace CS.Base.Doc
             { recentFiles.DLLFiles.Remove(found_file); }
             recentFiles.DLLFiles.Insert(0, dll_file);
 
-            List<string> willremovefiles = new List<string>();
+            List<string> missingFiles = new List<string>();
             foreach (string rf in recentFiles.DLLFiles)
             {
                 if (!File.Exists(rf))
                 {
-                    willremovefiles.Add(rf);
+                    missingFiles.Add(rf);
                 }
             }
-            foreach (string rfsmp in willremovefiles)
+            foreach (string missingFile in missingFiles)
             {
-                recentFiles.DLLFiles.Remove(rfsmp);
+                recentFiles.DLLFiles.Remove(missingFile);
             }
 
             if (recentFiles.DLLFiles.Count > 10)
