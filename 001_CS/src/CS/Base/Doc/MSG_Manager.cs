@@ -234,22 +234,22 @@ namespace CS.Base.Doc
 
                 _MMV_Rd.Read(_ReceiveBuffer, 0, len);    //  读取内容，长度是 len，这些内容后面要解析
                 byte[] msg = null;
-                int idx = 0;
+                int bodyStart = 0;
                 int tail = 0;
                 for (int i = 0; i <= len - 4; i++)
                 {
                     if (_ReceiveBuffer[i] == 216 && _ReceiveBuffer[i + 1] == 255 && _ReceiveBuffer[i + 2] == 216 && _ReceiveBuffer[i + 3] == 255)     // 获取包的头 4 个位置    216 = 0XD8 
                     {
-                        idx = i + 4;
+                        bodyStart = i + 4;
                     }
-                    if (idx > 0 && _ReceiveBuffer[i] == 217 && _ReceiveBuffer[i + 1] == 255 && _ReceiveBuffer[i + 2] == 217 && _ReceiveBuffer[i + 3] == 255)     // 找到了包的尾部
+                    if (bodyStart > 0 && _ReceiveBuffer[i] == 217 && _ReceiveBuffer[i + 1] == 255 && _ReceiveBuffer[i + 2] == 217 && _ReceiveBuffer[i + 3] == 255)     // 找到了包的尾部
                     {
                         tail = i;                                                                                                                       // 更新了包的尾部位置
-                        if (tail != idx)
+                        if (tail != bodyStart)
                         {
-                            msg = new byte[tail - idx];
-                            for (int j = idx; j < tail; j++)                                                                                            // 把消息全部读取出来
-                                msg[j - idx] = _ReceiveBuffer[j];
+                            msg = new byte[tail - bodyStart];
+                            for (int j = bodyStart; j < tail; j++)                                                                                            // 把消息全部读取出来
+                                msg[j - bodyStart] = _ReceiveBuffer[j];
 
                             foreach (ProcessMsgHandler handler in all_MsgHandlers)
                                 handler(msg);                                                                                                                // 执行以前传进来的所有被注册了的函数
