@@ -516,20 +516,20 @@ namespace CS.Base.Doc
 
             public ZALDEREN_SYS.ZALDEREN_Map GetCompeteMap()
             {
-                string str = "";
+                string competeMapID = "";
                 if (this.AppID == ZALDEREN_SYS.ZALDEREN_AppID.DS2)
-                    str = "DC2";
+                    competeMapID = "DC2";
                 else if (this.AppID == ZALDEREN_SYS.ZALDEREN_AppID.DSP)
-                    str = "DCP";
+                    competeMapID = "DCP";
                 else if (this.AppID == ZALDEREN_SYS.ZALDEREN_AppID.DSS)
-                    str = "DCS";
+                    competeMapID = "DCS";
                 else if (this.AppID == ZALDEREN_SYS.ZALDEREN_AppID.DSU)
-                    str = "DCU";
-                if (str.Length == 0)
+                    competeMapID = "DCU";
+                if (competeMapID.Length == 0)
                     return null;
                 foreach (ZALDEREN_SYS.ZALDEREN_Map map in this.Maps)
                 {
-                    if (map.MapID.ToUpper().Equals(str))
+                    if (map.MapID.ToUpper().Equals(competeMapID))
                         return map;
                 }
                 return null;
