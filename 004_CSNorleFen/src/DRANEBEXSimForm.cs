@@ -90,7 +90,7 @@ namespace CS.NorleFen
             
             MyKey = key;
             InitializeComponent();
-            ZALDEREN_SYS.LoadDeafaultInfo();
+            ZALDEREN_SYS.LoadDefaultInfo();
             UpdateMenuLanguage();
         }
 

@@ -1414,7 +1414,7 @@ namespace CS.NorleFen
                 Archive.SaveObj(incfgs, typeof(List<DraneBexConfig>), fn, Archive.GetMap()); 
                 if (curPlatform != null && curMapCfg != null)
                 {
-                    ZALDEREN_SYS.SaveDeafaultInfo(curPlatform.AppID, curMapCfg.MapID);
+                    ZALDEREN_SYS.SaveDefaultInfo(curPlatform.AppID, curMapCfg.MapID);
                 }
             }
             catch (Exception ep)

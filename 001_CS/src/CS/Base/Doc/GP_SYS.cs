@@ -178,7 +178,7 @@ namespace CS.Base.Doc
             CS.Core.System.Init_CSC(User, ID);
             GP_GuiMap_Fld = CSF.Get(CSFolder.CSRS_APP_MapLib);
             bInited = true;
-            LoadDeafaultInfo();
+            LoadDefaultInfo();
             CSF.LoadRecentFiles();
             InitSysInfo();
             UpdateRegStatus();
@@ -589,7 +589,7 @@ namespace CS.Base.Doc
 
         static DefaultSysInfo DfSysInfo = new DefaultSysInfo();
 
-        public static void LoadDeafaultInfo()
+        public static void LoadDefaultInfo()
         {
             try
             {
@@ -622,7 +622,7 @@ namespace CS.Base.Doc
             }
         }
 
-        public static void SaveDeafaultInfo(GP_AppID appID, string mapID)
+        public static void SaveDefaultInfo(GP_AppID appID, string mapID)
         {
           
             try

@@ -851,7 +851,7 @@ namespace CS.Base.Doc
         /// 获取程序上一次选择的平台、地图和语言。
         /// </summary>
         /// <param name="bRCJ">如果是，则强制使用中文。</param>
-        public static void LoadDeafaultInfo(bool bRCJ=false)
+        public static void LoadDefaultInfo(bool bRCJ=false)
         {
             try
             {
@@ -962,7 +962,7 @@ namespace CS.Base.Doc
         /// <param name="appID"></param>
         /// <param name="mapID"></param>
         /// <param name="MapFileName"></param>
-        public static void SaveDeafaultInfo(RSCAppID appID, string mapID, string MapFileName)
+        public static void SaveDefaultInfo(RSCAppID appID, string mapID, string MapFileName)
         {
             try
             {

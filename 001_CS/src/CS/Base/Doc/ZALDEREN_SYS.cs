@@ -129,7 +129,7 @@ namespace CS.Base.Doc
             CS.Core.System.Init_CSC(User, ID);
             ZALDEREN_SYS.ZALDEREN_MapLib = CSF.Get(CSFolder.CSRS_APP_MapLib);
             ZALDEREN_SYS.bInited = true;
-            ZALDEREN_SYS.LoadDeafaultInfo();
+            ZALDEREN_SYS.LoadDefaultInfo();
             CSF.LoadRecentFiles();
             ZALDEREN_SYS.InitSysInfo();
             ZALDEREN_SYS.UpdateRegStatus();
@@ -382,7 +382,7 @@ namespace CS.Base.Doc
             MSG_Manager.Set_LanguageID((int)LanHelp.iLanShow);
         }
 
-        public static void LoadDeafaultInfo()
+        public static void LoadDefaultInfo()
         {
             try
             {
@@ -410,7 +410,7 @@ namespace CS.Base.Doc
 
         private static LanguageID GetShowLan(string mapID) => !ZALDEREN_SYS.IsEnglishPack(mapID) ? LanHelp.iLanHelp : LanguageID.English;
 
-        public static void SaveDeafaultInfo(ZALDEREN_SYS.ZALDEREN_AppID appID, string mapID)
+        public static void SaveDefaultInfo(ZALDEREN_SYS.ZALDEREN_AppID appID, string mapID)
         {
             try
             {
