@@ -122,8 +122,8 @@ namespace CS.Base.Doc
         ZALDEREN_Editor = 10000,
     }
 
-    public delegate void Delegate_StateMachineFormSatusUpdate(bool bActive);
-    public delegate void Delegate_AppCamUpdate(Bitmap CamBMP, bool bCLone);
+    public delegate void Delegate_StateMachineFormStatusUpdate(bool bActive);
+    public delegate void Delegate_AppCamUpdate(Bitmap CamBMP, bool bClone);
 
     public enum SerializedFormat
     {
