@@ -66,29 +66,29 @@ namespace CS.AI.StateMachine.ZALDEREN
             {
                 return -2;
             }
-            string w1 = in_word.ToUpper();
-            string w2 = my_keyword.ToUpper();
-            int l  = w1.Length;
-            if (l > w2.Length)
+            string word = in_word.ToUpper();
+            string keyword = my_keyword.ToUpper();
+            int len = word.Length;
+            if (len > keyword.Length)
             {
-                l = w2.Length;
+                len = keyword.Length;
             }
 
             // Characters compare in the list box's own (culture) order, where '_' sorts before
             // digits and letters.
-            for (int i = 0; i < l; i++)
+            for (int i = 0; i < len; i++)
             {
-                if (string.Compare(w1, i, w2, i, 1) < 0)
+                if (string.Compare(word, i, keyword, i, 1) < 0)
                 {
                     return -1;
                 }
-                if (string.Compare(w1, i, w2, i, 1) > 0)
+                if (string.Compare(word, i, keyword, i, 1) > 0)
                 {
                     return 1;
                 }
             }
             //补充当相同判断时影响Sel的选择；的情况：要求Match
-            if (w2.Length > w1.Length)
+            if (keyword.Length > word.Length)
             {
                 return 0;//完全match ~ 部分match
             }

@@ -127,29 +127,29 @@ namespace CS.AI.StateMachine.ZALDEREN
             {
                 return -2;
             }
-            string s1 = in_word.ToUpper();
-            string s2 = my_keyword.ToUpper();
+            string word = in_word.ToUpper();
+            string keyword = my_keyword.ToUpper();
 
-            int len = s1.Length;
-            if (len > s2.Length)
+            int len = word.Length;
+            if (len > keyword.Length)
             {
-                len = s2.Length;
+                len = keyword.Length;
             }
             // Characters compare in the list box's own (culture) order, where '_' sorts before
             // digits and letters.
             for (int i = 0; i < len; i++)
             {
-                if (string.Compare(s1, i, s2, i, 1) < 0)
+                if (string.Compare(word, i, keyword, i, 1) < 0)
                 {
                     return -1;
                 }
-                else if (string.Compare(s1, i, s2, i, 1) > 0)
+                else if (string.Compare(word, i, keyword, i, 1) > 0)
                 {
                     return 1;
                 }
             }
 
-            if (s2.Length > s1.Length)
+            if (keyword.Length > word.Length)
             {
                 return 0;
             }
@@ -316,9 +316,9 @@ namespace CS.AI.StateMachine.ZALDEREN
                 char ch = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9 ? (char)('0' + (e.KeyCode - Keys.NumPad0)) : (char)e.KeyCode;
                 sWord = GetWord(ch >= 'a' && ch <= 'z' ? ' ' : ch, out pos, out bSel);
             }
-            bool bDisp_old = bDispLB;
+            bool bWasShown = bDispLB;
 
-            if (!bDisp_old)
+            if (!bWasShown)
             {
                 // The popup opens only when the word is a proper prefix of a keyword.
                 if ((sWord != null) && bSel)
@@ -384,7 +384,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             Point pt_pos = rb_SourceCode.GetPositionFromCharIndex(cur_pos);
             if (bDispLB)
             {
-                if (!bDisp_old)
+                if (!bWasShown)
                 {
                     // Placed only when the popup first opens; after that it stays put while typing
                     // continues.
@@ -429,9 +429,9 @@ namespace CS.AI.StateMachine.ZALDEREN
             {
                 return;
             }
-            string s = this.lB_Keywords.SelectedItem.ToString();
-            this.rb_SourceCode.Text = rb_SourceCode.Text.Remove(sel_StartIdx,sel_Length).Insert(sel_StartIdx,s);
-            this.rb_SourceCode.SelectionStart = sel_StartIdx + s.Length;
+            string keyword = this.lB_Keywords.SelectedItem.ToString();
+            this.rb_SourceCode.Text = rb_SourceCode.Text.Remove(sel_StartIdx,sel_Length).Insert(sel_StartIdx,keyword);
+            this.rb_SourceCode.SelectionStart = sel_StartIdx + keyword.Length;
             this.rb_SourceCode.SelectionLength = 0;
             this.rb_SourceCode.Focus();
             this.rb_SourceCode.Select();
@@ -441,7 +441,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             this.lB_Keywords.Enabled = false;
             // The range becomes empty at the caret, so a repeated call inserts the keyword again
             // without removing text.
-            this.sel_StartIdx += s.Length;
+            this.sel_StartIdx += keyword.Length;
             this.sel_Length = 0;
         }
 
