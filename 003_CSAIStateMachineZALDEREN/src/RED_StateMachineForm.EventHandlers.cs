@@ -829,11 +829,9 @@ namespace CS.AI.StateMachine.ZALDEREN
             {
                 if (node.Action.State_Action != null && node.Action.State_Action.Length > 0)
                 {
-                    string tmp = node.Action.State_Action;
                     // Semicolons are removed because the statement is written as a Python line.
                     // Only the start of the text gets the eight-space indent.
-                    tmp = "        " + tmp.Replace(";", "") + "\r\n";
-                    strAction += tmp;
+                    strAction += "        " + node.Action.State_Action.Replace(";", "") + "\r\n";
                 }
             }
             return strAction;
@@ -847,9 +845,8 @@ namespace CS.AI.StateMachine.ZALDEREN
         /// </summary>
         private void GenerateAndOpenPython()
         {
-            string str = Properties.Resources.PythonT;
             string path = AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".py";
-            File.WriteAllText(path, str);
+            File.WriteAllText(path, Properties.Resources.PythonT);
 
             if (File.Exists(path))
             {
@@ -1031,11 +1028,8 @@ namespace CS.AI.StateMachine.ZALDEREN
             txtForm.ShowDialog(this);
             // Cancelling leaves both functions unchanged.
             if (txtForm.DialogResult != DialogResult.OK) { return; }
-            string sGameStart = txtForm.GetCode_GameStart();
-            string sAILoopStart = txtForm.GetCode_AILoopStart();
-
-            AI_Manager.AI.funcGameStart = sGameStart;
-            AI_Manager.AI.funcLoopStart = sAILoopStart;
+            AI_Manager.AI.funcGameStart = txtForm.GetCode_GameStart();
+            AI_Manager.AI.funcLoopStart = txtForm.GetCode_AILoopStart();
 
             // The new code is kept even if the build fails. The build here only reports syntax
             // errors.

@@ -546,23 +546,22 @@ namespace CS.AI.StateMachine.ZALDEREN
                 return;
             }
 
-            ArduinoUploaderFrm varArduinoUploaderFrm;                         
+            ArduinoUploaderFrm uploader;                         
 
             if (File.Exists(AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".c"))
             {
-                string str = "";
                 // The uploader receives a header line defining the robot type. For example,
                 // RoboTypeID 3 gives "#define RoboTypeID 3\r\n".
-                str = str + "#define RoboTypeID " + RoboTypeID.ToString() + "\r\n";
+                string header = "#define RoboTypeID " + RoboTypeID.ToString() + "\r\n";
                                    
-                varArduinoUploaderFrm = new ArduinoUploaderFrm(AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".c", str);
+                uploader = new ArduinoUploaderFrm(AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".c", header);
             }
             else
             {
                 // With no generated .c file, the uploader opens with empty source and header.
-                varArduinoUploaderFrm = new ArduinoUploaderFrm("", "");
+                uploader = new ArduinoUploaderFrm("", "");
             }
-            varArduinoUploaderFrm.ShowDialog();
+            uploader.ShowDialog();
         }
         private void CopyItem(CopyMethod method)
         {

@@ -454,8 +454,7 @@ namespace  CS.AI.StateMachine.ZALDEREN
                     {
                         try
                         {
-                            int ialpha = (int)((PictureBox)acc.component).Tag;
-                            ai_ac.actuators[idx].val = ialpha;
+                            ai_ac.actuators[idx].val = (int)((PictureBox)acc.component).Tag;
                         }
                         catch
                         {
