@@ -28,8 +28,8 @@ namespace CS.AI.StateMachine.ZALDEREN
             NumericUpDown nUD = (NumericUpDown)sender;
             try
             {
-                int tmp = Convert.ToInt32(nUD.Text);
-                if (tmp < nUD.Minimum || tmp > nUD.Maximum)
+                int value = Convert.ToInt32(nUD.Text);
+                if (value < nUD.Minimum || value > nUD.Maximum)
                 {
 
                     LanHelp.Show("The Min time range is [" + nUD.Minimum.ToString() + "," + nUD.Maximum.ToString() + "]!",
@@ -54,8 +54,8 @@ namespace CS.AI.StateMachine.ZALDEREN
             NumericUpDown nUD = (NumericUpDown)sender;
             try
             {
-                int tmp = Convert.ToInt32(nUD.Text);
-                if (tmp < nUD.Minimum || tmp > nUD.Maximum)
+                int value = Convert.ToInt32(nUD.Text);
+                if (value < nUD.Minimum || value > nUD.Maximum)
                 {
 
                     LanHelp.Show("The Max time range [" + nUD.Minimum.ToString() + "," + nUD.Maximum.ToString() + "]!",
@@ -77,8 +77,8 @@ namespace CS.AI.StateMachine.ZALDEREN
             NumericUpDown nUD = (NumericUpDown)sender;
             try
             {
-                int tmp = Convert.ToInt32(nUD.Text);
-                if (tmp < nUD.Minimum || tmp > nUD.Maximum)
+                int value = Convert.ToInt32(nUD.Text);
+                if (value < nUD.Minimum || value > nUD.Maximum)
                 {
 
                     LanHelp.Show("The Min Rotation is [" + nUD.Minimum.ToString() + "," + nUD.Maximum.ToString() + "]!",
@@ -100,8 +100,8 @@ namespace CS.AI.StateMachine.ZALDEREN
             NumericUpDown nUD = (NumericUpDown)sender;
             try
             {
-                int tmp = Convert.ToInt32(nUD.Text);
-                if (tmp < nUD.Minimum || tmp > nUD.Maximum)
+                int value = Convert.ToInt32(nUD.Text);
+                if (value < nUD.Minimum || value > nUD.Maximum)
                 {
 
                     LanHelp.Show("The Max Rotation is [" + nUD.Minimum.ToString() + "," + nUD.Maximum.ToString() + "]!",
@@ -123,8 +123,8 @@ namespace CS.AI.StateMachine.ZALDEREN
             NumericUpDown nUD = (NumericUpDown)sender;
             try
             {
-                int tmp = Convert.ToInt32(nUD.Text);
-                if (tmp < nUD.Minimum || tmp > nUD.Maximum)
+                int value = Convert.ToInt32(nUD.Text);
+                if (value < nUD.Minimum || value > nUD.Maximum)
                 {
 
                     LanHelp.Show("The Min Slope is [" + nUD.Minimum.ToString() + "," + nUD.Maximum.ToString() + "]!",
@@ -146,8 +146,8 @@ namespace CS.AI.StateMachine.ZALDEREN
             NumericUpDown nUD = (NumericUpDown)sender;
             try
             {
-                int tmp = Convert.ToInt32(nUD.Text);
-                if (tmp < nUD.Minimum || tmp > nUD.Maximum)
+                int value = Convert.ToInt32(nUD.Text);
+                if (value < nUD.Minimum || value > nUD.Maximum)
                 {
 
                     LanHelp.Show("The Max Slope is [" + nUD.Minimum.ToString() + "," + nUD.Maximum.ToString() + "]!",
@@ -173,8 +173,8 @@ namespace CS.AI.StateMachine.ZALDEREN
             NumericUpDown nUD = (NumericUpDown)sender;
             try
             {
-                int tmp = Convert.ToInt32(nUD.Text);
-                if (tmp < nUD.Minimum || tmp > nUD.Maximum)
+                int value = Convert.ToInt32(nUD.Text);
+                if (value < nUD.Minimum || value > nUD.Maximum)
                 {
 
                     LanHelp.Show("Wheel speed range is [" + nUD.Minimum.ToString() + "," + nUD.Maximum.ToString() + "].\r\n",
@@ -199,8 +199,8 @@ namespace CS.AI.StateMachine.ZALDEREN
             NumericUpDown nUD = (NumericUpDown)sender;
             try
             {
-                int tmp = Convert.ToInt32(nUD.Text);
-                if (tmp < nUD.Minimum || tmp > nUD.Maximum)
+                int value = Convert.ToInt32(nUD.Text);
+                if (value < nUD.Minimum || value > nUD.Maximum)
                 {
 
                     LanHelp.Show("Wheel speed range is [" + nUD.Minimum.ToString() + "," + nUD.Maximum.ToString() + "].\r\n",
