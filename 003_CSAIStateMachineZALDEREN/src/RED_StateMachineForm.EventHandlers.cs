@@ -226,19 +226,19 @@ namespace CS.AI.StateMachine.ZALDEREN
         {
             try
             {
-                string str = tb.Text;
+                string newText = tb.Text;
                 if (ch == 8 && tb.Text.Length >= 1)//删除了
                 {
-                    str = tb.Text.Remove(tb.Text.Length - 1);
+                    newText = tb.Text.Remove(tb.Text.Length - 1);
                 }
-                float _Val = Convert.ToSingle(str);
+                float value = Convert.ToSingle(newText);
 
-                int Def_Val = 0;
+                int defaultValue = 0;
                 if (tb == tb_Time_Max)
                 {
-                    Def_Val = 1000;
+                    defaultValue = 1000;
                 }
-                if (_Val != Def_Val)
+                if (value != defaultValue)
                 {
                     tb.ForeColor = Color.Lime;
                 }
@@ -284,16 +284,16 @@ namespace CS.AI.StateMachine.ZALDEREN
                 string str = tb.Text;
                 if (str == null) str = "";
 
-                string strTemp = tb.Text;
+                string newText = tb.Text;
 
                 if (tb.SelectedText != null)
                 {
-                    strTemp = str.Remove(tb.SelectionStart, tb.SelectedText.Length);
+                    newText = str.Remove(tb.SelectionStart, tb.SelectedText.Length);
                 }
-                strTemp = strTemp.Insert(tb.SelectionStart, ch.ToString());
+                newText = newText.Insert(tb.SelectionStart, ch.ToString());
 
-                float _Val = Convert.ToSingle(strTemp);
-                if (_Val > 1000)
+                float value = Convert.ToSingle(newText);
+                if (value > 1000)
                 {
                     e.Handled = true;
                     LanHelp.Show("Value must be within [0,1000]!",
@@ -304,7 +304,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                 // example, in "12.34" with the caret at the end, typing 5 gives "12.345". The
                 // point is at 2 and the length 6 exceeds 2 + 3, so the key is rejected.
                 if (tb.SelectionStart <= iPoint) { iPoint++; }
-                if (strTemp.Length > iPoint + 3 && iPoint >= 0)
+                if (newText.Length > iPoint + 3 && iPoint >= 0)
                 {
                     e.Handled = true;
                     LanHelp.Show("Two significant digits after the decimal point!",
@@ -312,12 +312,12 @@ namespace CS.AI.StateMachine.ZALDEREN
                 }
                 // The text turns lime when the value differs from its default and white when it
                 // equals it. The default is 1000 for the maximum box and 0 otherwise.
-                int Def_Val = 0;
+                int defaultValue = 0;
                 if (tb == tb_Time_Max)
                 {
-                    Def_Val = 1000;
+                    defaultValue = 1000;
                 }
-                if (_Val != Def_Val)
+                if (value != defaultValue)
                 {
                     tb.ForeColor = Color.Lime;
                 }

@@ -52,12 +52,12 @@ namespace  CS.AI.StateMachine.ZALDEREN
                 if (tb.Text == null || tb.Text.Length == 0) return;
                 int val = Convert.ToInt32(tb.Text);
                 if (val < 0 || val > 255) return;
-                int iValue = 0;
-                if (!bMin) iValue = 255;
+                int defaultValue = 0;
+                if (!bMin) defaultValue = 255;
                 // White marks a bound still at its full-range default, with 0 for the minimum and
                 // 255 for the maximum. Lime marks a changed bound, and Red marks text that cannot
                 // be converted. Empty or out-of-range text leaves the colour unchanged.
-                if (val == iValue)
+                if (val == defaultValue)
                     tb.ForeColor = Color.White;
                 else
                     tb.ForeColor = Color.Lime;
@@ -88,10 +88,10 @@ namespace  CS.AI.StateMachine.ZALDEREN
                 if (tb.Text == null || tb.Text.Length == 0) return;
                 double val = System.Convert.ToSingle(tb.Text);
                 if (val < 0 || val > 1000) return;
-                int iValue = 1000;
-                if (bMin) iValue = 0;
+                int defaultValue = 1000;
+                if (bMin) defaultValue = 0;
                 // Same colouring as the sensor bounds, with the defaults 0 and 1000.
-                if (val == iValue)
+                if (val == defaultValue)
                     tb.ForeColor = Color.White;
                 else
                     tb.ForeColor = Color.Lime;
