@@ -304,9 +304,9 @@ namespace  CS.AI.StateMachine.ZALDEREN
             AI_Manager.Actions.Clear();
             actuatorCC.Clear();
             Control[] controls = { NUD_WheelLeft, NUD_WheelRight, cb_LED, nUD_SetState };
-            foreach (ParameterDesp paragraph in AI_Manager.AI.MB_Interface.OutputPins)
+            foreach (ParameterDesp pin in AI_Manager.AI.MB_Interface.OutputPins)
             {
-                if (paragraph.Name != null && paragraph.Name.Length >= 1)
+                if (pin.Name != null && pin.Name.Length >= 1)
                 {
                     idx = idx + 1;
                     ActuatorControlComponet curACC = new ActuatorControlComponet();
@@ -316,7 +316,7 @@ namespace  CS.AI.StateMachine.ZALDEREN
                     curACC.component = controls[idx];
                     curACC.index = idx;
                     actuatorCC.Add(curACC);
-                    AI_Manager.Actions.Add(paragraph);
+                    AI_Manager.Actions.Add(pin);
                 }
             }
         }
@@ -336,20 +336,20 @@ namespace  CS.AI.StateMachine.ZALDEREN
 
         private void UpdateFromGUI_PB(SensorControlComponent scc, SM_State ai_st)
         {
-            int iVal = 0;
+            int tagState = 0;
             // The picture box Tag holds a three-way state. 0 means the range 0..0, null or 1 means
             // 0..1, and any other value means 1..1.
             if (scc.Disp_Ctl.Tag == null)
-                iVal = 1;
+                tagState = 1;
             else
-                iVal = (int)scc.Disp_Ctl.Tag;
-            if (iVal == 0)
+                tagState = (int)scc.Disp_Ctl.Tag;
+            if (tagState == 0)
             {
                 ai_st.sensors[scc.index].ValMin = 0;
                 ai_st.sensors[scc.index].ValMax = 0;
                 return;
             }
-            else if (iVal == 1)
+            else if (tagState == 1)
             {
                 ai_st.sensors[scc.index].ValMin = 0;
                 ai_st.sensors[scc.index].ValMax = 1;
@@ -792,16 +792,16 @@ namespace  CS.AI.StateMachine.ZALDEREN
             // The current edits are written into the node's Tag before it is moved, so they travel
             // with it.
             UpdateFromGUI();
-            TreeNode node1 = tree_Strategy.SelectedNode;
-            int index1 = tree_Strategy.SelectedNode.Index + 1;
+            TreeNode node = tree_Strategy.SelectedNode;
+            int newIndex = tree_Strategy.SelectedNode.Index + 1;
             // Removing the node shifts the later siblings left, so inserting at the old index + 1
             // places it after its former next sibling. For example, moving B in [A,B,C] gives
             // [A,C] and then [A,C,B].
             parent.Nodes.Remove(tree_Strategy.SelectedNode);
-            parent.Nodes.Insert(index1, node1);
+            parent.Nodes.Insert(newIndex, node);
 
             bProjectSaved = false;
-            tree_Strategy.SelectedNode = node1;
+            tree_Strategy.SelectedNode = node;
             tree_Strategy.SelectedNode.ExpandAll();
             SetNode(tree_Strategy.SelectedNode, false);
         }
@@ -812,17 +812,17 @@ namespace  CS.AI.StateMachine.ZALDEREN
             if (tree_Strategy.SelectedNode.Index == 0) return;
             UpdateFromGUI();
 
-            TreeNode node1 = tree_Strategy.SelectedNode;
+            TreeNode node = tree_Strategy.SelectedNode;
             TreeNode parent = tree_Strategy.SelectedNode.Parent;
             // For example, moving B in [A,B,C] removes it to give [A,C], then inserts it at 0 to
             // give [B,A,C].
-            int index1 = tree_Strategy.SelectedNode.Index - 1;
+            int newIndex = tree_Strategy.SelectedNode.Index - 1;
 
             parent.Nodes.Remove(tree_Strategy.SelectedNode);
-            parent.Nodes.Insert(index1, node1);
+            parent.Nodes.Insert(newIndex, node);
 
             bProjectSaved = false;
-            tree_Strategy.SelectedNode = node1;
+            tree_Strategy.SelectedNode = node;
             tree_Strategy.SelectedNode.ExpandAll();
             SetNode(tree_Strategy.SelectedNode, false);
         }
@@ -867,26 +867,26 @@ namespace  CS.AI.StateMachine.ZALDEREN
 
         private void UpdateDefaultGlobalVariable()
         {
-            List<VariableDesp> dgv = new List<VariableDesp>();
-            VariableDesp temp = new VariableDesp();
-            temp.Name = "Duration"; temp.VarType = VariableType.RT_U32; temp.ArraryLength = 0; temp.InitialValue = "0";
-            dgv.Add(temp);
-            temp = new VariableDesp();
-            temp.Name = "CurAction"; temp.VarType = VariableType.RT_U32; temp.ArraryLength = 0; temp.InitialValue = "-1";
-            dgv.Add(temp);
-            temp = new VariableDesp();
-            temp.Name = "CurGame"; temp.VarType = VariableType.RT_U32; temp.ArraryLength = 0; temp.InitialValue = "0";
-            dgv.Add(temp);
+            List<VariableDesp> defaults = new List<VariableDesp>();
+            VariableDesp defaultVar = new VariableDesp();
+            defaultVar.Name = "Duration"; defaultVar.VarType = VariableType.RT_U32; defaultVar.ArraryLength = 0; defaultVar.InitialValue = "0";
+            defaults.Add(defaultVar);
+            defaultVar = new VariableDesp();
+            defaultVar.Name = "CurAction"; defaultVar.VarType = VariableType.RT_U32; defaultVar.ArraryLength = 0; defaultVar.InitialValue = "-1";
+            defaults.Add(defaultVar);
+            defaultVar = new VariableDesp();
+            defaultVar.Name = "CurGame"; defaultVar.VarType = VariableType.RT_U32; defaultVar.ArraryLength = 0; defaultVar.InitialValue = "0";
+            defaults.Add(defaultVar);
 
             bool found;
-            foreach (VariableDesp vDesp in dgv)
+            foreach (VariableDesp vDesp in defaults)
             {
                 found = false;
-                foreach (VariableDesp vv in AI_Manager.AI.GVariables)
+                foreach (VariableDesp existing in AI_Manager.AI.GVariables)
                 {
                     // Names are matched exactly and case-sensitively. An existing variable keeps
                     // its own type and initial value, and only missing defaults are added.
-                    if (vDesp.Name.Equals(vv.Name)) found = true;
+                    if (vDesp.Name.Equals(existing.Name)) found = true;
                 }
                 if (!found) AI_Manager.AI.GVariables.Add(vDesp);
             }
