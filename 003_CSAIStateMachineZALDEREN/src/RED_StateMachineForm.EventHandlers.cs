@@ -457,14 +457,14 @@ namespace CS.AI.StateMachine.ZALDEREN
                     // Files are numbered from 1, but the last button reuses the previous number.
                     // With 11 buttons they load 1.bmp to 10.bmp, and the eleventh loads 10.bmp
                     // again.
-                    int nIndex = i + 1;
+                    int fileNumber = i + 1;
                     if (i == InfoButtons.Length - 1)
                     {
-                        nIndex = i;
+                        fileNumber = i;
                     }
                     // A missing file throws here, so the catch below reports it and the remaining
                     // buttons get no picture from this call.
-                    Bitmap bmp = new Bitmap((strPrefix + nIndex.ToString() + ".bmp").Replace('\\', System.IO.Path.DirectorySeparatorChar));
+                    Bitmap bmp = new Bitmap((strPrefix + fileNumber.ToString() + ".bmp").Replace('\\', System.IO.Path.DirectorySeparatorChar));
                     if (bmp == null)
                     {
                         LanHelp.Show("Error in Loaing Info Bitmap!", "加载信息图片时出错！");

@@ -198,10 +198,10 @@ namespace CS.AI.StateMachine.ZALDEREN
 
                     UpdateTeamName(saveExpFrm.pTeamName);
 
-                    bool bRetVal = AI_Manager.SaveAIGUI(tree_Strategy.Nodes[0], AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".smp");
+                    bool saved = AI_Manager.SaveAIGUI(tree_Strategy.Nodes[0], AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".smp");
                     
-                    this.bProjectSaved = bRetVal;
-                    if (bRetVal == false)
+                    this.bProjectSaved = saved;
+                    if (saved == false)
                     {
                         LanHelp.Show("Error in Saving Program!", "保存程序错误！");
                         return;
@@ -234,10 +234,10 @@ namespace CS.AI.StateMachine.ZALDEREN
                         AI_Manager.AI.TeamID = createFrm.pTeamID;
                     }
                     tree_Strategy.Nodes[0].Name = AI_Manager.AI.TeamName;
-                    bool bRetVal = AI_Manager.SaveAIGUI(tree_Strategy.Nodes[0], AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".smp");
+                    bool saved = AI_Manager.SaveAIGUI(tree_Strategy.Nodes[0], AI_Manager.AI.ProjectFolder + AI_Manager.AI.ProjectName + ".smp");
                     
-                    this.bProjectSaved = bRetVal;
-                    if (bRetVal == false)
+                    this.bProjectSaved = saved;
+                    if (saved == false)
                     {
                         LanHelp.Show("Error in Saving Program!", "保存程序错误！");
                         return;
@@ -408,26 +408,26 @@ namespace CS.AI.StateMachine.ZALDEREN
                  nUD_StateMax 
              };
 
-            Control[] CC_Ctls = new Control[16];
+            Control[] dispCtls = new Control[16];
 
             // The input and in/out pin counts together must equal the 16 rows of controls, and all
             // three control arrays must have that length. On a mismatch the method returns with
             // Sensors and sensorCC already cleared.
-            if (((AI_Manager.AI.MB_Interface.InputPins.Count + AI_Manager.AI.MB_Interface.InOutPins.Count) != minCtls.Length) || (minCtls.Length != maxCtls.Length) || (minCtls.Length != CC_Ctls.Length))
+            if (((AI_Manager.AI.MB_Interface.InputPins.Count + AI_Manager.AI.MB_Interface.InOutPins.Count) != minCtls.Length) || (minCtls.Length != maxCtls.Length) || (minCtls.Length != dispCtls.Length))
             {
                 LanHelp.Show("Program interface error！", "程序接口错误！");
                 return;
             }
 
             // Only the first InputPins.Count rows are bound here. Any remaining rows belong to
-            // in/out pins. CC_Ctls is never filled, so every Disp_Ctl is null.
+            // in/out pins. dispCtls is never filled, so every Disp_Ctl is null.
             for (int i = 0; i < AI_Manager.AI.MB_Interface.InputPins.Count; i++)
             {
                 SensorControlComponent scc = new SensorControlComponent();
                 scc.index = i;
                 scc.MinVal_Ctl = minCtls[i];
                 scc.MaxVal_Ctl = maxCtls[i];
-                scc.Disp_Ctl = CC_Ctls[i];
+                scc.Disp_Ctl = dispCtls[i];
                 sensorCC.Add(scc);
                 AI_Manager.Sensors.Add(AI_Manager.AI.MB_Interface.InputPins[i]);
                 // The handler is attached only to controls of the same runtime type as
@@ -657,21 +657,21 @@ namespace CS.AI.StateMachine.ZALDEREN
 
             // Deep copy: each child is fully copied, including its own subtree, before it is added
             // to the cache node. Tags are cloned and only Text is carried over.
-            foreach (TreeNode ctn in cur_node.Nodes)
+            foreach (TreeNode child in cur_node.Nodes)
             {
-                TreeNode tempNode = new TreeNode();
-                tempNode.Text = ctn.Text;
-                if (ctn.Tag == null)
+                TreeNode childCopy = new TreeNode();
+                childCopy.Text = child.Text;
+                if (child.Tag == null)
                 {
-                    tempNode.Tag = null;
+                    childCopy.Tag = null;
                 }
                 else
                 {
-                    SM_Node psm = (SM_Node)ctn.Tag;
-                    tempNode.Tag = psm.Clone();
+                    SM_Node psm = (SM_Node)child.Tag;
+                    childCopy.Tag = psm.Clone();
                 }
-                CopyTreeNode(ref tempNode, ctn);
-                cache_node.Nodes.Add(tempNode);
+                CopyTreeNode(ref childCopy, child);
+                cache_node.Nodes.Add(childCopy);
             }
         }
 
