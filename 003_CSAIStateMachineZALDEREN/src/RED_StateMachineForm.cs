@@ -460,9 +460,9 @@ namespace CS.AI.StateMachine.ZALDEREN {
                 // This swaps the X positions of bt_Add_Var and bt_Edit_AIFun, nudging the latter 1
                 // px right and 1 px up. bt_UI_Python is then aligned to the new row of
                 // bt_Edit_AIFun.
-                int newP = this.bt_Add_Var.Location.X;
+                int addVarX = this.bt_Add_Var.Location.X;
                 bt_Add_Var.Location = new Point(bt_Edit_AIFun.Location.X, bt_Add_Var.Location.Y);
-                bt_Edit_AIFun.Location = new Point(newP+1, bt_Edit_AIFun.Location.Y-1);
+                bt_Edit_AIFun.Location = new Point(addVarX+1, bt_Edit_AIFun.Location.Y-1);
                 bt_UI_Python.Location = new Point(bt_UI_Python.Location.X+1, bt_Edit_AIFun.Location.Y);
 
                 // Only one of the two code buttons is visible, chosen by the programming language.
@@ -595,7 +595,7 @@ namespace CS.AI.StateMachine.ZALDEREN {
             try {
                 if (nu == null)
                     return;
-                string sRM = LanHelp.Get("The value is from ", "取值从 ") +
+                string rangeMessage = LanHelp.Get("The value is from ", "取值从 ") +
                     nu.Minimum.ToString() + LanHelp.Get(" to ", " 到 ") + ((int)nu.Maximum).ToString() + ".";
 
                 // An empty text is ignored so the user can clear the box while typing without
@@ -606,7 +606,7 @@ namespace CS.AI.StateMachine.ZALDEREN {
                 // An out-of-range entry shows the allowed range and leaves Value unchanged.
                 // Non-numeric text makes Convert.ToInt32 throw, and the catch turns the text red.
                 if (val < nu.Minimum || val > nu.Maximum) {
-                    MessageBox.Show(sRM);
+                    MessageBox.Show(rangeMessage);
                     return;
                 }
                 nu.Value = val;
@@ -643,12 +643,12 @@ namespace CS.AI.StateMachine.ZALDEREN {
                     }
                 if (nu == null)
                     return;
-                string sRM = LanHelp.Get("The value is from ", "取值从 ") +
+                string rangeMessage = LanHelp.Get("The value is from ", "取值从 ") +
                     nu.Minimum.ToString() + LanHelp.Get(" to ", " 到 ") + ((int)nu.Maximum).ToString() + ".";
 
                 int val = Convert.ToInt32(nu.Text);
                 if (val < nu.Minimum || val > nu.Maximum) {
-                    MessageBox.Show(sRM);
+                    MessageBox.Show(rangeMessage);
                     return;
                 }
                 nu.Value = val;
