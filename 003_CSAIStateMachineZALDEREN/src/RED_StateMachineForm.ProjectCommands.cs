@@ -954,7 +954,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             e.DrawFocusRectangle();
         }
 
-        private void Updater_LF_OnePB(PictureBox pb, TextBox tbMin, TextBox tbMax)
+        private void UpdateLineFollowPictureBox(PictureBox pb, TextBox tbMin, TextBox tbMax)
         {
             try
             {

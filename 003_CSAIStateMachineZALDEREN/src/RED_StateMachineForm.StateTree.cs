@@ -62,7 +62,7 @@ namespace  CS.AI.StateMachine.ZALDEREN
                 else
                     tb.ForeColor = Color.Lime;
 
-                Updater_LF_OnePB((PictureBox)scc.Disp_Ctl, (TextBox)scc.MinVal_Ctl, (TextBox)scc.MaxVal_Ctl);
+                UpdateLineFollowPictureBox((PictureBox)scc.Disp_Ctl, (TextBox)scc.MinVal_Ctl, (TextBox)scc.MaxVal_Ctl);
             }
             catch(System.Exception exc)
             {
@@ -106,7 +106,7 @@ namespace  CS.AI.StateMachine.ZALDEREN
         /// <summary>
         /// This procedure makes GUI controls enable or disable.
         /// </summary>
-        private void EnAbleEditComponent(bool val)
+        private void EnableEditComponents(bool val)
         {
             foreach (SensorControlComponent scc in sensorCC)
             {
@@ -268,7 +268,7 @@ namespace  CS.AI.StateMachine.ZALDEREN
             // The selected statement is loaded into the editors before they are enabled or
             // disabled. The root disables them.
             UpdateToGUI((SM_Node)node.Tag);
-            EnAbleEditComponent(!isRoot);
+            EnableEditComponents(!isRoot);
             UpdateTreeImageIndex();
         }
 
