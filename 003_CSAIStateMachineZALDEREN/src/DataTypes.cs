@@ -9,7 +9,7 @@ namespace CS.AI.StateMachine.ZALDEREN
         /// </summary>
         Correct,
 
-        Parrenthesis_Not_Matching,
+        Parenthesis_Not_Matching,
         Bracket_Not_Matching,
         Brace_Not_Matching,
 
@@ -47,7 +47,7 @@ namespace CS.AI.StateMachine.ZALDEREN
         LEFT_PARENTHESIS,
         RIGHT_PARENTHESIS,
         LEFT_BRACKET,
-        RIGHT_BRAKET,
+        RIGHT_BRACKET,
         LEFT_BRACE,
         RIGHT_BRACE,
         COMMA,
@@ -55,7 +55,7 @@ namespace CS.AI.StateMachine.ZALDEREN
         PLUS,
         MULTIPLICATION,
         RELATION,
-        LOGICAL_NEGATAION,
+        LOGICAL_NEGATION,
         ASSIGNMENT,
         STATEMENT,
         IF_STATEMENT,
