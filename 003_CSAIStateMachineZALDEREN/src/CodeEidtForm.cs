@@ -114,7 +114,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             }
 
            
-            string keyword = "";
+            string word = "";
             int start_idx = rb_SourceCode.SelectionStart;
             int i = 0;
             for (i = start_idx - 1; i >= 0; i--)
@@ -129,7 +129,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                 }
             }
             i++;
-            keyword += rb_SourceCode.Text.Substring(i, start_idx - i);
+            word += rb_SourceCode.Text.Substring(i, start_idx - i);
             sel_StartIdx = i;
             switch (cur_ch)
             {
@@ -137,7 +137,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                 case '\'':
                     break;
                 default:
-                    keyword += cur_ch;
+                    word += cur_ch;
                     break;
             } //新添加的或者是
 
@@ -154,7 +154,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             }
             if (start_idx < rb_SourceCode.Text.Length)
             {
-                keyword += rb_SourceCode.Text.Substring(start_idx, i - start_idx);
+                word += rb_SourceCode.Text.Substring(start_idx, i - start_idx);
             }
 
             int match = 0;
@@ -163,7 +163,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             // after.
             for (i = 0; i < lB_Keywords.Items.Count; i++)
             {
-                match = CompareTwoWords(keyword, (string)lB_Keywords.Items[i]);
+                match = CompareTwoWords(word, (string)lB_Keywords.Items[i]);
                 if (match <= 0)
                 {
                     break;
@@ -188,8 +188,8 @@ namespace CS.AI.StateMachine.ZALDEREN
 
             // Counts cur_ch, which KeyDown has not inserted yet, so the span covers the whole word
             // once the key lands.
-            sel_Length = keyword.Length;
-            return keyword;
+            sel_Length = word.Length;
+            return word;
 
         }
         private void bt_Ok_Click(object sender, EventArgs e)
