@@ -622,7 +622,7 @@ namespace CS.AI.StateMachine.ZALDEREN {
             }
         }
 
-        private void NUD_TextChanged_Inner(Object sender, EventArgs e, Color DColor, Color CColor) {
+        private void NUD_TextChanged_Inner(Object sender, EventArgs e, Color defaultColor, Color changedColor) {
             NumericUpDown nu = null;
             try {
                 bool forMax = true;
@@ -656,15 +656,15 @@ namespace CS.AI.StateMachine.ZALDEREN {
 
                 float default_Val = (float)nu.Minimum;
                 // A Max control is compared against nu.Maximum and a Min control against
-                // nu.Minimum. A control left at its own bound gets DColor. For example, a Min
+                // nu.Minimum. A control left at its own bound gets defaultColor. For example, a Min
                 // control with range 0..255 showing 0 is painted white.
                 if (forMax == false)
                     default_Val = (float)nu.Maximum;
 
                 if (val == (int)default_Val)
-                    nu.ForeColor = DColor;
+                    nu.ForeColor = defaultColor;
                 else
-                    nu.ForeColor = CColor;
+                    nu.ForeColor = changedColor;
             }
             catch (Exception ex) {
                 CSF.Log(ex.Message);
