@@ -115,9 +115,9 @@ namespace CS.AI.StateMachine.ZALDEREN
 
            
             string word = "";
-            int start_idx = rb_SourceCode.SelectionStart;
+            int cur_pos = rb_SourceCode.SelectionStart;
             int i = 0;
-            for (i = start_idx - 1; i >= 0; i--)
+            for (i = cur_pos - 1; i >= 0; i--)
             {
                 char ch = rb_SourceCode.Text[i];
                 if (!((ch >= 'a' && ch <= 'z') ||
@@ -129,7 +129,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                 }
             }
             i++;
-            word += rb_SourceCode.Text.Substring(i, start_idx - i);
+            word += rb_SourceCode.Text.Substring(i, cur_pos - i);
             sel_StartIdx = i;
             switch (cur_ch)
             {
@@ -141,7 +141,7 @@ namespace CS.AI.StateMachine.ZALDEREN
                     break;
             } //新添加的或者是
 
-            for (i = start_idx; i < rb_SourceCode.Text.Length; i++)
+            for (i = cur_pos; i < rb_SourceCode.Text.Length; i++)
             {
                 char ch = rb_SourceCode.Text[i];
                 if (!((ch >= 'a' && ch <= 'z') ||
@@ -152,9 +152,9 @@ namespace CS.AI.StateMachine.ZALDEREN
                     break;
                 }
             }
-            if (start_idx < rb_SourceCode.Text.Length)
+            if (cur_pos < rb_SourceCode.Text.Length)
             {
-                word += rb_SourceCode.Text.Substring(start_idx, i - start_idx);
+                word += rb_SourceCode.Text.Substring(cur_pos, i - cur_pos);
             }
 
             int match = 0;
