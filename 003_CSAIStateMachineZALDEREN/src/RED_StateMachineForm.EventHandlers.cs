@@ -912,15 +912,15 @@ namespace CS.AI.StateMachine.ZALDEREN
             List<VariableDesp> varCopies = new List<VariableDesp>();
             if (AI_Manager.AI.GVariables != null)
             {
-                foreach (VariableDesp vb in AI_Manager.AI.GVariables)
+                foreach (VariableDesp variable in AI_Manager.AI.GVariables)
                 {
-                    varCopies.Add(vb.Clone());
+                    varCopies.Add(variable.Clone());
                 }
             }
-            AddVariableForm afm = new AddVariableForm(ref varCopies);
-            afm.Text = "Add Variables";
-            afm.ShowDialog();
-            if (afm.DialogResult == DialogResult.OK)
+            AddVariableForm variableForm = new AddVariableForm(ref varCopies);
+            variableForm.Text = "Add Variables";
+            variableForm.ShowDialog();
+            if (variableForm.DialogResult == DialogResult.OK)
             {
                 AI_Manager.AI.GVariables = varCopies;
             }
