@@ -11,7 +11,7 @@ namespace CS.AI.StateMachine.ZALDEREN
          List<string> Keywords = new List<string>();
 
          private string source_code = "";
-         private bool bDispLB = false;
+         private bool bListShown = false;
          private int sel_StartIdx = 0;
          private int sel_Length = 0;
 
@@ -237,12 +237,12 @@ namespace CS.AI.StateMachine.ZALDEREN
                 char ch = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9 ? (char)('0' + (e.KeyCode - Keys.NumPad0)) : (char)e.KeyCode;
                 word = GetWord(ch >= 'a' && ch <= 'z' ? ' ' : ch, out pos, out sel);
             }
-            bool bWasShown = bDispLB;
-            if (!bDispLB)
+            bool bWasShown = bListShown;
+            if (!bListShown)
             {
                 if (word != null && sel)
                 {
-                    bDispLB = true;
+                    bListShown = true;
                 }
             }
             else
@@ -290,11 +290,11 @@ namespace CS.AI.StateMachine.ZALDEREN
 
                 if (word == null)
                 {
-                    bDispLB = false;
+                    bListShown = false;
                 }
                 //不存在任何可以匹配的字符串 --> 隐藏列表就行
                 // Backspace, Delete, Escape and the caret keys close it without inserting.
-                if (!bDispLB && Array.IndexOf(new[] { Keys.Back, Keys.Delete, Keys.Escape, Keys.Left, Keys.Right, Keys.Home, Keys.End }, e.KeyCode) < 0)
+                if (!bListShown && Array.IndexOf(new[] { Keys.Back, Keys.Delete, Keys.Escape, Keys.Left, Keys.Right, Keys.Home, Keys.End }, e.KeyCode) < 0)
                 {
                     AfterSelect();
                 }
@@ -304,7 +304,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             int lineFromCharIndex = rb_SourceCode.GetLineFromCharIndex(cur_pos);
             Point point = rb_SourceCode.GetPositionFromCharIndex(cur_pos);
 
-            if (bDispLB)
+            if (bListShown)
             {
                 // Placed only when first shown, so the list stays put while the word grows.
                 if (!bWasShown)
@@ -352,7 +352,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             rb_SourceCode.SelectionLength = 0;
             rb_SourceCode.Focus();
             rb_SourceCode.Select();
-            bDispLB = false;
+            bListShown = false;
 
             lB_Keywords.Visible = false;
             lB_Keywords.Enabled = false;

@@ -23,7 +23,7 @@ namespace CS.AI.StateMachine.ZALDEREN
         /// <summary>
         /// True while the keyword popup is open; it decides how the next key is handled.
         /// </summary>
-        private bool bDispLB;
+        private bool bListShown;
         /// <summary>
         /// The start and length of the word under the caret, set by GetWord. AfterSelect replaces
         /// this range with the chosen keyword.
@@ -316,14 +316,14 @@ namespace CS.AI.StateMachine.ZALDEREN
                 char ch = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9 ? (char)('0' + (e.KeyCode - Keys.NumPad0)) : (char)e.KeyCode;
                 sWord = GetWord(ch >= 'a' && ch <= 'z' ? ' ' : ch, out pos, out bSel);
             }
-            bool bWasShown = bDispLB;
+            bool bWasShown = bListShown;
 
             if (!bWasShown)
             {
                 // The popup opens only when the word is a proper prefix of a keyword.
                 if ((sWord != null) && bSel)
                 {
-                    bDispLB = true;
+                    bListShown = true;
                 }
             }
             else
@@ -370,10 +370,10 @@ namespace CS.AI.StateMachine.ZALDEREN
                 // without inserting.
                 if (sWord == null)
                 {
-                    this.bDispLB = false;
+                    this.bListShown = false;
                 }
 
-                if (!bDispLB && Array.IndexOf(new[] { Keys.Back, Keys.Delete, Keys.Escape, Keys.Left, Keys.Right, Keys.Home, Keys.End }, e.KeyCode) < 0)
+                if (!bListShown && Array.IndexOf(new[] { Keys.Back, Keys.Delete, Keys.Escape, Keys.Left, Keys.Right, Keys.Home, Keys.End }, e.KeyCode) < 0)
                 {
                     AfterSelect();
                 }
@@ -382,7 +382,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             int cur_pos = rb_SourceCode.SelectionStart;
             int cur_line = rb_SourceCode.GetLineFromCharIndex(cur_pos);
             Point pt_pos = rb_SourceCode.GetPositionFromCharIndex(cur_pos);
-            if (bDispLB)
+            if (bListShown)
             {
                 if (!bWasShown)
                 {
@@ -436,7 +436,7 @@ namespace CS.AI.StateMachine.ZALDEREN
             this.rb_SourceCode.Focus();
             this.rb_SourceCode.Select();
 
-            this.bDispLB = false;
+            this.bListShown = false;
             this.lB_Keywords.Visible = false;
             this.lB_Keywords.Enabled = false;
             // The range becomes empty at the caret, so a repeated call inserts the keyword again
