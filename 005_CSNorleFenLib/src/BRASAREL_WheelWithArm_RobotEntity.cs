@@ -1180,9 +1180,9 @@ namespace CS.NorleFen.Lib
             if (!bAILoaded) LoadAI();
             NewGame(GameID);
         }
-        public virtual void NewGame(int ActionID)
+        public virtual void NewGame(int gameID)
         {
-            _MyGameID = ActionID;
+            _MyGameID = gameID;
         }
         #endregion
 
