@@ -309,8 +309,8 @@ namespace CS.NorleFen.Lib
         public bool IsTaskFinished()
         {
             if (Task == null || Task.Count < 0) return false;
-            foreach (ICh_OneStep i in Task)
-                if (!i.IsPassed()) return false;
+            foreach (ICh_OneStep step in Task)
+                if (!step.IsPassed()) return false;
 
             return true;
         }
@@ -319,8 +319,8 @@ namespace CS.NorleFen.Lib
         {
             if (Task == null || Task.Count < 0) return 0;
             int res = 0;
-            foreach (ICh_OneStep i in Task)
-                if (i.IsPassed()) res++;
+            foreach (ICh_OneStep step in Task)
+                if (step.IsPassed()) res++;
 
             return res;
         }
@@ -335,9 +335,9 @@ namespace CS.NorleFen.Lib
         /// <param name="LED"></param>
         public void CheckAllSteps(float CX, float CY, int SPL, int SPR, int LED)
         {
-            foreach (ICh_OneStep i in Task)
+            foreach (ICh_OneStep step in Task)
             {
-                i.CheckPassed(CX, CY, SPL, SPR, LED);
+                step.CheckPassed(CX, CY, SPL, SPR, LED);
             }
         }
     }//class
@@ -368,10 +368,10 @@ namespace CS.NorleFen.Lib
                 MyTaskList = (List<ICh_Task>)BRASAREL.Archive.Load_XMLObj(fn, MyTaskList.GetType());
                 if (MyTaskList != null)
                 {
-                    foreach (ICh_Task i in MyTaskList)
+                    foreach (ICh_Task task in MyTaskList)
                     {
-                        i.InitAllActionIDs(); // 初始化所有动作
-                        i.StartTask();
+                        task.InitAllActionIDs(); // 初始化所有动作
+                        task.StartTask();
                     }
                 }
             }
@@ -404,8 +404,8 @@ namespace CS.NorleFen.Lib
         {
             if (MyTaskList != null)
             {
-                foreach (ICh_Task i in MyTaskList)
-                    i.StartTask();
+                foreach (ICh_Task task in MyTaskList)
+                    task.StartTask();
             }
         }
 
