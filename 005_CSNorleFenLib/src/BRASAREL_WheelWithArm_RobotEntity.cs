@@ -850,8 +850,7 @@ namespace CS.NorleFen.Lib
             {
                 bAILoaded = true;
                 string suffix = AI_File.Substring(AI_File.Length - 3);
-                bool loaded = _AILoader.LoadAI(AI_File, 3);
-                if (!loaded)
+                if (!_AILoader.LoadAI(AI_File, 3))
                 {
                     bAILoaded = false;
                     _AILoader.UnLoadAI();
