@@ -247,13 +247,13 @@ namespace CS.NorleFen.Lib.CFG
             try
             {
                 DirectoryInfo dir = new DirectoryInfo(DirName);
-                foreach (FileInfo v in dir.GetFiles("*.*"))
+                foreach (FileInfo file in dir.GetFiles("*.*"))
                 {
-                    if (!v.Extension.Equals(".obj",StringComparison.CurrentCultureIgnoreCase))
+                    if (!file.Extension.Equals(".obj",StringComparison.CurrentCultureIgnoreCase))
                     {
                         continue;
                     }
-                    string[] parts = v.Name.Split(new string[] { "_" }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] parts = file.Name.Split(new string[] { "_" }, StringSplitOptions.RemoveEmptyEntries);
                     CVector6 pos = new CVector6(0, 0, 0, 0, 0, 0);
                     try
                     {
@@ -271,7 +271,7 @@ namespace CS.NorleFen.Lib.CFG
                     }
                     catch{ }
                     DraneBexObj myobj = new DraneBexObj();
-                    myobj.ObjFile = CSF.GetShortFile(v.FullName, CSFolder.PROJ_Dir);
+                    myobj.ObjFile = CSF.GetShortFile(file.FullName, CSFolder.PROJ_Dir);
                     myobj.Pos = pos;
                     myobj.Mesh_Scale_Rot = new CVector6(1, 1, 1, 0, 0, 0);
                     rt.Add(myobj);
