@@ -141,8 +141,8 @@ namespace CS.NorleFen.Lib
                 ActionTick = 0; // 如果中断，就重新统计动作
                 return;
             }
-            int cTim = ActionTick / 38;
-            if (cTim >= Duration)
+            int elapsed = ActionTick / 38;
+            if (elapsed >= Duration)
                 bPassed = true;
         }
 
