@@ -65,7 +65,7 @@ namespace CS.NorleFen.Lib
         Stop = 0,
         Playing = 1,
         Pause = 2,
-        Wating = 3,
+        Waiting = 3,
         TeleMode = 4
     }
     public enum RobotID
