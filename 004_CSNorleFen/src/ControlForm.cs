@@ -1053,17 +1053,17 @@ namespace CS.NorleFen
                     string sShowString = LanHelp.Get("Create a ICOOL submission FILE?\r\n\r\n", "创建ICOOL提交文件?\r\n\r\n");
                     // iSubmission runs through these steps: 1 means an ICOOL game was played, 2
                     // means the prompt is showing, 3 means the user accepted, and 4 means the file
-                    // is being written. Accepting inside ICool_StopToSumbit sets 3, and the next
+                    // is being written. Accepting inside ICool_StopToSubmit sets 3, and the next
                     // check runs in this same tick, so the file is generated straight away.
                     if (iSubmission == 1)
                     {
                         iSubmission = 2;
-                        ICool_StopToSumbit(sShowString);
+                        ICool_StopToSubmit(sShowString);
                     }
                     if (iSubmission == 3)
                     {
                         iSubmission = 4;
-                        ICool_GenerateSumbitRusult();
+                        ICool_GenerateSubmitResult();
                     }
                     // Always back to 0 after a game end in ICOOL mode, whatever the user chose.
                     iSubmission = 0;
@@ -1541,7 +1541,7 @@ namespace CS.NorleFen
         /// <summary>
         /// Returns false if the dialog is cancelled or the connection fails.
         /// </summary>
-        private bool ConectRealRobot(ref object robot)
+        private bool ConnectRealRobot(ref object robot)
         {
             if (robot == null) return false;
 
@@ -1556,7 +1556,7 @@ namespace CS.NorleFen
             return true;
         }
 
-        private int DisConectRealRobot(ref object robot)
+        private int DisconnectRealRobot(ref object robot)
         {
             return ((WheelBot_Real)robot).Close();
         }
@@ -1581,7 +1581,7 @@ namespace CS.NorleFen
             control.bClicked = false;
             if (sel == RobotID.Real_Blue)
             {
-                DisConectRealRobot(ref AllEntities.SelectedRobot);
+                DisconnectRealRobot(ref AllEntities.SelectedRobot);
             }
             sel_pb.Invalidate();
 
@@ -1613,7 +1613,7 @@ namespace CS.NorleFen
                 {
                     // The connect dialog appears only while the real robot is disconnected.
                     // Otherwise the robot is selected directly.
-                    if (ConectRealRobot(ref control.robot))
+                    if (ConnectRealRobot(ref control.robot))
                         SelectRobot((PictureBox)sender);
                 }
                 else
@@ -2145,7 +2145,7 @@ namespace CS.NorleFen
                 string sShowString = LanHelp.Get("Create a ICOOL submission FILE?\r\n\r\n", "创建ICOOL提交文件?\r\n\r\n");
                 // If the user accepts an ICOOL submission, the game has already been stopped, so
                 // the normal pause is skipped.
-                if (ICool_StopToSumbit(sShowString)) return;
+                if (ICool_StopToSubmit(sShowString)) return;
             }
             CSRS_Help.ShowInfo_InSim("Game Pause!", "暂停比赛！");
             GameControl.GamePause();
@@ -2171,7 +2171,7 @@ namespace CS.NorleFen
         }
 
         // For ICOOL
-        private bool ICool_StopToSumbit(string show_str = null)
+        private bool ICool_StopToSubmit(string show_str = null)
         {
             // Does nothing outside ICOOL mode.
             if (!MapSelectForm.bICOOL) return false;
@@ -2212,7 +2212,7 @@ namespace CS.NorleFen
             return true;
         }
 
-        private bool ICool_GenerateSumbitRusult()
+        private bool ICool_GenerateSubmitResult()
         {
             try
             {
@@ -2315,7 +2315,7 @@ namespace CS.NorleFen
             NorleFenTeamResult crt = GameControl.GetTeamResults(GameInfo.BlueBot, AllEntities.Virtual_Blue);
             if (MapSelectForm.bICOOL)
             {
-                ICool_StopToSumbit();
+                ICool_StopToSubmit();
                 return;
             }
             string sShowString = LanHelp.Get("Stop?\r\n\r\n", "停止比赛?\r\n\r\n");
