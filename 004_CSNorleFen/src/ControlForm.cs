@@ -1759,9 +1759,9 @@ namespace CS.NorleFen
             UpdateMapSensorPanel();
         }
 
-        private void DrawRGBSensor(Graphics graphics, PictureBox pb, TextBox rb, TextBox gb, TextBox bb)
+        private void DrawRGBSensor(Graphics graphics, PictureBox pb, TextBox tbR, TextBox tbG, TextBox tbB)
         {
-            if (pb.Tag == null || rb == null || gb == null || bb == null) return;
+            if (pb.Tag == null || tbR == null || tbG == null || tbB == null) return;
 
             int value = (int)(pb.Tag);
 
@@ -1770,20 +1770,20 @@ namespace CS.NorleFen
             int rgb_g = (value & 0x00FF00) >> 8;
             int rgb_b = value & 0xFF;
 
-            SolidBrush sbr = new SolidBrush(Color.FromArgb(rgb_r, rgb_g, rgb_b));
-            SolidBrush sbRR = new SolidBrush(Color.FromArgb(rgb_r, 0, 0));
+            SolidBrush sbRGB = new SolidBrush(Color.FromArgb(rgb_r, rgb_g, rgb_b));
+            SolidBrush sbR = new SolidBrush(Color.FromArgb(rgb_r, 0, 0));
             SolidBrush sbG = new SolidBrush(Color.FromArgb(0, rgb_g, 0));
             SolidBrush sbB = new SolidBrush(Color.FromArgb(0, 0, rgb_b));
 
-            graphics.FillEllipse(sbr, pb.Location.X, pb.Location.Y, pb.Width, pb.Height);
+            graphics.FillEllipse(sbRGB, pb.Location.X, pb.Location.Y, pb.Width, pb.Height);
 
             StringFormat stFm = new StringFormat();
             stFm.Alignment = StringAlignment.Center;
             stFm.LineAlignment = StringAlignment.Center;
 
-            graphics.DrawString(rgb_r.ToString(), rb.Font, sbRR, new RectangleF(rb.Location, rb.Size), stFm);
-            graphics.DrawString(rgb_g.ToString(), gb.Font, sbG, new RectangleF(gb.Location, gb.Size), stFm);
-            graphics.DrawString(rgb_b.ToString(), bb.Font, sbB, new RectangleF(bb.Location, bb.Size), stFm);
+            graphics.DrawString(rgb_r.ToString(), tbR.Font, sbR, new RectangleF(tbR.Location, tbR.Size), stFm);
+            graphics.DrawString(rgb_g.ToString(), tbG.Font, sbG, new RectangleF(tbG.Location, tbG.Size), stFm);
+            graphics.DrawString(rgb_b.ToString(), tbB.Font, sbB, new RectangleF(tbB.Location, tbB.Size), stFm);
         }
 
         private void Draw_6D_LFS(ref PaintEventArgs e, PictureBox pb)
@@ -2092,17 +2092,17 @@ namespace CS.NorleFen
                             "请在视窗（Windows）系统中设置打开\".chm\" 文件的默认应用程序.");
                         return;
                     }
-                    Process mHelp = new Process();
-                    mHelp.StartInfo.FileName = sHelp;
-                    CS.AI.StateMachine.ZALDEREN.FileAssociation.UseOpener(mHelp.StartInfo);
-                    mHelp.Start();
+                    Process helpProcess = new Process();
+                    helpProcess.StartInfo.FileName = sHelp;
+                    CS.AI.StateMachine.ZALDEREN.FileAssociation.UseOpener(helpProcess.StartInfo);
+                    helpProcess.Start();
                     return;
                 } 
 
-                Process mHelpL = new Process();
-                mHelpL.StartInfo.FileName = "https://www.robot-help.example/category";
-                CS.AI.StateMachine.ZALDEREN.FileAssociation.UseOpener(mHelpL.StartInfo);
-                mHelpL.Start();
+                Process onlineHelpProcess = new Process();
+                onlineHelpProcess.StartInfo.FileName = "https://www.robot-help.example/category";
+                CS.AI.StateMachine.ZALDEREN.FileAssociation.UseOpener(onlineHelpProcess.StartInfo);
+                onlineHelpProcess.Start();
             }
             catch (Exception er)
             {
@@ -2520,7 +2520,7 @@ namespace CS.NorleFen
             }
         }
 
-        private void DrawBar(PaintEventArgs e, float sval, float min, float max, Color brasarel, PictureBox pb)
+        private void DrawBar(PaintEventArgs e, float sval, float min, float max, Color color, PictureBox pb)
         {
             pb.Visible = false;
             // The fraction is clamped to 0..1 before it sets the bar width. For example, 128 on
@@ -2528,7 +2528,7 @@ namespace CS.NorleFen
             float f = (sval - min) / (max - min);
             f = f < 0 ? 0 : f;
             f = f > 1 ? 1 : f;
-            e.Graphics.FillRectangle(new SolidBrush(brasarel),
+            e.Graphics.FillRectangle(new SolidBrush(color),
                 new Rectangle(pb.Location, new System.Drawing.Size((int)(pb.Width * f), pb.Height)));
         }
         private void ControlForm_Paint(object sender, PaintEventArgs e)
