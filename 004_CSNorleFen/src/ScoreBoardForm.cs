@@ -340,22 +340,22 @@ namespace CS.NorleFen
             StringFormat sf = new StringFormat();
             sf.Alignment = StringAlignment.Center;
             sf.LineAlignment = StringAlignment.Center;
-            // carInfo must hold at least 12 ints: six (amount, ID) pairs, one per slot, laid out
+            // carInfo must hold at least 12 ints: six (station ID, urgency) pairs, one per slot, laid out
             // 55 px apart.
             for (int i = 0; i < 6; i++)
             {
-                int itemAmount = carInfo[2 * i];
-                int itemID = carInfo[2 * i + 1];
-                if (itemAmount < 0) continue; // empty slot
+                int stationID = carInfo[2 * i];
+                int urgencyLevel = carInfo[2 * i + 1];
+                if (stationID < 0) continue; // empty slot
 
                 // draw package
                 Bitmap p = null;
-                // Any ID other than 1 to 3 is drawn with P4.
-                if (itemID == 1)
+                // Any urgency other than 1 to 3 is drawn with P4.
+                if (urgencyLevel == 1)
                     p = NorleFen.Properties.Resources.P1;
-                else if (itemID == 2)
+                else if (urgencyLevel == 2)
                     p = NorleFen.Properties.Resources.P2;
-                else if(itemID == 3)
+                else if(urgencyLevel == 3)
                     p = NorleFen.Properties.Resources.P3;
                 else
                     p = NorleFen.Properties.Resources.P4;
@@ -365,9 +365,9 @@ namespace CS.NorleFen
                 g.DrawImage(p, drawRange, srcRange, GraphicsUnit.Pixel);
                 p.Dispose();
 
-                // draw item amount
+                // draw the station ID
                 drawRange = new Rectangle(drawRange.X + 16, drawRange.Y + 21, 32, 30);
-                g.DrawString(itemAmount.ToString(), f, Brushes.Blue, drawRange, sf);
+                g.DrawString(stationID.ToString(), f, Brushes.Blue, drawRange, sf);
             }
             f.Dispose();
             sf.Dispose();
