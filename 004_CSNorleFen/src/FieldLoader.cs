@@ -188,10 +188,10 @@ namespace CS.NorleFen
                 MBotDesp rd = _DraneBexCfg.RobDesp;
                 // Load_Robots runs before LoadScene reads any BRASAREL_Start object, so the robot is
                 // placed at the start point already in the config.
-                CVector6 brasarel = f.GetStartPoint();
+                CVector6 startPoint = f.GetStartPoint();
 
-                Vector3 pos = new Vector3(brasarel.X, brasarel.Y, brasarel.Z);
-                Vector3 rot = new Vector3(brasarel.rX, brasarel.rY, brasarel.rZ);
+                Vector3 pos = new Vector3(startPoint.X, startPoint.Y, startPoint.Z);
+                Vector3 rot = new Vector3(startPoint.rX, startPoint.rY, startPoint.rZ);
                 string ofile = rd.BlueRob_ObjFile;
                 CSRS_Help.Add_Robot(rd, 0, pos, rot, "Virtual_BlueBot", ofile, ref AllEntities.Virtual_Blue);
                 AllEntities.Virtual_Blue.Team = TeamID.Team_Virtual_Blue;
