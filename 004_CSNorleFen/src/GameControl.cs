@@ -13,19 +13,19 @@ namespace CS.NorleFen
     static class GameControl_2C
     {
         // Statics
-        private static DraneBexConfig _LSC; // SYS初始化文件
+        private static DraneBexConfig _DraneBexCfg; // SYS初始化文件
         private static DraneBexField field; // 场地
         private static MBotDesp robDesp; // 机器人基本描述
         private static int PassedNum;
 
-        public static void Init(ref DraneBexConfig LSC)
+        public static void Init(ref DraneBexConfig cfg)
         {
             // A null config leaves the previous one in place.
-            if (LSC == null) return;
+            if (cfg == null) return;
 
-            _LSC = LSC;
-            field = _LSC.Field;
-            robDesp = _LSC.RobDesp;
+            _DraneBexCfg = cfg;
+            field = _DraneBexCfg.Field;
+            robDesp = _DraneBexCfg.RobDesp;
 
         }
 
@@ -171,13 +171,13 @@ namespace CS.NorleFen
     static class GameControl
     {
         // Statics
-        private static DraneBexConfig _LSC; // SYS初始化文件
+        private static DraneBexConfig _DraneBexCfg; // SYS初始化文件
 
-        public static void Init(ref DraneBexConfig LSC)
+        public static void Init(ref DraneBexConfig cfg)
         {
             // Assigned even when null, unlike GameControl_2C.Init.
-            _LSC = LSC;
-            GameControl_2C.Init(ref LSC);
+            _DraneBexCfg = cfg;
+            GameControl_2C.Init(ref cfg);
         }
 
         // --------------------------------------------------------------
@@ -289,7 +289,7 @@ namespace CS.NorleFen
 
         public static void ResetRobotAll()
         {
-            ReLocate(_LSC.Field.GetStartPoint(), AllEntities.Virtual_Blue);
+            ReLocate(_DraneBexCfg.Field.GetStartPoint(), AllEntities.Virtual_Blue);
             // Clearing AIFile means a program has to be loaded again.
             GameInfo.BlueBot.AIFile = "";
 
@@ -299,7 +299,7 @@ namespace CS.NorleFen
 
         public static void InitDelegates()
         {
-            AllEntities.Virtual_Blue.OnUpdate_DeliveryItemList = OnUpdate_DeliveraryItemList;
+            AllEntities.Virtual_Blue.OnUpdate_DeliveryItemList = OnUpdate_DeliveryItemList;
             AllEntities.Virtual_Blue.OnDetect_Load_Unload = OnStopAtMileStone;
 
             AllEntities.Referee.OnRefereeStateChange = OnRefereeStateChange;
@@ -309,7 +309,7 @@ namespace CS.NorleFen
             WireRefereeBox.OnRefereeStateChange=OnRefereeStateChange;
         }
 
-        public static void OnUpdate_DeliveraryItemList()
+        public static void OnUpdate_DeliveryItemList()
         {
             if (GameInfo.game_state != GameState.Play)
                 return;
@@ -414,14 +414,14 @@ namespace CS.NorleFen
         public static void SortTeams()
         {
             // Sorts in place, best result first.
-            List<NorleFenTeamResult> Rs = _LSC.Results;
+            List<NorleFenTeamResult> Rs = _DraneBexCfg.Results;
             Rs.Sort(CompareTeamResult);
-            _LSC.Results = Rs;
+            _DraneBexCfg.Results = Rs;
         }
 
         public static void EmptyTeamResults()
         {
-            _LSC.Results.Clear();
+            _DraneBexCfg.Results.Clear();
         }
 
         public static void AddTeamResults_1Rob()
@@ -431,7 +431,7 @@ namespace CS.NorleFen
 
             NorleFenTeamResult original = null;
 
-            foreach (NorleFenTeamResult one in _LSC.Results)
+            foreach (NorleFenTeamResult one in _DraneBexCfg.Results)
             {
                 // Team names are matched exactly, so case counts.
                 if (one.TeamName.Equals(result.TeamName))
@@ -443,7 +443,7 @@ namespace CS.NorleFen
 
             if (original == null)
             {
-                _LSC.Results.Add(result);
+                _DraneBexCfg.Results.Add(result);
                 SortTeams();
                 return;
             }
@@ -455,8 +455,8 @@ namespace CS.NorleFen
                     return;
                 else
                 {
-                    _LSC.Results.Remove(original);
-                    _LSC.Results.Add(result);
+                    _DraneBexCfg.Results.Remove(original);
+                    _DraneBexCfg.Results.Add(result);
                     SortTeams();
                     return;
                 }
@@ -521,7 +521,7 @@ namespace CS.NorleFen
                 float deltaX = cs_pos.X - ms.obj.Position.X;
                 float deltaZ = cs_pos.Z - ms.obj.Position.Z;
                 float rad = 0.0256f;
-                if (!_LSC.bStopAtStation)
+                if (!_DraneBexCfg.bStopAtStation)
                     rad = 0.0081f;
 
                 if (GameInfo.iCSRS_Replay_Status == 2) // 防抖动
@@ -675,7 +675,7 @@ namespace CS.NorleFen
 
         }
 
-        public static byte[] DeliveryItemBUffer = new byte[1024];
+        public static byte[] DeliveryItemBuffer = new byte[1024];
 
     } // GameControl
 
