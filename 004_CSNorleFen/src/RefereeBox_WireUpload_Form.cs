@@ -28,7 +28,7 @@ namespace CS.NorleFen {
 
         /// <summary>
         /// Upload step: 0 idle, 1 announce compile, 2 compile, 3 announce upload, 4 upload. Only
-        /// bt_OK_Click sets it to 1, after the source was generated. timer_A167 advances it,
+        /// bt_OK_Click sets it to 1, after the source was generated. RunUploadStep advances it,
         /// ShellRun_A167 resets it to 0 when a tool cannot be started and Compile_A167 when the
         /// build fails.
         /// </summary>
@@ -439,7 +439,7 @@ namespace CS.NorleFen {
         /// so the handler returns and the text can paint before the next tick. On that tick state 2
         /// compiles and state 4 uploads, each blocking the UI thread until the external tool exits.
         /// </summary>
-        private void timer_A167() {
+        private void RunUploadStep() {
             if (Uploading_State == 1) {
                 rTB_Info.Text = LanHelp.Get(
                     "Compiling...\r\n IT MAY TAKE 10s to 1Min!",
@@ -510,7 +510,7 @@ namespace CS.NorleFen {
         private void timer1_Tick(object sender, EventArgs e) {
            
             if (Uploading_State != 0) {
-                timer_A167();
+                RunUploadStep();
             }
         }
 
