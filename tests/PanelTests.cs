@@ -487,7 +487,7 @@ namespace CSNorleFen.Tests
         {
             ControlForm old = prog.Panel;
             using (new Dialogs().OnMessageBox().On<MapSelectForm>(PanelProgram.PickMap))
-                PanelProgram.Call(prog.Frame, "MapSlection_ToolStripMenuItem_Click", null, EventArgs.Empty);
+                PanelProgram.Call(prog.Frame, "MapSelection_ToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.True(prog.Printed("UNLOAD"));
             Assert.True(prog.Printed("CREATE 6000"));
             Assert.NotSame(old, prog.Panel);

@@ -80,7 +80,7 @@ namespace CSNorleFen.Tests
 
                 // A map change (Map Selection -> OK -> a map): the new panel connects or selects the robot and drives it.
                 using (new Dialogs().OnMessageBox().On<MapSelectForm>(PanelProgram.PickMap))
-                    PanelProgram.Call(RunningProgram.Frame, "MapSlection_ToolStripMenuItem_Click", null, EventArgs.Empty);
+                    PanelProgram.Call(RunningProgram.Frame, "MapSelection_ToolStripMenuItem_Click", null, EventArgs.Empty);
                 panel = RunningProgram.Panel;
                 bot = AllEntities.Real_Blue;
                 lock (output) output.Clear();

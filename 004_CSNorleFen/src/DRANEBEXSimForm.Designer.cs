@@ -22,7 +22,7 @@ namespace CS.NorleFen
             this.panel_SEL = new SelectablePanel();
             this.MainMenu = new System.Windows.Forms.MenuStrip();
             this.Game_StripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.MapSlection_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.MapSelection_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.Exit_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.View_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -41,9 +41,9 @@ namespace CS.NorleFen
             this.Robot_BottomLeft_Laser_TSMI = new System.Windows.Forms.ToolStripMenuItem();
             this.Robot_BottomRight_Laser_TSMI = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
-            this.Robot_CaptureSnesorData_TSMI = new System.Windows.Forms.ToolStripMenuItem();
+            this.Robot_CaptureSensorData_TSMI = new System.Windows.Forms.ToolStripMenuItem();
             this.Robot_RecordSensorDataStream_TSMI = new System.Windows.Forms.ToolStripMenuItem();
-            this.MainWidow_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.MainWindow_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.mainCameraToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.CSBotFrontCamera_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.csBot_FollowingCamera_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -116,7 +116,7 @@ namespace CS.NorleFen
             this.Game_StripMenuItem,
             this.View_ToolStripMenuItem,
             this.Robot_ToolStripMenuItem,
-            this.MainWidow_ToolStripMenuItem,
+            this.MainWindow_ToolStripMenuItem,
             this.Display_TSMI,
             this.help_ToolStripMenuItem});
             this.MainMenu.Location = new System.Drawing.Point(0, 0);
@@ -128,19 +128,19 @@ namespace CS.NorleFen
             // Game_StripMenuItem
             // 
             this.Game_StripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.MapSlection_ToolStripMenuItem,
+            this.MapSelection_ToolStripMenuItem,
             this.toolStripSeparator1,
             this.Exit_ToolStripMenuItem});
             this.Game_StripMenuItem.Name = "Game_StripMenuItem";
             this.Game_StripMenuItem.Size = new System.Drawing.Size(94, 20);
             this.Game_StripMenuItem.Text = "Map Selection";
             // 
-            // MapSlection_ToolStripMenuItem
+            // MapSelection_ToolStripMenuItem
             // 
-            this.MapSlection_ToolStripMenuItem.Name = "MapSlection_ToolStripMenuItem";
-            this.MapSlection_ToolStripMenuItem.Size = new System.Drawing.Size(149, 22);
-            this.MapSlection_ToolStripMenuItem.Text = "Map Selection";
-            this.MapSlection_ToolStripMenuItem.Click += new System.EventHandler(this.MapSlection_ToolStripMenuItem_Click);
+            this.MapSelection_ToolStripMenuItem.Name = "MapSelection_ToolStripMenuItem";
+            this.MapSelection_ToolStripMenuItem.Size = new System.Drawing.Size(149, 22);
+            this.MapSelection_ToolStripMenuItem.Text = "Map Selection";
+            this.MapSelection_ToolStripMenuItem.Click += new System.EventHandler(this.MapSelection_ToolStripMenuItem_Click);
             // 
             // toolStripSeparator1
             // 
@@ -206,7 +206,7 @@ namespace CS.NorleFen
             this.Robot_BottomLeft_Laser_TSMI,
             this.Robot_BottomRight_Laser_TSMI,
             this.toolStripSeparator3,
-            this.Robot_CaptureSnesorData_TSMI,
+            this.Robot_CaptureSensorData_TSMI,
             this.Robot_RecordSensorDataStream_TSMI});
             this.Robot_ToolStripMenuItem.Name = "Robot_ToolStripMenuItem";
             this.Robot_ToolStripMenuItem.Size = new System.Drawing.Size(51, 20);
@@ -280,12 +280,12 @@ namespace CS.NorleFen
             this.toolStripSeparator3.Name = "toolStripSeparator3";
             this.toolStripSeparator3.Size = new System.Drawing.Size(213, 6);
             // 
-            // Robot_CaptureSnesorData_TSMI
+            // Robot_CaptureSensorData_TSMI
             // 
-            this.Robot_CaptureSnesorData_TSMI.Name = "Robot_CaptureSnesorData_TSMI";
-            this.Robot_CaptureSnesorData_TSMI.Size = new System.Drawing.Size(216, 22);
-            this.Robot_CaptureSnesorData_TSMI.Text = "Capture Sensor Data";
-            this.Robot_CaptureSnesorData_TSMI.Click += new System.EventHandler(this.Robot_CaptureSensorData_TSMI_Click);
+            this.Robot_CaptureSensorData_TSMI.Name = "Robot_CaptureSensorData_TSMI";
+            this.Robot_CaptureSensorData_TSMI.Size = new System.Drawing.Size(216, 22);
+            this.Robot_CaptureSensorData_TSMI.Text = "Capture Sensor Data";
+            this.Robot_CaptureSensorData_TSMI.Click += new System.EventHandler(this.Robot_CaptureSensorData_TSMI_Click);
             // 
             // Robot_RecordSensorDataStream_TSMI
             // 
@@ -294,15 +294,15 @@ namespace CS.NorleFen
             this.Robot_RecordSensorDataStream_TSMI.Text = "Record Sensor Data Stream";
             this.Robot_RecordSensorDataStream_TSMI.Click += new System.EventHandler(this.Robot_RecordSensorDataStream_TSMI_Click);
             // 
-            // MainWidow_ToolStripMenuItem
+            // MainWindow_ToolStripMenuItem
             // 
-            this.MainWidow_ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.MainWindow_ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.mainCameraToolStripMenuItem,
             this.CSBotFrontCamera_ToolStripMenuItem,
             this.csBot_FollowingCamera_ToolStripMenuItem});
-            this.MainWidow_ToolStripMenuItem.Name = "MainWidow_ToolStripMenuItem";
-            this.MainWidow_ToolStripMenuItem.Size = new System.Drawing.Size(90, 20);
-            this.MainWidow_ToolStripMenuItem.Text = "Main Camera";
+            this.MainWindow_ToolStripMenuItem.Name = "MainWindow_ToolStripMenuItem";
+            this.MainWindow_ToolStripMenuItem.Size = new System.Drawing.Size(90, 20);
+            this.MainWindow_ToolStripMenuItem.Text = "Main Camera";
             // 
             // mainCameraToolStripMenuItem
             // 
@@ -417,7 +417,7 @@ namespace CS.NorleFen
         private System.Windows.Forms.ToolStripMenuItem StatusBar_ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem RenderingSetting_ToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
-        private System.Windows.Forms.ToolStripMenuItem MainWidow_ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem MainWindow_ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem help_ToolStripMenuItem;
         private System.Windows.Forms.Timer timerStart;
         private System.Windows.Forms.ToolStripMenuItem help2_ToolStripMenuItem;
@@ -425,7 +425,7 @@ namespace CS.NorleFen
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripMenuItem ScoreBoard_ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem Robot_ToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem MapSlection_ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem MapSelection_ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem mainCameraToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem CSBotFrontCamera_ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem csBot_FollowingCamera_ToolStripMenuItem;
@@ -443,7 +443,7 @@ namespace CS.NorleFen
         private System.Windows.Forms.ToolStripMenuItem Display_DeliverySystem_TSMI;
         private System.Windows.Forms.ToolStripMenuItem Robot_FrontCamera_TSMI;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
-        private System.Windows.Forms.ToolStripMenuItem Robot_CaptureSnesorData_TSMI;
+        private System.Windows.Forms.ToolStripMenuItem Robot_CaptureSensorData_TSMI;
         private System.Windows.Forms.ToolStripMenuItem Robot_RecordSensorDataStream_TSMI;
     }
 }

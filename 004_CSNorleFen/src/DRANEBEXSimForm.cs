@@ -169,7 +169,7 @@ namespace CS.NorleFen
             this.Text = CBase.LanHelp.Get("CoSpaceRobot Studio", "酷思倍机器人工作室");
             //游戏
             Game_StripMenuItem.Text = CBase.LanHelp.Get("Map Selection", "地图选择");
-            MapSlection_ToolStripMenuItem.Text = CBase.LanHelp.Get("Map Selection", "地图选择");
+            MapSelection_ToolStripMenuItem.Text = CBase.LanHelp.Get("Map Selection", "地图选择");
             Exit_ToolStripMenuItem.Text = CBase.LanHelp.Get("Exit", "退出");
             //视图
             View_ToolStripMenuItem.Text = CBase.LanHelp.Get("View", "视图");
@@ -187,10 +187,10 @@ namespace CS.NorleFen
             Robot_FrontCamera_TSMI.Text = CBase.LanHelp.Get("Front Camera", "前向摄像头");
             Robot_LeftCamera_TSMI.Text = CBase.LanHelp.Get("Left Camera", "左向摄像头");
             Robot_RightCamera_TSMI.Text = CBase.LanHelp.Get("Right Camera", "右向摄像头");
-            Robot_CaptureSnesorData_TSMI.Text = CBase.LanHelp.Get("Capture Sensor Data", "抓取传感器数据");
+            Robot_CaptureSensorData_TSMI.Text = CBase.LanHelp.Get("Capture Sensor Data", "抓取传感器数据");
             Robot_RecordSensorDataStream_TSMI.Text = CBase.LanHelp.Get("Start to record Sensor Data Stream", "开始记录传感器数据流");
             //主窗口
-            MainWidow_ToolStripMenuItem.Text = CBase.LanHelp.Get("Main Window", "主窗口");
+            MainWindow_ToolStripMenuItem.Text = CBase.LanHelp.Get("Main Window", "主窗口");
             mainCameraToolStripMenuItem.Text = CBase.LanHelp.Get("Main Camera", "主摄像头");
             csBot_FollowingCamera_ToolStripMenuItem.Text = CBase.LanHelp.Get("CSBot Following Camera", "酷思倍机器人跟踪摄像头");
             CSBotFrontCamera_ToolStripMenuItem.Text = CBase.LanHelp.Get("CSBot Front Camera", "酷思倍机器人前置摄像头");
@@ -277,7 +277,7 @@ namespace CS.NorleFen
                 if (ZALDEREN_SYS.curPltfm.AppID != ZALDEREN_SYS.ZALDEREN_AppID.ZALDEREN)
                 {
                     Robot_RecordSensorDataStream_TSMI.Enabled = false;
-                    Robot_CaptureSnesorData_TSMI.Enabled = false;
+                    Robot_CaptureSensorData_TSMI.Enabled = false;
                 }
 
                 UpdateMenuLanguage();
@@ -303,9 +303,9 @@ namespace CS.NorleFen
 
                 return;
             }
-            foreach (Process Killwatch in processes)
+            foreach (Process consoleProcess in processes)
             {
-                Killwatch.Kill();
+                consoleProcess.Kill();
             }
         }
 
@@ -462,7 +462,7 @@ namespace CS.NorleFen
         {
             return bReLoadMap;
         }
-        private void MapSlection_ToolStripMenuItem_Click(object sender, EventArgs e)
+        private void MapSelection_ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             DialogResult iResult = LanHelp.Show("Quit the current map and return to main map selection dialog?", "退出当前地图，回到主地图选择对话框？",LanHelp.Get("Confirm","确认"), MessageBoxButtons.OKCancel);
             if (iResult == DialogResult.Cancel)
