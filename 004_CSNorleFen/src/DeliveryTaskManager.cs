@@ -24,7 +24,7 @@ namespace CS.NorleFen
         /// Centers always report Inactive. An intermediate station is Inactive while an item
         /// collected from it is on the car, and Working otherwise. GameTask must be set.
         /// </summary>
-        public static MileStoneStatus GetMileStoneStaus(SYS_MileStone ms)
+        public static MileStoneStatus GetMileStoneStatus(SYS_MileStone ms)
         {
             //0. 如果不是中间站，就不管了
             if (ms.CenterID >= 0) return MileStoneStatus.Inactive;

@@ -549,7 +549,7 @@ namespace CS.NorleFen
                     // at Loading.
                     if (bSuccess == false)
                     {
-                        ms.smStatus = DeliveryTaskManager.GetMileStoneStaus(ms);
+                        ms.smStatus = DeliveryTaskManager.GetMileStoneStatus(ms);
                         if (ms.StationID >= 0)
                             CSRS_Help.ShowInfo_InSim("Failed Delivery!", "投递失败！");
                         else

@@ -64,7 +64,7 @@ namespace CS.NorleFen
         /// Sets bHasNewMSG when any message for the current language is unread, and clears it
         /// otherwise or for a null list.
         /// </summary>
-        private void UpdateMSGStaus()
+        private void UpdateMSGStatus()
         {
             bHasNewMSG = false;
             if (MSGs == null) return;
@@ -96,7 +96,7 @@ namespace CS.NorleFen
                     Invoke(new MsgDelegate(StartMSG));
                     return;
                 }
-                UpdateMSGStaus();
+                UpdateMSGStatus();
                 // The button is disabled in the designer and becomes usable only here, after the
                 // fetch has finished or failed.
                 bt_Message.Enabled = true;
@@ -209,7 +209,7 @@ namespace CS.NorleFen
                 foreach (MSG_Item msg in toDel)
                     MSGs.Remove(msg);
 
-                UpdateMSGStaus();
+                UpdateMSGStatus();
                 StartMSG();
             }
             catch (Exception ep)
@@ -233,7 +233,7 @@ namespace CS.NorleFen
             mf.ShowDialog();
             if (mf.bShowMSG == false)
                 this.TopMost = true;
-            UpdateMSGStaus();
+            UpdateMSGStatus();
             bt_Message_MouseLeave(null, null);
         }
 
@@ -303,7 +303,7 @@ namespace CS.NorleFen
         /// <summary>
         /// ICooL covers both the Experience and the Individual challenge buttons.
         /// </summary>
-        private GUI_Lev0 iLearnComputeExp = GUI_Lev0.Learn;
+        private GUI_Lev0 iLearnCompeteExp = GUI_Lev0.Learn;
 
         private ZALDEREN_AppID SelectedApp = ZALDEREN_AppID.UniProg_English;
 
@@ -475,7 +475,7 @@ namespace CS.NorleFen
             public static OnePicBmps HLBmp = new OnePicBmps();
             public static OnePicBmps NMBmp_Locked = new OnePicBmps();
             public static OnePicBmps HLBmp_Locked = new OnePicBmps();
-            public static OnePicBmps DiabledBmp = new OnePicBmps();
+            public static OnePicBmps DisabledBmp = new OnePicBmps();
             public static void Init(ZALDEREN_AppID appID)
             {
                 LanguageID saveLan = LanHelp.iLanShow;
@@ -488,7 +488,7 @@ namespace CS.NorleFen
                     HLBmp.Init(fn + "CN_HL.bmp");
                     NMBmp_Locked.Init(fn + "CN_Normal_Locked.bmp");
                     HLBmp_Locked.Init(fn + "CN_HL_Locked.bmp");
-                    DiabledBmp.Init(fn + "CN_Disabled.bmp");
+                    DisabledBmp.Init(fn + "CN_Disabled.bmp");
                 }
                 else
                 {
@@ -496,14 +496,14 @@ namespace CS.NorleFen
                     HLBmp.Init(fn + "EN_HL.bmp");
                     NMBmp_Locked.Init(fn + "EN_Normal_Locked.bmp");
                     HLBmp_Locked.Init(fn + "EN_HL_Locked.bmp");
-                    DiabledBmp.Init(fn + "EN_Disabled.bmp");
+                    DisabledBmp.Init(fn + "EN_Disabled.bmp");
                 }
                 fn = Doc.CSF.Get(CSFolder.NorleFen) + "Py\\IDC_C_Py_Bt_ForMapSelcetion.bmp";
                 NMBmp.InitIdv_C_PyBMP(fn, 2);
                 HLBmp.InitIdv_C_PyBMP(fn, 1);
                 NMBmp_Locked.InitIdv_C_PyBMP(fn, 2);
                 HLBmp_Locked.InitIdv_C_PyBMP(fn, 1);
-                DiabledBmp.InitIdv_C_PyBMP(fn, 0);
+                DisabledBmp.InitIdv_C_PyBMP(fn, 0);
                 // The titles are recut too, so they follow the same language.
                 MapSelectForm.TitleBMPs.InitCtlBMPS();
             }
@@ -797,7 +797,7 @@ namespace CS.NorleFen
         /// Only FS, U12 and U19 have per-pack titles; other ids return null and leave the title
         /// unchanged. Position i in MapIDs_* picks row i of the matching title column.
         /// </summary>
-        private Bitmap FindMapLib_BkBMmp(ZALDEREN_AppID appID, string MapID)
+        private Bitmap FindMapLib_BkBmp(ZALDEREN_AppID appID, string MapID)
         {
             Bitmap[] bmps = null;
             string[] MapIDs = null;
@@ -876,7 +876,7 @@ namespace CS.NorleFen
             bt_Back_OnContentPage.Visible = true;
             if (curMapLib != null && curPlatform != null)
             {
-                Bitmap bmp = FindMapLib_BkBMmp(curPlatform.AppID, curMapLib.MapID);
+                Bitmap bmp = FindMapLib_BkBmp(curPlatform.AppID, curMapLib.MapID);
      
                 if(bmp!= null)
                     bt_MyTitle.BackgroundImage = bmp;
@@ -1109,47 +1109,47 @@ namespace CS.NorleFen
             // The platforms array is indexed by the numeric AppID value.
             curPlatform = Doc.ZALDEREN_SYS.GetSysInfo().platforms[(int)SelectedApp];
             // Experience mode skips this check because StartICooL has its own fallback folder.
-            if (iLearnComputeExp != GUI_Lev0.ICooL)
+            if (iLearnCompeteExp != GUI_Lev0.ICooL)
                 if (curPlatform.Maps == null || curPlatform.Maps.Count < 1) return;
 
             if (SelectedApp == ZALDEREN_AppID.FS)
             {
-                if (iLearnComputeExp == GUI_Lev0.Learn)
+                if (iLearnCompeteExp == GUI_Lev0.Learn)
                     bt_MyTitle.BackgroundImage = TitleBMPs.GPT_Learn_L1;
-                else if (iLearnComputeExp == GUI_Lev0.Compete)
+                else if (iLearnCompeteExp == GUI_Lev0.Compete)
                     bt_MyTitle.BackgroundImage = TitleBMPs.GPT_Compete_L1_Pack;
                 else
                     bt_MyTitle.BackgroundImage = TitleBMPs.GPT_iCooL_L1_Pack;
             }               
             if (SelectedApp == ZALDEREN_AppID.U12)
             {
-                if (iLearnComputeExp == GUI_Lev0.Learn)
+                if (iLearnCompeteExp == GUI_Lev0.Learn)
                     bt_MyTitle.BackgroundImage = TitleBMPs.GPT_Learn_L2;
-                else if (iLearnComputeExp == GUI_Lev0.Compete)
+                else if (iLearnCompeteExp == GUI_Lev0.Compete)
                     bt_MyTitle.BackgroundImage = TitleBMPs.GPT_Compete_L2_Pack;
                 else
                     bt_MyTitle.BackgroundImage = TitleBMPs.GPT_iCooL_L2_Pack;
             }
             if (SelectedApp == ZALDEREN_AppID.U19)
             {
-                if (iLearnComputeExp == GUI_Lev0.Learn)
+                if (iLearnCompeteExp == GUI_Lev0.Learn)
                     bt_MyTitle.BackgroundImage = TitleBMPs.GPT_Learn_L3;
-                else if (iLearnComputeExp == GUI_Lev0.Compete)
+                else if (iLearnCompeteExp == GUI_Lev0.Compete)
                     bt_MyTitle.BackgroundImage = TitleBMPs.GPT_Compete_L3_Pack;
                 else
                     bt_MyTitle.BackgroundImage = TitleBMPs.GPT_iCooL_L3_Pack;
             }
             if (SelectedApp == ZALDEREN_AppID.UniProg)
             {
-                if (iLearnComputeExp == GUI_Lev0.Learn)
+                if (iLearnCompeteExp == GUI_Lev0.Learn)
                     bt_MyTitle.BackgroundImage = TitleBMPs.GPT_Learn_L4;
-                else if (iLearnComputeExp == GUI_Lev0.Compete)
+                else if (iLearnCompeteExp == GUI_Lev0.Compete)
                     bt_MyTitle.BackgroundImage = TitleBMPs.GPT_Compete_L4_Pack;
                 else
                     bt_MyTitle.BackgroundImage = TitleBMPs.GPT_iCooL_L4_Pack;
 
             }
-            if (iLearnComputeExp == GUI_Lev0.Compete)
+            if (iLearnCompeteExp == GUI_Lev0.Compete)
             {
                 ZALDEREN_Map compMap = curPlatform.GetCompeteMap();
                 // A platform without a competition map goes back to the age page.
@@ -1162,7 +1162,7 @@ namespace CS.NorleFen
                 LoadMapListBox(compMap);
                 curMapLib = GetMap(curPlatform, compMap.MapID);
             }
-            else if (iLearnComputeExp == GUI_Lev0.ICooL)
+            else if (iLearnCompeteExp == GUI_Lev0.ICooL)
             {
                 StartICooL();
             }
@@ -1181,7 +1181,7 @@ namespace CS.NorleFen
                     if (ZALDEREN_SYS.GetPackageStatus(curPlatform.AppID, curPlatform.Maps[i].MapID) == ZALDEREN_Status.LicensedOK)
                         bReged = true;
                     int indx = FindMapIndex(curPlatform.AppID, curPlatform.Maps[i].MapID);
-                    PicBoxCtrl pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Packs[indx], ButtonBMPs.HLBmp.Packs[indx], ButtonBMPs.NMBmp_Locked.Packs[indx], ButtonBMPs.HLBmp_Locked.Packs[indx], ButtonBMPs.DiabledBmp.Packs[indx]);
+                    PicBoxCtrl pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Packs[indx], ButtonBMPs.HLBmp.Packs[indx], ButtonBMPs.NMBmp_Locked.Packs[indx], ButtonBMPs.HLBmp_Locked.Packs[indx], ButtonBMPs.DisabledBmp.Packs[indx]);
                     pbc.bAdded = true;
                     pbc.bRegged = bReged;
                     pbc.map = curPlatform.Maps[i];
@@ -1473,9 +1473,9 @@ namespace CS.NorleFen
 
         private void bt_Back_ContentPage_Click(object sender, EventArgs e)
         {
-            if (iLearnComputeExp == GUI_Lev0.Learn)
+            if (iLearnCompeteExp == GUI_Lev0.Learn)
                 Load_GUILV2_Buttons_MapLib();
-            else if (iLearnComputeExp == GUI_Lev0.Compete)
+            else if (iLearnCompeteExp == GUI_Lev0.Compete)
             {
                 // Same reason: once instanced, Compete reaches the content page without passing
                 // the age page.
@@ -1484,7 +1484,7 @@ namespace CS.NorleFen
                 else
                     Load_GUILV1_Buttons_AgeGroup();
             }
-            else if (iLearnComputeExp == GUI_Lev0.ICooL)
+            else if (iLearnCompeteExp == GUI_Lev0.ICooL)
                 Load_GUILV0_Buttons();
         }
 
@@ -1516,37 +1516,37 @@ namespace CS.NorleFen
                     break;
                 }
             }
-            PicBoxCtrl pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Learn , ButtonBMPs.HLBmp.Learn, ButtonBMPs.NMBmp_Locked.Learn, ButtonBMPs.HLBmp_Locked.Learn, ButtonBMPs.DiabledBmp.Learn);
+            PicBoxCtrl pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Learn , ButtonBMPs.HLBmp.Learn, ButtonBMPs.NMBmp_Locked.Learn, ButtonBMPs.HLBmp_Locked.Learn, ButtonBMPs.DisabledBmp.Learn);
             pbc.bRegged = true;
             pbc.bAdded = bHas;
             pB_Learn.Tag = pbc;
             UpdatePB_Platform(pB_Learn, false);
 
-            pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Compete, ButtonBMPs.HLBmp.Compete, ButtonBMPs.NMBmp_Locked.Compete, ButtonBMPs.HLBmp_Locked.Compete, ButtonBMPs.DiabledBmp.Compete);
+            pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Compete, ButtonBMPs.HLBmp.Compete, ButtonBMPs.NMBmp_Locked.Compete, ButtonBMPs.HLBmp_Locked.Compete, ButtonBMPs.DisabledBmp.Compete);
             pbc.bRegged = true;
             pbc.bAdded = bHasCompm;
             pB_Compete.Tag = pbc;
             UpdatePB_Platform(pB_Compete, false);
 
-            pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Experience, ButtonBMPs.HLBmp.Experience, ButtonBMPs.NMBmp_Locked.Experience, ButtonBMPs.HLBmp_Locked.Experience, ButtonBMPs.DiabledBmp.Experience);
+            pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Experience, ButtonBMPs.HLBmp.Experience, ButtonBMPs.NMBmp_Locked.Experience, ButtonBMPs.HLBmp_Locked.Experience, ButtonBMPs.DisabledBmp.Experience);
             pbc.bRegged = true;
             pbc.bAdded = true;
             pB_Experience.Tag = pbc;
             UpdatePB_Platform(pB_Experience, false);
 
-            pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Individual, ButtonBMPs.HLBmp.Individual, ButtonBMPs.NMBmp_Locked.Individual, ButtonBMPs.HLBmp_Locked.Individual, ButtonBMPs.DiabledBmp.Individual);
+            pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Individual, ButtonBMPs.HLBmp.Individual, ButtonBMPs.NMBmp_Locked.Individual, ButtonBMPs.HLBmp_Locked.Individual, ButtonBMPs.DisabledBmp.Individual);
             pbc.bRegged = true;
             pbc.bAdded = true;
             pb_Individual.Tag = pbc;
             UpdatePB_Platform(pb_Individual, false);
 
-            pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.CProg, ButtonBMPs.HLBmp.CProg, ButtonBMPs.NMBmp_Locked.CProg, ButtonBMPs.HLBmp_Locked.CProg, ButtonBMPs.DiabledBmp.CProg);
+            pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.CProg, ButtonBMPs.HLBmp.CProg, ButtonBMPs.NMBmp_Locked.CProg, ButtonBMPs.HLBmp_Locked.CProg, ButtonBMPs.DisabledBmp.CProg);
             pbc.bRegged = true;
             pbc.bAdded = true;
             pictureBox_C.Tag = pbc;
             UpdatePB_Platform(pictureBox_C, false);
 
-            pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.PythonProg, ButtonBMPs.HLBmp.PythonProg, ButtonBMPs.NMBmp_Locked.PythonProg, ButtonBMPs.HLBmp_Locked.PythonProg, ButtonBMPs.DiabledBmp.PythonProg);
+            pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.PythonProg, ButtonBMPs.HLBmp.PythonProg, ButtonBMPs.NMBmp_Locked.PythonProg, ButtonBMPs.HLBmp_Locked.PythonProg, ButtonBMPs.DisabledBmp.PythonProg);
             pbc.bRegged = true;
             pbc.bAdded = true;
             pictureBox_Python.Tag = pbc;
@@ -1573,27 +1573,27 @@ namespace CS.NorleFen
             ZALDEREN_Platform[] platforms = ZALDEREN_SYS.GetSysInfo().platforms;
 
             bt_MyTitle.BackgroundImage = TitleBMPs.GPT_Learn;
-            if (iLearnComputeExp == GUI_Lev0.Compete)
+            if (iLearnCompeteExp == GUI_Lev0.Compete)
                 bt_MyTitle.BackgroundImage = TitleBMPs.GPT_Compete;
-            else if (iLearnComputeExp == GUI_Lev0.ICooL)
+            else if (iLearnCompeteExp == GUI_Lev0.ICooL)
                 bt_MyTitle.BackgroundImage = TitleBMPs.GPT_iCooL;
             else
                 bt_MyTitle.BackgroundImage = TitleBMPs.GPT_Learn;
             // ICooL mode enables every age group. Learn needs a learn map and Compete a
             // competition map.
             bool bEnableFS = false;
-            if (iLearnComputeExp == GUI_Lev0.ICooL) bEnableFS = true;
-            if (platforms[(int)FS].bHasCompetitionMap && (iLearnComputeExp == GUI_Lev0.Compete)) 
+            if (iLearnCompeteExp == GUI_Lev0.ICooL) bEnableFS = true;
+            if (platforms[(int)FS].bHasCompetitionMap && (iLearnCompeteExp == GUI_Lev0.Compete)) 
             {
                 bEnableFS = true;
             }
-            if (platforms[(int)FS].bHasLearnMap && (iLearnComputeExp == GUI_Lev0.Learn)) bEnableFS = true;
-            if (iLearnComputeExp == GUI_Lev0.Learn)
-                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Learn_L1 , ButtonBMPs.HLBmp.Learn_L1, ButtonBMPs.NMBmp_Locked.Learn_L1, ButtonBMPs.HLBmp_Locked.Learn_L1, ButtonBMPs.DiabledBmp.Learn_L1);
-            else if (iLearnComputeExp == GUI_Lev0.ICooL)
-                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.iCooL_FS, ButtonBMPs.HLBmp.iCooL_FS, ButtonBMPs.NMBmp_Locked.iCooL_FS, ButtonBMPs.HLBmp_Locked.iCooL_FS, ButtonBMPs.DiabledBmp.iCooL_FS);
+            if (platforms[(int)FS].bHasLearnMap && (iLearnCompeteExp == GUI_Lev0.Learn)) bEnableFS = true;
+            if (iLearnCompeteExp == GUI_Lev0.Learn)
+                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Learn_L1 , ButtonBMPs.HLBmp.Learn_L1, ButtonBMPs.NMBmp_Locked.Learn_L1, ButtonBMPs.HLBmp_Locked.Learn_L1, ButtonBMPs.DisabledBmp.Learn_L1);
+            else if (iLearnCompeteExp == GUI_Lev0.ICooL)
+                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.iCooL_FS, ButtonBMPs.HLBmp.iCooL_FS, ButtonBMPs.NMBmp_Locked.iCooL_FS, ButtonBMPs.HLBmp_Locked.iCooL_FS, ButtonBMPs.DisabledBmp.iCooL_FS);
             else 
-                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.FS, ButtonBMPs.HLBmp.FS, ButtonBMPs.NMBmp_Locked.FS, ButtonBMPs.HLBmp_Locked.FS, ButtonBMPs.DiabledBmp.FS);
+                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.FS, ButtonBMPs.HLBmp.FS, ButtonBMPs.NMBmp_Locked.FS, ButtonBMPs.HLBmp_Locked.FS, ButtonBMPs.DisabledBmp.FS);
             pbc.platform = platforms[(int)FS];
             pbc.bRegged = true;
             pbc.bAdded = bEnableFS;
@@ -1602,18 +1602,18 @@ namespace CS.NorleFen
 
 
             bool bEnableU12 = false;
-            if (platforms[(int)U12].bHasLearnMap && (iLearnComputeExp == GUI_Lev0.Learn)) bEnableU12 = true;
-            if (platforms[(int)U12].bHasCompetitionMap && (iLearnComputeExp == GUI_Lev0.Compete))
+            if (platforms[(int)U12].bHasLearnMap && (iLearnCompeteExp == GUI_Lev0.Learn)) bEnableU12 = true;
+            if (platforms[(int)U12].bHasCompetitionMap && (iLearnCompeteExp == GUI_Lev0.Compete))
             {
                 bEnableU12 = true;
             }
-            if (iLearnComputeExp == GUI_Lev0.ICooL) bEnableU12 = true;
-            if (iLearnComputeExp == GUI_Lev0.Learn)
-                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Learn_L2 , ButtonBMPs.HLBmp.Learn_L2, ButtonBMPs.NMBmp_Locked.Learn_L2, ButtonBMPs.HLBmp_Locked.Learn_L2, ButtonBMPs.DiabledBmp.Learn_L2);
-            else if (iLearnComputeExp == GUI_Lev0.ICooL)
-                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.iCooL_U12, ButtonBMPs.HLBmp.iCooL_U12, ButtonBMPs.NMBmp_Locked.iCooL_U12, ButtonBMPs.HLBmp_Locked.iCooL_U12, ButtonBMPs.DiabledBmp.iCooL_U12);
+            if (iLearnCompeteExp == GUI_Lev0.ICooL) bEnableU12 = true;
+            if (iLearnCompeteExp == GUI_Lev0.Learn)
+                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Learn_L2 , ButtonBMPs.HLBmp.Learn_L2, ButtonBMPs.NMBmp_Locked.Learn_L2, ButtonBMPs.HLBmp_Locked.Learn_L2, ButtonBMPs.DisabledBmp.Learn_L2);
+            else if (iLearnCompeteExp == GUI_Lev0.ICooL)
+                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.iCooL_U12, ButtonBMPs.HLBmp.iCooL_U12, ButtonBMPs.NMBmp_Locked.iCooL_U12, ButtonBMPs.HLBmp_Locked.iCooL_U12, ButtonBMPs.DisabledBmp.iCooL_U12);
             else
-                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.U12, ButtonBMPs.HLBmp.U12, ButtonBMPs.NMBmp_Locked.U12, ButtonBMPs.HLBmp_Locked.U12, ButtonBMPs.DiabledBmp.U12);
+                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.U12, ButtonBMPs.HLBmp.U12, ButtonBMPs.NMBmp_Locked.U12, ButtonBMPs.HLBmp_Locked.U12, ButtonBMPs.DisabledBmp.U12);
             pbc.platform = platforms[(int)U12];
             pbc.bRegged = true;
             pbc.bAdded = bEnableU12;
@@ -1622,18 +1622,18 @@ namespace CS.NorleFen
 
 
             bool bEnableU19 = false;
-            if (iLearnComputeExp == GUI_Lev0.ICooL) bEnableU19 = true;
-            if ((iLearnComputeExp == GUI_Lev0.Learn) && (platforms[(int)U19].bHasLearnMap)) bEnableU19 = true;
-            if (iLearnComputeExp == GUI_Lev0.Compete && platforms[(int)U19].bHasCompetitionMap)
+            if (iLearnCompeteExp == GUI_Lev0.ICooL) bEnableU19 = true;
+            if ((iLearnCompeteExp == GUI_Lev0.Learn) && (platforms[(int)U19].bHasLearnMap)) bEnableU19 = true;
+            if (iLearnCompeteExp == GUI_Lev0.Compete && platforms[(int)U19].bHasCompetitionMap)
             {
                 bEnableU19 = true;
             }
-            if (iLearnComputeExp == GUI_Lev0.Learn)
-                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Learn_L3 , ButtonBMPs.HLBmp.Learn_L3, ButtonBMPs.NMBmp_Locked.Learn_L3, ButtonBMPs.HLBmp_Locked.Learn_L3, ButtonBMPs.DiabledBmp.Learn_L3);
-            else if (iLearnComputeExp == GUI_Lev0.ICooL)
-                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.iCooL_U19, ButtonBMPs.HLBmp.iCooL_U19, ButtonBMPs.NMBmp_Locked.iCooL_U19, ButtonBMPs.HLBmp_Locked.iCooL_U19, ButtonBMPs.DiabledBmp.iCooL_U19);
+            if (iLearnCompeteExp == GUI_Lev0.Learn)
+                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Learn_L3 , ButtonBMPs.HLBmp.Learn_L3, ButtonBMPs.NMBmp_Locked.Learn_L3, ButtonBMPs.HLBmp_Locked.Learn_L3, ButtonBMPs.DisabledBmp.Learn_L3);
+            else if (iLearnCompeteExp == GUI_Lev0.ICooL)
+                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.iCooL_U19, ButtonBMPs.HLBmp.iCooL_U19, ButtonBMPs.NMBmp_Locked.iCooL_U19, ButtonBMPs.HLBmp_Locked.iCooL_U19, ButtonBMPs.DisabledBmp.iCooL_U19);
             else
-                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.U19, ButtonBMPs.HLBmp.U19, ButtonBMPs.NMBmp_Locked.U19, ButtonBMPs.HLBmp_Locked.U19, ButtonBMPs.DiabledBmp.U19);
+                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.U19, ButtonBMPs.HLBmp.U19, ButtonBMPs.NMBmp_Locked.U19, ButtonBMPs.HLBmp_Locked.U19, ButtonBMPs.DisabledBmp.U19);
             pbc.platform = platforms[(int)U19];
             pbc.bRegged = true;
             pbc.bAdded = bEnableU19;
@@ -1641,18 +1641,18 @@ namespace CS.NorleFen
             UpdatePB_Platform(pB_U19, false);
 
             bool bEnableUni = false;
-            if (iLearnComputeExp == GUI_Lev0.ICooL) bEnableUni = true;
-            if ((iLearnComputeExp == GUI_Lev0.Learn) && (platforms[(int)UniProg].bHasLearnMap)) bEnableUni = true;
-            if (iLearnComputeExp == GUI_Lev0.Compete && platforms[(int)UniProg].bHasCompetitionMap)
+            if (iLearnCompeteExp == GUI_Lev0.ICooL) bEnableUni = true;
+            if ((iLearnCompeteExp == GUI_Lev0.Learn) && (platforms[(int)UniProg].bHasLearnMap)) bEnableUni = true;
+            if (iLearnCompeteExp == GUI_Lev0.Compete && platforms[(int)UniProg].bHasCompetitionMap)
             {
                 bEnableUni = true;
             }
-            if (iLearnComputeExp == GUI_Lev0.Learn)
-                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Learn_L4 , ButtonBMPs.HLBmp.Learn_L4, ButtonBMPs.NMBmp_Locked.Learn_L4, ButtonBMPs.HLBmp_Locked.Learn_L4, ButtonBMPs.DiabledBmp.Learn_L4);
-            else if (iLearnComputeExp == GUI_Lev0.ICooL)
-                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.iCooL_Uni, ButtonBMPs.HLBmp.iCooL_Uni, ButtonBMPs.NMBmp_Locked.iCooL_Uni, ButtonBMPs.HLBmp_Locked.iCooL_Uni, ButtonBMPs.DiabledBmp.iCooL_Uni);
+            if (iLearnCompeteExp == GUI_Lev0.Learn)
+                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Learn_L4 , ButtonBMPs.HLBmp.Learn_L4, ButtonBMPs.NMBmp_Locked.Learn_L4, ButtonBMPs.HLBmp_Locked.Learn_L4, ButtonBMPs.DisabledBmp.Learn_L4);
+            else if (iLearnCompeteExp == GUI_Lev0.ICooL)
+                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.iCooL_Uni, ButtonBMPs.HLBmp.iCooL_Uni, ButtonBMPs.NMBmp_Locked.iCooL_Uni, ButtonBMPs.HLBmp_Locked.iCooL_Uni, ButtonBMPs.DisabledBmp.iCooL_Uni);
             else
-                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Uni, ButtonBMPs.HLBmp.Uni, ButtonBMPs.NMBmp_Locked.Uni, ButtonBMPs.HLBmp_Locked.Uni, ButtonBMPs.DiabledBmp.Uni);
+                pbc = new PicBoxCtrl(ButtonBMPs.NMBmp.Uni, ButtonBMPs.HLBmp.Uni, ButtonBMPs.NMBmp_Locked.Uni, ButtonBMPs.HLBmp_Locked.Uni, ButtonBMPs.DisabledBmp.Uni);
             pbc.platform = platforms[(int)UniProg];
             pbc.bRegged = true;
             pbc.bAdded = bEnableUni;
@@ -1668,7 +1668,7 @@ namespace CS.NorleFen
 
         private void pB_Learn_Click(object sender, EventArgs e)
         {
-            iLearnComputeExp = GUI_Lev0.Learn;
+            iLearnCompeteExp = GUI_Lev0.Learn;
             // Learn uses the core language. Images are reloaded because the button tiles depend on
             // the language.
             if (ZALDEREN_SYS.GetCoreLanID() != LanHelp.iLanShow)
@@ -1689,7 +1689,7 @@ namespace CS.NorleFen
 
         private void pB_Compete_Click(object sender, EventArgs e)
         {
-            iLearnComputeExp = GUI_Lev0.Compete;
+            iLearnCompeteExp = GUI_Lev0.Compete;
             // Any language other than the enum's zero value is switched to English, so competition
             // screens are always English.
             if (0 != LanHelp.iLanShow)
@@ -1708,7 +1708,7 @@ namespace CS.NorleFen
         }
         private void pB_Experience_Click(object sender, EventArgs e)
         {
-            iLearnComputeExp = GUI_Lev0.ICooL;
+            iLearnCompeteExp = GUI_Lev0.ICooL;
 
             if (0 != LanHelp.iLanShow)
             {
@@ -1726,7 +1726,7 @@ namespace CS.NorleFen
         }
         private void pB_Edit_AIFun_Click(object sender, EventArgs e)
         {
-            iLearnComputeExp = GUI_Lev0.ICooL;
+            iLearnCompeteExp = GUI_Lev0.ICooL;
             // Individual challenge runs in ICooL mode with this flag set, which StartICooL checks.
             // It always goes to U19.
             CSF.bIndividualChallenge = true;
@@ -1759,7 +1759,7 @@ namespace CS.NorleFen
             PicBoxCtrl pbc = (PicBoxCtrl)pB_FS.Tag;
             if (pbc == null || pbc.platform == null) return;
             // A locked platform enters registration mode, except in ICooL mode.
-            if (pbc.bRegged || iLearnComputeExp == GUI_Lev0.ICooL)
+            if (pbc.bRegged || iLearnCompeteExp == GUI_Lev0.ICooL)
                 Load_GUILV2_Buttons_MapLib();
             else
             {
@@ -1774,7 +1774,7 @@ namespace CS.NorleFen
             ButtonBMPs.Init(SelectedApp);
             PicBoxCtrl pbc = (PicBoxCtrl)pB_U12.Tag;
             if (pbc == null) return;
-            if (pbc.bRegged || iLearnComputeExp == GUI_Lev0.ICooL)
+            if (pbc.bRegged || iLearnCompeteExp == GUI_Lev0.ICooL)
                 Load_GUILV2_Buttons_MapLib();
             else
             {
@@ -1790,7 +1790,7 @@ namespace CS.NorleFen
             PicBoxCtrl pbc = (PicBoxCtrl)pB_U19.Tag;
             if (pbc == null) return;
             // U19 also lets Learn mode through when locked.
-            if (pbc.bRegged || iLearnComputeExp == GUI_Lev0.ICooL || iLearnComputeExp == GUI_Lev0.Learn)
+            if (pbc.bRegged || iLearnCompeteExp == GUI_Lev0.ICooL || iLearnCompeteExp == GUI_Lev0.Learn)
                 Load_GUILV2_Buttons_MapLib();
             else
             {
@@ -1805,7 +1805,7 @@ namespace CS.NorleFen
             ButtonBMPs.Init(SelectedApp);
             PicBoxCtrl pbc = (PicBoxCtrl)pB_Uni.Tag;
             if (pbc == null) return;
-            if (pbc.bRegged || iLearnComputeExp == GUI_Lev0.ICooL)
+            if (pbc.bRegged || iLearnCompeteExp == GUI_Lev0.ICooL)
                 Load_GUILV2_Buttons_MapLib();
             else
             {
@@ -2015,7 +2015,7 @@ namespace CS.NorleFen
 
             // Experience mode has no pack selected, so it saves to the library name remembered by
             // LoadMapListBox_EXP.
-            if (iLearnComputeExp == GUI_Lev0.ICooL)
+            if (iLearnCompeteExp == GUI_Lev0.ICooL)
                 SaveMapLib(CFL_NAME_EXP);
             else
                 SaveMapLib(curMapLib.CFL_Name);
@@ -2091,7 +2091,7 @@ namespace CS.NorleFen
             }
 
 
-            if (iLearnComputeExp == GUI_Lev0.Learn)
+            if (iLearnCompeteExp == GUI_Lev0.Learn)
                 CS.Core.System.InitAppLanCode(cuMapCfgMapid + " " + (8900).ToString());
             // curPltfm must be set before SetProgramLan, which reads its AppID.
             Doc.ZALDEREN_SYS.curPltfm = curPlatform;

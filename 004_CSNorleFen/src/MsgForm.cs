@@ -11,7 +11,7 @@ namespace CS.NorleFen
 {
     /// <summary>
     /// Lists the news messages of MapSelectForm for the current language (the filter of
-    /// UpdateMSGStaus). Opening one shows its link and marks it read; the read flags are kept in
+    /// UpdateMSGStatus). Opening one shows its link and marks it read; the read flags are kept in
     /// MSG.DAT, the file MapSelectForm.Init_MSG loads.
     /// </summary>
     public class MsgForm : Form
