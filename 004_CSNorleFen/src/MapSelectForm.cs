@@ -1690,9 +1690,9 @@ namespace CS.NorleFen
         private void pB_Compete_Click(object sender, EventArgs e)
         {
             iLearnCompeteExp = GUI_Lev0.Compete;
-            // Any language other than the enum's zero value is switched to English, so competition
+            // Any language other than English is switched to English, so competition
             // screens are always English.
-            if (0 != LanHelp.iLanShow)
+            if (LanHelp.iLanShow != LanguageID.English)
             {
                 LanHelp.iLanShow = LanguageID.English;
                 ButtonBMPs.Init(ZALDEREN_AppID.UniProg_English);
@@ -1710,7 +1710,7 @@ namespace CS.NorleFen
         {
             iLearnCompeteExp = GUI_Lev0.ICooL;
 
-            if (0 != LanHelp.iLanShow)
+            if (LanHelp.iLanShow != LanguageID.English)
             {
                 LanHelp.iLanShow = LanguageID.English;
                 ButtonBMPs.Init(ZALDEREN_AppID.UniProg_English);
@@ -1731,7 +1731,7 @@ namespace CS.NorleFen
             // It always goes to U19.
             CSF.bIndividualChallenge = true;
 
-            if (0 != LanHelp.iLanShow)
+            if (LanHelp.iLanShow != LanguageID.English)
             {
                 LanHelp.iLanShow = LanguageID.English;
                 ButtonBMPs.Init(ZALDEREN_AppID.UniProg_English);
