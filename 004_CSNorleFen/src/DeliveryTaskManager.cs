@@ -232,9 +232,7 @@ namespace CS.NorleFen
                     return true;
 
                 // This saves EditTask, the task last loaded or edited, not the running game.
-                bool ret = Archive.SaveObj(EditTask, EditTask.GetType(), sfd.FileName, Archive.GetMap());
-
-                return ret;
+                return Archive.SaveObj(EditTask, EditTask.GetType(), sfd.FileName, Archive.GetMap());
 
             }
             catch (Exception e)

@@ -402,8 +402,7 @@ namespace CS.NorleFen
             else
                 g.DrawString(GetTimeString(SimuTime), f, Brushes.OrangeRed, new Rectangle(800, 54, 128, 22), sf);
 
-            string strScore = GameControl.GetGameScoreStr();
-            g.DrawString(strScore, f, Brushes.Yellow, new Rectangle(734, 54, 80, 22), sf);
+            g.DrawString(GameControl.GetGameScoreStr(), f, Brushes.Yellow, new Rectangle(734, 54, 80, 22), sf);
             f.Dispose(); f = new Font("Microsoft YaHei", 16);
             string strBlueTeamName = "";
             if (GameInfo.BlueBot.TeamName != null) strBlueTeamName = GameInfo.BlueBot.TeamName;
