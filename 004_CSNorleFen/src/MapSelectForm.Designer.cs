@@ -316,7 +316,7 @@ namespace CS.NorleFen
             this.bt_MapLib_Pre.Size = new System.Drawing.Size(44, 26);
             this.bt_MapLib_Pre.TabIndex = 16;
             this.bt_MapLib_Pre.UseVisualStyleBackColor = true;
-            this.bt_MapLib_Pre.Click += new System.EventHandler(this.bt_MapLib_Pri_Click);
+            this.bt_MapLib_Pre.Click += new System.EventHandler(this.bt_MapLib_Pre_Click);
             // 
             // bt_MyTitle
             // 

@@ -1898,7 +1898,7 @@ namespace CS.NorleFen
             }
         }
 
-        private void bt_MapLib_Pri_Click(object sender, EventArgs e)
+        private void bt_MapLib_Pre_Click(object sender, EventArgs e)
         {
             if(MapLib_curPage > 0)
                 MapLib_curPage--;
