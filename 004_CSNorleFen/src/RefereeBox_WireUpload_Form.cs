@@ -122,9 +122,9 @@ namespace CS.NorleFen {
         /// empty list or a cleared selection.
         /// </summary>
         private void cB_ComPort_SelectedIndexChanged(object sender, EventArgs e) {
-            ComPortInfo _item = (ComPortInfo)cB_ComPort.SelectedItem;
-            if (_item == null) return;
-            string cid = CsDevManager.GetCID(_item.SerialNumber);
+            ComPortInfo port = (ComPortInfo)cB_ComPort.SelectedItem;
+            if (port == null) return;
+            string cid = CsDevManager.GetCID(port.SerialNumber);
             tB_CID.Text = cid;
         }
 
